@@ -61,7 +61,7 @@ namespace DalleTro
         {
             // Steps go first, matched on Circuitid against the same Id, so no step is left
             // pointing at a removed circuit.
-            xmlData.Tables["Etape"].AsEnumerable()
+            xmlData.Tables["Etapes"].AsEnumerable()
                    .Where(c => c.Field<string>("Circuitid") ==Id)
                    .ToList()
                    .ForEach(row => row.Delete());
@@ -85,7 +85,7 @@ namespace DalleTro
         /// </summary>
         public void AddEtape(ref System.Data.DataSet xmlData)
         {
-            var table = xmlData.Tables["Etape"];
+            var table = xmlData.Tables["Etapes"];
             var row = table.NewRow();
             row["CircuitId"] =c.guid;
 
@@ -99,8 +99,8 @@ namespace DalleTro
             row["MobileSuppleant"] = e.MobileSuppleant;
             row["MobileValidateur"] = e.MobileValidateur;
             row["Numero"] = e.Numero;
-            row["RelanceSMSSuppleant"] = e.RelanceSMSSuppleant;
-            row["RelanceSMSValidateur"] = e.RelanceSMSValidateur;
+            row["AlerteSMSSuppleant"] = e.RelanceSMSSuppleant;
+            row["AlerteSMSValidateur"] = e.RelanceSMSValidateur;
             row["Suppleant"] = e.Suppleant;
             // Stores the enum value itself; its text form in the file depends on the column type.
             row["Type"] = e.Type;

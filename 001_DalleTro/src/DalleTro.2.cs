@@ -6,10 +6,9 @@ namespace DalleTro
     using System.Linq;
     using System.Net;
     using System.Windows.Forms;
-    using global::DalleTro.ToolsServices;
+    using ZALLELOR.WebServicesWrapper.ToolsService;
     using global::DalleTro.Properties;
 
-    using PdfExtractNET;
 
     public partial class DalleTro : IDisposable
     {            
@@ -649,7 +648,7 @@ namespace DalleTro
                     case "LSM":
                         ret = "Lettre suivie";
                         break;
-                    case "FactureDemat":
+                    case "FACTUREDEMAT":
                         ret = "Zenrevio Facture";
                         break;
                     default:

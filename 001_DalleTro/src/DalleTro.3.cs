@@ -1,4 +1,4 @@
-using DalleTro.ToolsServices;
+using ZALLELOR.WebServicesWrapper.ToolsService;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
 using iTextSharp.text.pdf.parser;
@@ -112,9 +112,9 @@ namespace DalleTro
 
         }
 
-        public ToolsServices.ObleroFile CreateMergedPDF(string targetPDF, ToolsServices.ObleroFile[] sourceFile, string RetourFileName)
+        public ToolsServices.EsycomFile CreateMergedPDF(string targetPDF, ToolsServices.EsycomFile[] sourceFile, string RetourFileName)
         {
-            ToolsServices.ObleroFile LePdfCree = new ToolsServices.ObleroFile();
+            ToolsServices.EsycomFile LePdfCree = new ToolsServices.EsycomFile();
             try
             {
                 if (File.Exists(targetPDF))
@@ -136,7 +136,7 @@ namespace DalleTro
                 pdfDoc.Open();
 
 
-                foreach (ToolsServices.ObleroFile file in sourceFile)
+                foreach (ToolsServices.EsycomFile file in sourceFile)
                 {
 
                     PdfReader reader = new PdfReader(file.FileData);
@@ -159,9 +159,9 @@ namespace DalleTro
             return LePdfCree;
         }
 
-        public ToolsServices.ObleroFile CreateMergedPDFRectoVerso(string targetPDF, ToolsServices.ObleroFile[] sourceFile, string RetourFileName)
+        public ToolsServices.EsycomFile CreateMergedPDFRectoVerso(string targetPDF, ToolsServices.EsycomFile[] sourceFile, string RetourFileName)
         {
-            ToolsServices.ObleroFile LePdfCree = new ToolsServices.ObleroFile();
+            ToolsServices.EsycomFile LePdfCree = new ToolsServices.EsycomFile();
             try
             {
                 if (File.Exists(targetPDF))
@@ -184,12 +184,12 @@ namespace DalleTro
 
                 PdfReader BlanckPage = new PdfReader(Properties.Resources.BlankPage);
 
-                PdfWriter Writer = PdfWriter.GetInstance(pdfDoc, stream);
+                PdfWriter Writer = pdf;
                 PdfImportedPage Page = Writer.GetImportedPage(BlanckPage, 1);
 
                 int MaxValue = sourceFile.Length;
                 int CurrentValue = 0;
-                foreach (ToolsServices.ObleroFile file in sourceFile)
+                foreach (ToolsServices.EsycomFile file in sourceFile)
                 {
                     CurrentValue++;
                     PdfReader reader = new PdfReader(file.FileData);
@@ -330,7 +330,7 @@ namespace DalleTro
                     document = new Document(PageSize.A4);
                     PdfImportedPage importedPage;
                     PdfCopy pdfCopyProvider = new PdfCopy(document, output);
-                    PdfWriter pdfWriter = PdfWriter.GetInstance(document, output);
+                    PdfWriter pdfWriter = pdfCopyProvider;
                     document.Open();
 
                     for (var i = startPage; i <= endPage; i++)
@@ -369,7 +369,7 @@ namespace DalleTro
             switch (Methode)
             {
                 case "PDFTOOLS":
-                    string TempPdf = Environment.GetFolderPath(Environment.SpecialFolder.InternetCache) + "\\" + System.IO.Path.GetFileName(LocalOriginePDFPath);
+                    string TempPdf = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.IO.Path.GetFileName(LocalOriginePDFPath));
                     ExtractPages(ref doc, TempPdf, PageNumber, PageNumber);
 
                     ObleRoExctract ExtractObleRo = new ObleRoExctract();
@@ -394,7 +394,7 @@ namespace DalleTro
                     break;
                 case "IUM":
                 case "AVANCEE":
-                    string TempPdfIUM = Environment.GetFolderPath(Environment.SpecialFolder.InternetCache) + "\\" + System.IO.Path.GetFileName(LocalOriginePDFPath);
+                    string TempPdfIUM = System.IO.Path.Combine(System.IO.Path.GetTempPath(), System.IO.Path.GetFileName(LocalOriginePDFPath));
                     ExtractPages(ref doc, TempPdfIUM, PageNumber, PageNumber);
                     resultat = DecoupePdfIUM(TempPdfIUM, Left, Top, Witdh, Height, PageNumber, Cible);
                     System.IO.File.Delete(TempPdfIUM);
@@ -402,7 +402,7 @@ namespace DalleTro
                 default :
                     float x1 = Utilities.MillimetersToPoints(Left);
                     float y1 = Utilities.MillimetersToPoints(297 - Top - Height);
-                    float x2 = Utilities.MillimetersToPoints(Left) + Utilities.MillimetersToPoints(Witdh);
+                    float x2 = Utilities.MillimetersToPoints(Witdh);
                     float y2 = Utilities.MillimetersToPoints(Height);
 
                     System.util.RectangleJ rect = new System.util.RectangleJ(x1, y1, x2, y2);
@@ -687,7 +687,7 @@ namespace DalleTro
             }
         }
 
-        public string ChercheCodeRegroupementDansPdf(ref PdfReader doc, string CodeRegroupement, int LngRef, int PageNumber, string Methode, string FileFullPath)
+        public string ChercheCodeRegroupementDansPdf(ref PdfReader doc, string CodeRegroupement, int LngRef, int PageNumber, string Methode, string FileFullPath = "")
         {
             string temp = "";
 
@@ -914,7 +914,7 @@ namespace DalleTro
 
         public string EncodeZone(string TypeZone, string Left, string Top, string Height, string Width)
         {
-            if (TypeZone == "ZoneAdresse")
+            if (TypeZone == "Zone adresse")
             {
                 Left = String.IsNullOrEmpty(Left) ? "100" : Left;
                 Top = String.IsNullOrEmpty(Top) ? "40" : Top;

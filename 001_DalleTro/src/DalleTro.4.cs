@@ -1,5 +1,4 @@
-using DalleTro.ToolsServices;
-using PdfExtractNET;
+using ZALLELOR.WebServicesWrapper.ToolsService;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -9,10 +8,6 @@ using Telerik.WinControls.UI;
 using System.Windows.Forms;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
-using Patagames.Pdf;
-using Patagames.Pdf.Net;
-using Patagames.Pdf.Net.Controls.WinForms;
-using Patagames.Pdf.Net.Specialized.Forms;
 
 namespace DalleTro
 {
@@ -380,9 +375,7 @@ namespace DalleTro
                 A.NumPage = j + 1;
                 A.Ordre = Ordre;
                 A.NbPages = PDFFile.NumberOfPages - j;
-                // This test reads index pgDeb - 1, not j like the lines around it. pgDeb is left
-                // from the last page processed in the loop.
-                if (isMailevaFacture && IsNull(ListeDest.ElementAt(pgDeb - 1).DestEmail, "") != "")
+                if (isMailevaFacture && IsNull(ListeDest.ElementAt(j).DestEmail, "") != "")
                 {
                     A.CodeRegroupement = ChercheCodeRegroupementDansPdf(ref PDFFile, IdRefInterne, LngRefInterne, j + PageNumberReference, MethodeReference, FullPathPDFOut);
                 }

@@ -5,7 +5,6 @@ using System.Windows;
 using System.Windows.Forms;
 using iTextSharp.text.pdf;
 using iTextSharp.text;
-using DalleTro.Properties;
 
 
 
@@ -23,10 +22,10 @@ namespace DalleTro
         {
             InfoEnvoi InfoEnvoiSalesForce;
             string NomPDFTravail;
-            ToolsServices.ObleroFile WorkPdf;
+            ToolsServices.EsycomFile WorkPdf;
             int NbPage33 = 0;
             InfoEnvoi[] newInfoEnvoiSalesForce = new InfoEnvoi[] { };
-            ToolsServices.ObleroFile[] toolsObleroFileArray = new ToolsServices.ObleroFile[] { };
+            ToolsServices.EsycomFile[] toolsObleroFileArray = new ToolsServices.EsycomFile[] { };
             ToolsServices.DestinataireCourrier DestinatairePreCourrier = new ToolsServices.DestinataireCourrier();
             ToolsServices.DestinataireCourrier DestinatairePostCourrier = new ToolsServices.DestinataireCourrier();
             var Regroupement = from ItemGrouper in ListeOrigine.InfoPdfs
@@ -140,7 +139,7 @@ namespace DalleTro
 
                     // Transform PDF to a Esyfil
 
-                    ToolsServices.ObleroFile SrcPdf = new ToolsServices.ObleroFile();
+                    ToolsServices.EsycomFile SrcPdf = new ToolsServices.EsycomFile();
                     byte[] fileData = FileToByteArray(item.FullPathPdf);
                     SrcPdf.FileData = fileData;
                     SrcPdf.FileName = Path.GetFileName(item.FullPathPdf);
@@ -202,10 +201,10 @@ namespace DalleTro
         public InfoEnvoi[] GrouperPdfFacilyDoc(ParametresPdfAEnvoyer ListeOrigine, string PathPDFOrigine, string PathPDFDestination, Boolean CommenceAuRecto, bool LimiteNbPage = false)
         { 
             InfoEnvoi InfoEnvoiSalesForce;
-            ToolsServices.ObleroFile WorkPdf;
+            ToolsServices.EsycomFile WorkPdf;
             int NbPage33 = 0;
             InfoEnvoi[] newInfoEnvoiSalesForce = new InfoEnvoi[] { };
-            ToolsServices.ObleroFile[] toolsObleroFileArray = new ToolsServices.ObleroFile[] { };
+            ToolsServices.EsycomFile[] toolsObleroFileArray = new ToolsServices.EsycomFile[] { };
             ToolsServices.DestinataireCourrier DestinatairePreCourrier = new ToolsServices.DestinataireCourrier();
             ToolsServices.DestinataireCourrier DestinatairePostCourrier = new ToolsServices.DestinataireCourrier();
             var Regroupement = from ItemGrouper in ListeOrigine.InfoPdfs
@@ -291,7 +290,7 @@ namespace DalleTro
                         IndexFichier++;
                         // Transform PDF to a Esyfil
                         byte[] fileData = FileToByteArray(item.FullPathPdf);
-                        ToolsServices.ObleroFile SrcPdf = new ToolsServices.ObleroFile();
+                        ToolsServices.EsycomFile SrcPdf = new ToolsServices.EsycomFile();
                         SrcPdf.FileData = fileData;
                         SrcPdf.FileName = Path.GetFileName(item.FullPathPdf);
                         int pos2 = toolsObleroFileArray.Length;
@@ -338,7 +337,7 @@ namespace DalleTro
         public InfoEnvoi[] SimpleRegroupement(ParametresPdfAEnvoyer ListeOrigine, string PathPDF)
         {
             InfoEnvoi[] newInfoEnvoiSalesForce = new InfoEnvoi[] { };
-            ToolsServices.ObleroFile[] toolsObleroFileArray = new ToolsServices.ObleroFile[] { };
+            ToolsServices.EsycomFile[] toolsObleroFileArray = new ToolsServices.EsycomFile[] { };
             ToolsServices.DestinataireCourrier DestinatairePreCourrier = new ToolsServices.DestinataireCourrier();
             ToolsServices.DestinataireCourrier DestinatairePostCourrier = new ToolsServices.DestinataireCourrier();
             var Regroupement = from ItemGrouper in ListeOrigine.InfoPdfs
@@ -362,7 +361,7 @@ namespace DalleTro
                 {
                     // Transform PDF to a Esyfil
                     byte[] fileData = FileToByteArray(item.FullPathPdf);
-                    ToolsServices.ObleroFile SrcPdf = new ToolsServices.ObleroFile();
+                    ToolsServices.EsycomFile SrcPdf = new ToolsServices.EsycomFile();
                     SrcPdf.FileData = fileData;
                     SrcPdf.FileName = Path.GetFileName(item.FullPathPdf);
                     int pos2 = toolsObleroFileArray.Length;
@@ -380,7 +379,7 @@ namespace DalleTro
                 // The name shows the group size counted in ItemGroup.Nb, which matches the number
                 // of files merged because every item is added.
                 NomPDFGener = ItemGroup.Nb == 1 ? RemoveAccent(toolsObleroFileArray[0].FileName) + " - Sans regroupement.pdf" : RemoveAccent(toolsObleroFileArray[0].FileName) + " - " + ItemGroup.Nb + " fichiers groupés.pdf";
-                ToolsServices.ObleroFile WorkPdf = CreateMergedPDF(PathPDF + NomPDFGener, toolsObleroFileArray, NomPDFGener);
+                ToolsServices.EsycomFile WorkPdf = CreateMergedPDF(PathPDF + NomPDFGener, toolsObleroFileArray, NomPDFGener);
                 WorkPdf = null;
                 InfoEnvoiSalesForce.FullPathPdf = PathPDF + NomPDFGener;
                 InfoEnvoiSalesForce.Destinataire = DestinatairePreCourrier;
@@ -401,7 +400,7 @@ namespace DalleTro
         public InfoEnvoi[] OldGrouperPdf(InfoEnvoi[] ListeOrigine, string PathPDFOrigine, string PathPDFDestination, Boolean CommenceAuRecto)
         {
             InfoEnvoi[] newInfoEnvoiSalesForce = new InfoEnvoi[] { };
-            ToolsServices.ObleroFile[] toolsObleroFileArray = new ToolsServices.ObleroFile[] { };
+            ToolsServices.EsycomFile[] toolsObleroFileArray = new ToolsServices.EsycomFile[] { };
             ToolsServices.DestinataireCourrier DestinatairePreCourrier = new ToolsServices.DestinataireCourrier();
             ToolsServices.DestinataireCourrier DestinatairePostCourrier = new ToolsServices.DestinataireCourrier();
             var Regroupement = from ItemGrouper in ListeOrigine
@@ -436,7 +435,7 @@ namespace DalleTro
                     }
                     // Transform PDF to a Esyfil
                     byte[] fileData = FileToByteArray(item.FullPathPdf);
-                    ToolsServices.ObleroFile SrcPdf = new ToolsServices.ObleroFile();
+                    ToolsServices.EsycomFile SrcPdf = new ToolsServices.EsycomFile();
                     SrcPdf.FileData = fileData;
                     SrcPdf.FileName = Path.GetFileName(item.FullPathPdf);
                     int pos2 = toolsObleroFileArray.Length;
@@ -456,7 +455,7 @@ namespace DalleTro
                 InfoEnvoiSalesForce = new InfoEnvoi();
                 string NomPDFGener = "";
                 NomPDFGener = ItemGroup.Nb == 1 ? RemoveAccent(toolsObleroFileArray[0].FileName) + " - Sans regroupement.pdf" : RemoveAccent(toolsObleroFileArray[0].FileName) + " - " + ItemGroup.Nb + " fichiers groupés.pdf";
-                ToolsServices.ObleroFile WorkPdf = CreateMergedPDF(PathPDFDestination + NomPDFGener, toolsObleroFileArray, NomPDFGener);
+                ToolsServices.EsycomFile WorkPdf = CreateMergedPDF(PathPDFDestination + NomPDFGener, toolsObleroFileArray, NomPDFGener);
                 WorkPdf = null;
                 InfoEnvoiSalesForce.FullPathPdf = PathPDFDestination + NomPDFGener;
                 InfoEnvoiSalesForce.Destinataire = DestinatairePreCourrier;
@@ -482,7 +481,7 @@ namespace DalleTro
         {
             if (File.Exists(FichierFondDePage) == true)
             {
-                ToolsServices.ObleroFile WorkPdf = new ToolsServices.ObleroFile();
+                ToolsServices.EsycomFile WorkPdf = new ToolsServices.EsycomFile();
                 Boolean proceed = true;
                 // The bytes are read before the delete because the output stream recreates the
                 // same path.
@@ -556,9 +555,9 @@ namespace DalleTro
             {
                 Document document = new Document(PageSize.A4);
                 // The blank page comes from an embedded resource, not from a file on disk.
-                PdfReader blank = new PdfReader(Resources.BlankPage);
+                PdfReader blank = new PdfReader(Properties.Resources.BlankPage);
                 PdfCopy copy = new PdfCopy(document, stream);
-                PdfWriter writer = PdfWriter.GetInstance(document, stream);
+                PdfWriter writer = copy;
                 PdfImportedPage blank0 = writer.GetImportedPage(blank, 1);
                 document.Open();
                 PdfReader reader = new PdfReader(pdfWork);

@@ -2,14 +2,11 @@ using System;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.IO;
 using System.Collections.Generic;
-using SautinSoft;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
-using Patagames.Pdf.Net;
-using Patagames.Pdf.Enums;
 using System.Windows.Forms;
 using System.Security.Cryptography;
-using DalleTro.ToolsServices;
+using ZALLELOR.WebServicesWrapper.ToolsService;
 using iTextSharp.text.pdf.parser;
 using System.Web;
 using System.Linq;
@@ -18,7 +15,6 @@ namespace DalleTro
 {
     public partial class DalleTro : IDisposable
     {
-        public string LocalOriginePDFPath;
         /// <summary>
         /// Fonction gérant l'insertion d'une page dans le document PDF
         /// </summary>
@@ -27,7 +23,7 @@ namespace DalleTro
         /// <param name="InsertIntoPage">Enumérateur avec les cibles d'insertion possible (toutes les pages du document, la première page ou la dernière page du PDF</param>
         /// <param name="RectoVerso">Correspond à la valeur de l'option recto verso de l'envoi recommandé ou lettre suivi</param>
         /// <returns>Renvoi le chemin du document PDF avec la page ajoutée</returns>
-        public string InsertPageToPDF(string targetPDF, ObleroFile PageFile, InsertPageOptions InsertIntoPage, bool RectoVerso)
+        public string InsertPageToPDF(string targetPDF, EsycomFile PageFile, InsertPageOptions InsertIntoPage, bool RectoVerso)
         {
             // The file is read fully into memory before being deleted, because the same path is
             // then recreated as the output; the readers below work on this byte copy, never on the
@@ -52,10 +48,9 @@ namespace DalleTro
                 Document doc = new Document(PageSize.A4);
                 PdfReader reader1 = new PdfReader(global::DalleTro.Properties.Resources.BlankPage);
                 PdfCopy writer = new PdfCopy(doc, stream);
-                // PdfCopy and PdfWriter.GetInstance are both bound to the same document and
-                // stream; imported pages are obtained through copy but always added through
-                // writer.
-                PdfWriter copy = PdfWriter.GetInstance(doc, stream);
+                // Pages are imported through copy and added through writer: both name the same
+                // PdfCopy, the only writer bound to the document and stream.
+                PdfWriter copy = writer;
 
                 PdfImportedPage Blank = copy.GetImportedPage(reader1, 1);
                 doc.Open();
@@ -189,7 +184,7 @@ namespace DalleTro
                 Document doc = new Document(PageSize.A4);
                 PdfReader reader1 = new PdfReader(global::DalleTro.Properties.Resources.BlankPage);
                 PdfCopy writer = new PdfCopy(doc, stream);
-                PdfWriter copy = PdfWriter.GetInstance(doc, stream);
+                PdfWriter copy = writer;
 
                 PdfImportedPage Blank = copy.GetImportedPage(reader1, 1);
                 doc.Open();
@@ -318,8 +313,8 @@ namespace DalleTro
                     {
                     // The version and the PDF/X-1a:2001 conformance must be set before doc.Open,
                     // while the writer has not yet produced its header.
-                    copy.SetPdfVersion(PdfWriter.PDF_VERSION_1_3);
-                    copy.PDFXConformance = (PdfWriter.PDFX1A2001);
+                    copy.SetPdfVersion(PdfWriter.PdfVersion13);
+                    copy.PdfxConformance = (PdfWriter.PDFX1A2001);
                     doc.Open();
                         using (PdfReader reader = new PdfReader(TargetFile))
                         {
@@ -363,7 +358,7 @@ namespace DalleTro
 
             // This dereference assumes page 1 has a resources dictionary. GetAsDict returns null
             // when there is none, and the chained call then throws.
-            PdfDictionary fonts = pageDict.GetAsDict(PdfName.RESOURCES).GetAsDict(PdfName.FONT);
+            PdfDictionary fonts = pageDict.GetAsDict(PdfName.Resources).GetAsDict(PdfName.Font);
             if (fonts != null)
             {
                 foreach (KeyValuePair<PdfName, PdfObject> entry in fonts)
@@ -378,10 +373,10 @@ namespace DalleTro
                         {
                             // Get returns null when a font has no BaseFont entry, and the next
                             // line would then throw.
-                            PdfObject pdfOb = font.Get(PdfName.BASEFONT);
+                            PdfObject pdfOb = font.Get(PdfName.Basefont);
                             string FontPdf = System.Text.Encoding.ASCII.GetString(pdfOb.GetBytes(), 0, pdfOb.Length);
-                            font.Remove(PdfName.BASEFONT);
-                            font.Put(PdfName.BASEFONT, new PdfString("Arial"));
+                            font.Remove(PdfName.Basefont);
+                            font.Put(PdfName.Basefont, new PdfString("Arial"));
                             break;
                         }
                     }
@@ -464,8 +459,8 @@ namespace DalleTro
                     {
                         // The main document is wrapped as the single item of the array.
                         // AjouteAnnexe then places the annexes before or after it.
-                        ObleroFile[] AttachedFiles = new ObleroFile[1];
-                        ObleroFile msg = new ObleroFile();
+                        EsycomFile[] AttachedFiles = new EsycomFile[1];
+                        EsycomFile msg = new EsycomFile();
                         msg.FileData = FileToByteArray(Envoi.FullPathPdf);
                         msg.FileName = System.IO.Path.GetFileName(Envoi.FullPathPdf);
                         AttachedFiles.SetValue(msg, 0);
@@ -541,7 +536,7 @@ namespace DalleTro
                 if (PliAConstruire.PiecesJointes.Count() > 0)
                 {
                     int NbPage = PliAConstruire.NbPages;
-                    ObleroFile[] AttachedFiles = new ObleroFile[1];
+                    EsycomFile[] AttachedFiles = new EsycomFile[1];
 
                     // ajout d'une page blanche au courrier si le nb de pages est impair et que RectoVerso a true
                     if ((NbPage % 2 == 1) && RectoVerso)
@@ -553,7 +548,7 @@ namespace DalleTro
 
                     //Ajout du pdf principal
                     byte[] FileData = FileToByteArray(PliAConstruire.FullPathPdf);
-                    ObleroFile msg = new ObleroFile();
+                    EsycomFile msg = new EsycomFile();
                     msg.FileData = FileData;
                     msg.FileName = System.IO.Path.GetFileName(PliAConstruire.FullPathPdf);
                     AttachedFiles.SetValue(msg, 0);
@@ -571,7 +566,7 @@ namespace DalleTro
                             Document.NbPages += 1;
                         }
                         byte[] FileData2 = FileToByteArray(Document.FullPathPdf);
-                        ObleroFile msg2 = new ObleroFile();
+                        EsycomFile msg2 = new EsycomFile();
                         msg2.FileData = FileData2;
                         msg2.FileName = System.IO.Path.GetFileName(Document.FullPathPdf);
                         int _pickUp2 = AttachedFiles.Length;
@@ -597,8 +592,8 @@ namespace DalleTro
                 //Attacher les annexes s'il y en a
                 if (PliAConstruire.Annexes != null)
                 {
-                    ObleroFile[] AttachedFiles = new ObleroFile[1];
-                    ObleroFile msg = new ObleroFile();
+                    EsycomFile[] AttachedFiles = new EsycomFile[1];
+                    EsycomFile msg = new EsycomFile();
                     msg.FileData = FileToByteArray(PliAConstruire.FullPathPdf);
                     msg.FileName = System.IO.Path.GetFileName(PliAConstruire.FullPathPdf);
                     AttachedFiles.SetValue(msg, 0);
@@ -755,16 +750,16 @@ namespace DalleTro
         /// <param name="RectoVerso">Valeur du recto verso ?</param>
         /// <param name="IndexFichier">Index du fichier dans le dossier ?</param>
         /// <returns>renvoi le fichier pdf avec l'annexe</returns>
-        public ObleroFile AjouteAnnexe(string PathDestinationFile, ObleroFile[] PdfsAEnvoyer, ObleroFile[] Annexes, bool AnnexeDevant, bool RectoVerso, int IndexFichier)
+        public EsycomFile AjouteAnnexe(string PathDestinationFile, EsycomFile[] PdfsAEnvoyer, EsycomFile[] Annexes, bool AnnexeDevant, bool RectoVerso, int IndexFichier)
         {
-            ObleroFile[] AttachedFiles = new ObleroFile[0];
+            EsycomFile[] AttachedFiles = new EsycomFile[0];
             int _PickUp = 0;
             // Only the order changes here: either annexes first and then the documents, or
             // documents first and then annexes. The content is the same in both branches.
             if (AnnexeDevant)
             {
                 //Ajout des annexes
-                foreach (ObleroFile msg in Annexes)
+                foreach (EsycomFile msg in Annexes)
                 {
                     Array.Resize(ref AttachedFiles, _PickUp + 1);
                     AttachedFiles.SetValue(msg, _PickUp);
@@ -772,7 +767,7 @@ namespace DalleTro
                 }
                 
                 //Ajout du pdf principal
-                foreach (ObleroFile msg2 in PdfsAEnvoyer)
+                foreach (EsycomFile msg2 in PdfsAEnvoyer)
                 {
                     Array.Resize(ref AttachedFiles, _PickUp + 1);
                     AttachedFiles.SetValue(msg2, _PickUp);
@@ -784,7 +779,7 @@ namespace DalleTro
             else
             {
                 //Ajout du pdf principal
-                foreach (ObleroFile msg2 in PdfsAEnvoyer)
+                foreach (EsycomFile msg2 in PdfsAEnvoyer)
                 {
                     Array.Resize(ref AttachedFiles, _PickUp + 1);
                     AttachedFiles.SetValue(msg2, _PickUp);
@@ -792,7 +787,7 @@ namespace DalleTro
                 }
 
                 //ajout des annexes
-                foreach (ObleroFile msg in Annexes)
+                foreach (EsycomFile msg in Annexes)
                 {
                     Array.Resize(ref AttachedFiles, _PickUp + 1);
                     AttachedFiles.SetValue(msg, _PickUp);
@@ -802,7 +797,7 @@ namespace DalleTro
             
 
 
-            ObleroFile MergeObleroPdf = new ObleroFile();
+            EsycomFile MergeObleroPdf = new EsycomFile();
 
             int NbPdf = PdfsAEnvoyer.Length;
             string FileName = "";

@@ -1,6 +1,5 @@
 using iTextSharp.text;
 using iTextSharp.text.pdf;
-using PdfExtractNET;
 using System;
 using System.Data;
 using System.Drawing;
@@ -9,9 +8,8 @@ using System.Runtime.InteropServices;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
-using Telerik.WinControls.Export;
 using Telerik.WinControls.UI;
-using DalleTro.ToolsServices;
+using ZALLELOR.WebServicesWrapper.ToolsService;
 using DalleTro.Resources;
 
 namespace DalleTro
@@ -41,6 +39,17 @@ namespace DalleTro
             }
 
             return isLetter;
+        }
+
+        /// <summary>
+        /// Code ISO du pays nommé sur une ligne d'adresse ("" si la ligne n'est pas un pays).
+        /// </summary>
+        public string CodePays(string NomPays)
+        {
+            using (var Spec = new SpecSolnetorDalleTro())
+            {
+                return Spec.CodePays(NomPays);
+            }
         }
 
         public void ChercheAdresseDansPdf(ref PdfReader doc, float Left, float Top, float Witdh, float Height, int pageNumber, ref DestinataireCourrier courrier, string Email, string Mobile, string Methode, string NomPrenom = "", string[] CarnetAdresse = null)

@@ -1,7 +1,6 @@
-using DalleTro.Ftp;
-using DalleTro.ToolsServices;
+using ZALLELOR.WebServicesWrapper.ToolsService;
 
-namespace DalleTro
+namespace ZALLELOR.ClassLibrary
 {
     /// <summary>
     /// Plain settings holder for one send batch: every property is an auto-property with no
@@ -25,6 +24,9 @@ namespace DalleTro
         public int lngRefInterne { get; set; }
         public string CodeMail { get; set; }
         public string CodeMobile { get; set; }
+        public int MobileWidth { get; set; }
+        public string SIRETCode { get; set; }
+        public int SIRETWidth { get; set; }
         public string CodeNomPrenom { get; set; }
         public string Methode { get; set; }
         public string FondDePage { get; set; }
@@ -32,15 +34,15 @@ namespace DalleTro
         public bool RectoVerso { get; set; }
         public bool SupprimerFichierOrigine { get; set; }
         /// <summary>
-        /// Declared as ObleroFile, unlike FondDePage which is a plain string.
+        /// Declared as EsycomFile, unlike FondDePage which is a plain string.
         /// </summary>
-        public ObleroFile PageToInsert { get; set; }
+        public EsycomFile PageToInsert { get; set; }
         public string InsertOu { get; set; }
         /// <summary>
         /// Nothing here ties the length of this array to Pdfs or IndexFichier.
         /// </summary>
         public InfoEnvoi[] InfoPdfs { get; set; }
-        public ObleroFile[] Annexes { get; set; }
+        public EsycomFile[] Annexes { get; set; }
         public bool AnnexeDevant { get; set; }
         /// <summary>
         /// Int default of 0 until set.

@@ -8,7 +8,7 @@ using System.IO;
 using System.Text.RegularExpressions;
 using System.util;
 using iTextSharp.text.pdf.parser;
-using DalleTro.ToolsServices;
+using ZALLELOR.WebServicesWrapper.ToolsService;
 
 namespace DalleTro
 {
@@ -418,9 +418,9 @@ namespace DalleTro
         /// <summary>
         /// Fusionne plusieurs fichiers .pdf
         /// </summary>
-        public ObleroFile CreateMergedPDF(string targetPDF, ObleroFile[] sourceFile, string RetourFileName)
+        public EsycomFile CreateMergedPDF(string targetPDF, EsycomFile[] sourceFile, string RetourFileName)
         {
-            ObleroFile targetObleroFile = new ObleroFile();
+            EsycomFile targetObleroFile = new EsycomFile();
 
             if (File.Exists(targetPDF)) File.Delete(targetPDF);
             using (FileStream stream = new FileStream(targetPDF, FileMode.Create))
@@ -430,7 +430,7 @@ namespace DalleTro
                 pdfDoc.Open();
 
                 // Sources are joined in array order with no padding.
-                foreach (ObleroFile _sourceFile in sourceFile)
+                foreach (EsycomFile _sourceFile in sourceFile)
                 {
                     PdfReader reader = new PdfReader(_sourceFile.FileData);
 
@@ -459,9 +459,9 @@ namespace DalleTro
         /// <summary>
         /// Fusionne plusieurs fichiers .pdf declinaison Recto/Verso
         /// </summary>
-        public ObleroFile CreateMergedPDFRectoVerso(string targetPDF, ObleroFile[] sourceFile, string RetourFileName)
+        public EsycomFile CreateMergedPDFRectoVerso(string targetPDF, EsycomFile[] sourceFile, string RetourFileName)
         {
-            ObleroFile targetObleroFile = new ObleroFile();
+            EsycomFile targetObleroFile = new EsycomFile();
 
             if (File.Exists(targetPDF)) File.Delete(targetPDF);
             using (FileStream stream = new FileStream(targetPDF, FileMode.Create))
@@ -477,7 +477,7 @@ namespace DalleTro
                 int iCptIter = 0;
 
 
-                foreach (ObleroFile _sourceFile in sourceFile)
+                foreach (EsycomFile _sourceFile in sourceFile)
                 {
                     iCptIter++;
                     PdfReader reader = new PdfReader(_sourceFile.FileData);
@@ -618,7 +618,7 @@ namespace DalleTro
             // returned.
             if (File.Exists(FichierFondDePage))
             {
-                ObleroFile targetObleroFile = new ObleroFile();
+                EsycomFile targetObleroFile = new EsycomFile();
                 bool PasDeFondDePage = true;
                 // The whole file is read into memory first, because the same path is deleted and
                 // rewritten below.
@@ -633,7 +633,7 @@ namespace DalleTro
                     // The background is scaled to fit A4 from the bottom-left corner and drawn
                     // under the existing content.
                     img.ScaleToFit(iTextSharp.text.PageSize.A4);
-                    img.Alignment = Image.TILED;
+                    img.Alignment = Image.UNDERLYING;
 
                     using (PdfStamper stamper = new PdfStamper(reader, stream))
                     {
@@ -671,7 +671,7 @@ namespace DalleTro
         {
             //Variables Du Traitement;
             InfoEnvoi[] RetVal = new InfoEnvoi[0];
-            ObleroFile[] TempFichiersSource = new ObleroFile[0];
+            EsycomFile[] TempFichiersSource = new EsycomFile[0];
             DestinataireCourrier courrier = new DestinataireCourrier();
             DestinataireCourrier tempCourrier = new DestinataireCourrier();
 
@@ -712,7 +712,7 @@ namespace DalleTro
                         // file is read just below. The last file of a group is never padded.
                         if (IteratorPos < TempEntetes.Count()) InsertBlankPageToPDF(TempItem.FullPathPdf, false);
                     }
-                    ObleroFile tempSrc = new ObleroFile();
+                    EsycomFile tempSrc = new EsycomFile();
 
                     byte[] bytes = FileToByteArray(TempItem.FullPathPdf);
                     tempSrc.FileData = bytes;
@@ -754,7 +754,7 @@ namespace DalleTro
 
                 // The merge adds no padding of its own; any blank pages were already inserted into
                 // the source files.
-                ObleroFile tmpPDF = CreateMergedPDF(PathPDFDestination + TempNouveauPDFFileName, TempFichiersSource, TempNouveauPDFFileName);
+                EsycomFile tmpPDF = CreateMergedPDF(PathPDFDestination + TempNouveauPDFFileName, TempFichiersSource, TempNouveauPDFFileName);
                 tmpPDF = null;
 
 
@@ -1190,7 +1190,7 @@ namespace DalleTro
                         if (!File.Exists(LocalFont)) File.WriteAllBytes(LocalFont, Properties.Resources.adobesansmm);
                         //La police existe (elle est distribuée avec le produit).
                         BaseFont tempBaseFont = BaseFont.CreateFont(LocalFont, BaseFont.CP1252, BaseFont.EMBEDDED);
-                        cb.SetColorFill(iTextSharp.text.BaseColor.BLACK);
+                        cb.SetColorFill(iTextSharp.text.BaseColor.Black);
                         cb.SetFontAndSize(tempBaseFont, 10);
 
                         string LigneDivertissement = Environment.NewLine;
@@ -1269,7 +1269,7 @@ namespace DalleTro
                     PdfDictionary page = pref.GetPageN(1);
 
                     // Rotate the current page
-                    page.Put(PdfName.ROTATE, new PdfNumber(90));
+                    page.Put(PdfName.Rotate, new PdfNumber(90));
                 }
                 pdf.AddPage(pempfBlanche);
                 for (int p = 1; p <= reader.NumberOfPages; p++)

@@ -11,12 +11,8 @@ using iTextSharp.text.pdf;
 using iTextSharp.text.xml;
 using Telerik.WinControls.UI;
 using System.Resources;
-using Telerik.WinControls.UI.Export;
-using PdfExtractNET;
 using System.Data;
-using Telerik.WinControls.Export;
-using TelerikExport;
-using DalleTro.ToolsServices;
+using ZALLELOR.WebServicesWrapper.ToolsService;
 using Patagames.Pdf.Net;
 using System.Reflection.Emit;
 using System.Net.Mail;
@@ -387,11 +383,11 @@ namespace DalleTro
             return (sb.ToString().Normalize(System.Text.NormalizationForm.FormC)).Replace("/", "").Replace(@"\", "").Replace(">", "").Replace("<", "").Replace(":", "").Replace("\"", "").Replace("|", "").Replace("?", "").Replace("*", "");
         }
 
-        public ObleroFile CreateMergedPDF(string targetPDF, ObleroFile[] sourceFile, string RetourFileName)
+        public EsycomFile CreateMergedPDF(string targetPDF, EsycomFile[] sourceFile, string RetourFileName)
         {
             // Merges the sources in array order into targetPDF, replacing any existing file. The
             // file stays on disk, and its bytes are also returned under RetourFileName.
-            ObleroFile Retour = new ObleroFile();
+            EsycomFile Retour = new EsycomFile();
 
             if (File.Exists(targetPDF)) File.Delete(targetPDF);
 
@@ -401,7 +397,7 @@ namespace DalleTro
                 PdfCopy pdf = new PdfCopy(document, stream);
                 document.Open();
 
-                foreach (ObleroFile efsourceFile in sourceFile)
+                foreach (EsycomFile efsourceFile in sourceFile)
                 {
                     PdfReader reader = new PdfReader(efsourceFile.FileData);
 
@@ -427,9 +423,9 @@ namespace DalleTro
             return Retour;
         }
 
-        public ObleroFile CreateMergedPDFRectoVerso(string targetPDF, ObleroFile[] sourceFile, string RetourFileName)
+        public EsycomFile CreateMergedPDFRectoVerso(string targetPDF, EsycomFile[] sourceFile, string RetourFileName)
         {
-            ObleroFile Retour = new ObleroFile();
+            EsycomFile Retour = new EsycomFile();
 
             if (File.Exists(targetPDF)) File.Delete(targetPDF);
 
@@ -446,7 +442,7 @@ namespace DalleTro
 
                 int IWert = sourceFile.Count();
                 int ICount = 0;
-                foreach (ObleroFile efsourceFile in sourceFile)
+                foreach (EsycomFile efsourceFile in sourceFile)
                 {
                     ICount++;
                     PdfReader reader = new PdfReader(efsourceFile.FileData);
@@ -725,7 +721,7 @@ namespace DalleTro
             // so it must end with a backslash.
             InfoEnvoi[] RetourInfoEnvoi = new InfoEnvoi[0];
 
-            ObleroFile[] EF = new ObleroFile[0];
+            EsycomFile[] EF = new EsycomFile[0];
             DestinataireCourrier Dest = new DestinataireCourrier();
             DestinataireCourrier DS = new DestinataireCourrier();
             //On compte le nombre de regroupement
@@ -743,7 +739,7 @@ namespace DalleTro
                 string RefInterne = ItemsLesPlusJeunes.First().RefInterne;
                 Dest = ItemsLesPlusJeunes.First().Destinataire;
                 bool AvecSautDePage = ItemsLesPlusJeunes.First().AvecSautDePage;
-                Array.Resize<ObleroFile>(ref EF, 0);
+                Array.Resize<EsycomFile>(ref EF, 0);
 
                 int TotPage = 0;
                 int IDeb = 0;
@@ -762,7 +758,7 @@ namespace DalleTro
                         }
                     }
                     byte[] data = FileToByteArray(ItemInfo.FullPathPdf);
-                    ObleroFile EFT = new ObleroFile();
+                    EsycomFile EFT = new EsycomFile();
                     EFT.FileData = data;
                     EFT.FileName = Path.GetFileName(ItemInfo.FullPathPdf);
                     int Index = EF.Length;
@@ -793,7 +789,7 @@ namespace DalleTro
                 // Example: a first file "Relevé.pdf" in a group of 3 gives "Releve.pdf - 3
                 // fichiers groupés.pdf". A lone file gives "Releve.pdf - Sans regroupement.pdf".
                 NomFichier = ItemGroup.Nb == 1 ? RemoveAccent(EF[0].FileName) + " - Sans regroupement.pdf" : RemoveAccent(EF[0].FileName) + " - " + ItemGroup.Nb + " fichiers groupés.pdf";
-                ObleroFile JoinFile = CreateMergedPDF((PathPDFDestination + NomFichier), EF, NomFichier);
+                EsycomFile JoinFile = CreateMergedPDF((PathPDFDestination + NomFichier), EF, NomFichier);
                 JoinFile = null;
 
                 //On le rajoute dans la liste
@@ -808,7 +804,7 @@ namespace DalleTro
             //On remet le tableau à zero
             Array.Resize(ref ListeOrigine, 0);
             //On reinitialise les EF
-            Array.Resize<ObleroFile>(ref EF, 0);
+            Array.Resize<EsycomFile>(ref EF, 0);
             return RetourInfoEnvoi;
         }
 
@@ -838,7 +834,7 @@ namespace DalleTro
             // When the background file is missing, targetPDF is returned untouched.
             if (File.Exists(FichierFondDePage))
             {
-                ObleroFile Retour = new ObleroFile();
+                EsycomFile Retour = new EsycomFile();
                 bool ActionSurPage = true;
                 // The bytes are read before the file is deleted because the stamped result is
                 // written back to the same path.
@@ -928,7 +924,7 @@ namespace DalleTro
             }
         }
 
-        public string InsertPageToPDF(string targetPDF, ObleroFile PageFile, InsertPageOptions InsertIntoPage, bool RectoVerso)
+        public string InsertPageToPDF(string targetPDF, EsycomFile PageFile, InsertPageOptions InsertIntoPage, bool RectoVerso)
         {
             // Inserts the first page of PageFile. Pages carrying the blank-page marker text are
             // dropped, but the insert or blank page after them is still added.
@@ -992,22 +988,22 @@ namespace DalleTro
                 return targetPDF;
             }
         }
-        public ObleroFile AjouteAnnexe(string PathDestinationFile, ObleroFile[] PdfsAEnvoyer, ObleroFile[] Annexes, bool AnnexeDevant, bool RectoVerso, int IndexFichier)
+        public EsycomFile AjouteAnnexe(string PathDestinationFile, EsycomFile[] PdfsAEnvoyer, EsycomFile[] Annexes, bool AnnexeDevant, bool RectoVerso, int IndexFichier)
         {
             // Joins the annexes before or after the letters, each group in array order. At least
             // one file must be given in total, since TousLesPdf[0] is read when PdfsAEnvoyer is
             // empty.
-            ObleroFile[] TousLesPdf = new ObleroFile[0];
+            EsycomFile[] TousLesPdf = new EsycomFile[0];
             int Index= 0;
             if (AnnexeDevant)
             {
-                foreach (ObleroFile Annexe in Annexes)
+                foreach (EsycomFile Annexe in Annexes)
                 {
                     Array.Resize(ref TousLesPdf, Index + 1);
                     TousLesPdf.SetValue(Annexe, Index);
                     Index++;
                 }
-                foreach (ObleroFile Pdf in PdfsAEnvoyer)
+                foreach (EsycomFile Pdf in PdfsAEnvoyer)
                 {
                     Array.Resize(ref TousLesPdf, Index + 1);
                     TousLesPdf.SetValue(Pdf, Index);
@@ -1016,13 +1012,13 @@ namespace DalleTro
             }
             else
             {
-                foreach (ObleroFile Pdf in PdfsAEnvoyer)
+                foreach (EsycomFile Pdf in PdfsAEnvoyer)
                 {
                     Array.Resize(ref TousLesPdf, Index + 1);
                     TousLesPdf.SetValue(Pdf, Index);
                     Index++;
                 }
-                foreach (ObleroFile Annexe in Annexes)
+                foreach (EsycomFile Annexe in Annexes)
                 {
                     Array.Resize(ref TousLesPdf, Index + 1);
                     TousLesPdf.SetValue(Annexe, Index);
@@ -1030,7 +1026,7 @@ namespace DalleTro
                 }
             }
 
-            ObleroFile Retour = new ObleroFile();
+            EsycomFile Retour = new EsycomFile();
             int NBFichier = PdfsAEnvoyer.Count();
 
             string NomFichier = "";
@@ -1327,7 +1323,7 @@ namespace DalleTro
         public InfoEnvoi[] SplitPliVolumineux(InfoEnvoi[] ListeOrigine, string PathPDFDestination, string Methode)
         {
             InfoEnvoi[] RetourInfoEnvoi = new InfoEnvoi[0];
-            ObleroFile[] EF = new ObleroFile[0];
+            EsycomFile[] EF = new EsycomFile[0];
             byte[] data;
 
             foreach (InfoEnvoi Item in ListeOrigine)
@@ -1446,7 +1442,7 @@ namespace DalleTro
                                 {
                                     data = FileToByteArray(OutputPath);
                                 }
-                                ObleroFile EFT = new ObleroFile();
+                                EsycomFile EFT = new EsycomFile();
                                 EFT.FileData = data;
                                 if (j3 > 1)
                                 {
@@ -1462,7 +1458,7 @@ namespace DalleTro
                                 EF.SetValue(EFT, Index);
                                 EFT = null;
                                 data = FileToByteArray(FullPathTemp);
-                                EFT = new ObleroFile();
+                                EFT = new EsycomFile();
                                 EFT.FileData = data;
                                 EFT.FileName = Path.GetFileName(FullPathTemp);
 
@@ -1486,7 +1482,7 @@ namespace DalleTro
                                 //On crée le fichier pdf
                                 string NomFichier = "";
                                 NomFichier = Path.GetFileName(LocalOriginePDFPath).Replace(".pdf", "") + "- split " + j3 + ".pdf";
-                                ObleroFile JoinFile = CreateMergedPDF((PathPDFDestination + NomFichier), EF, NomFichier);
+                                EsycomFile JoinFile = CreateMergedPDF((PathPDFDestination + NomFichier), EF, NomFichier);
                                 
                                 JoinFile = null;
                                 //On le rajoute dans la liste
@@ -1528,7 +1524,7 @@ namespace DalleTro
                         ExtractPages(ref doc, FullPathTemp, x2, j);
                         Array.Resize(ref EF, 0);
                         data = FileToByteArray(OutputPathEntete);
-                        ObleroFile EFT = new ObleroFile();
+                        EsycomFile EFT = new EsycomFile();
                         EFT.FileData = data;
                         EFT.FileName = Path.GetFileName(OutputPathEntete);
 
@@ -1537,7 +1533,7 @@ namespace DalleTro
                         EF.SetValue(EFT, Index);
                         EFT = null;
                         data = FileToByteArray(FullPathTemp);
-                        EFT = new ObleroFile();
+                        EFT = new EsycomFile();
                         EFT.FileData = data;
                         EFT.FileName = Path.GetFileName(FullPathTemp);
 
@@ -1557,7 +1553,7 @@ namespace DalleTro
                         //On crée le fichier pdf
                         string NomFichier = "";
                         NomFichier = Path.GetFileName(LocalOriginePDFPath).Replace(".pdf", "") + "- split " + j3 + ".pdf";
-                        ObleroFile JoinFile = CreateMergedPDF((PathPDFDestination + NomFichier), EF, NomFichier);
+                        EsycomFile JoinFile = CreateMergedPDF((PathPDFDestination + NomFichier), EF, NomFichier);
 
                         JoinFile = null;
                         //On le rajoute dans la liste

@@ -1,5 +1,4 @@
-using DalleTro.Properties;
-using DalleTro.ToolsServices;
+using ZALLELOR.WebServicesWrapper.ToolsService;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
 using iTextSharp.text.pdf.parser;
@@ -883,9 +882,9 @@ namespace DalleTro
         /// Sources are appended in array order. FileName is set to RetourFileName, not to the disk
         /// path.
         /// </summary>
-        public ObleroFile CreateMergedPDF(String targetPDF, ObleroFile[] sourceFile, String RetourFileName)
+        public EsycomFile CreateMergedPDF(String targetPDF, EsycomFile[] sourceFile, String RetourFileName)
         {
-            ObleroFile NotreFichier = new ObleroFile();
+            EsycomFile NotreFichier = new EsycomFile();
             if (File.Exists(targetPDF))
             {
                 File.Delete(targetPDF);
@@ -897,7 +896,7 @@ namespace DalleTro
                 PdfCopy pdf = new PdfCopy(pdfDoc, stream);
                 pdfDoc.Open();
                 byte[] ret;
-                foreach (ObleroFile source in sourceFile)
+                foreach (EsycomFile source in sourceFile)
                 {
                     PdfReader reader = new PdfReader(source.FileData);
                     pdf.AddDocument(reader);
@@ -925,9 +924,9 @@ namespace DalleTro
         /// Like CreateMergedPDF, but each odd-page file other than the last is followed by a blank
         /// page, so the next file starts on a recto. Example: 3, 2 and 1 pages merge to 7.
         /// </summary>
-        public ObleroFile CreateMergedPDFRectoVerso(String targetPDF, ObleroFile[] sourceFile, String RetourFileName)
+        public EsycomFile CreateMergedPDFRectoVerso(String targetPDF, EsycomFile[] sourceFile, String RetourFileName)
         {
-            ObleroFile NotreFichier = new ObleroFile();
+            EsycomFile NotreFichier = new EsycomFile();
             if (File.Exists(targetPDF))
             {
                 File.Delete(targetPDF);
@@ -939,14 +938,14 @@ namespace DalleTro
                 PdfCopy pdf = new PdfCopy(pdfDoc, stream);
                 pdfDoc.Open();
 
-                PdfReader readerPageBlanche = new PdfReader(Resources.BlankPage);
+                PdfReader readerPageBlanche = new PdfReader(Properties.Resources.BlankPage);
                 PdfWriter writer = PdfWriter.GetInstance(pdfDoc, stream);
                 PdfImportedPage PageBlanche = writer.GetImportedPage(readerPageBlanche, 1);
 
                 int NbFichier = sourceFile.Count();
                 int CptFichier = 0;
                 byte[] ret;
-                foreach (ObleroFile source in sourceFile)
+                foreach (EsycomFile source in sourceFile)
                 {
                     CptFichier += 1;
                     PdfReader reader = new PdfReader(source.FileData);
@@ -1243,7 +1242,7 @@ namespace DalleTro
         {
 
             InfoEnvoi[] RetourListeDesCourrierGroupeIndividuel = new InfoEnvoi[0];
-            ObleroFile[] FichiersAGrouper = new ObleroFile[0];
+            EsycomFile[] FichiersAGrouper = new EsycomFile[0];
             DestinataireCourrier DestOrigine = new DestinataireCourrier();
             DestinataireCourrier DestAvant = new DestinataireCourrier();
 
@@ -1286,7 +1285,7 @@ namespace DalleTro
                     }
 
                     var ret = FileToByteArray(PDF.FullPathPdf);
-                    ObleroFile ClefPdf = new ObleroFile();
+                    EsycomFile ClefPdf = new EsycomFile();
                     ClefPdf.FileData = ret;
                     ClefPdf.FileName = System.IO.Path.GetFileName(PDF.FullPathPdf);
                     int NewSize = FichiersAGrouper.Length;
@@ -1321,7 +1320,7 @@ namespace DalleTro
 
                 // PathPDFDestination is concatenated as is, so it has to end with a path
                 // separator.
-                ObleroFile ResultFichierFinal = CreateMergedPDF(PathPDFDestination + NomFusion, FichiersAGrouper, NomFusion);
+                EsycomFile ResultFichierFinal = CreateMergedPDF(PathPDFDestination + NomFusion, FichiersAGrouper, NomFusion);
                 ResultFichierFinal = null;
 
                 NouveauCorrierFusionner.FullPathPdf = PathPDFDestination + NomFusion;
@@ -1351,7 +1350,7 @@ namespace DalleTro
 
             if (File.Exists(FichierFondDePage))
             {
-                ObleroFile NotreFichier = new ObleroFile();
+                EsycomFile NotreFichier = new EsycomFile();
 
                 bool isPaire = true;
                 // The PDF is read into memory before its file is deleted and rewritten at the same
@@ -1418,7 +1417,7 @@ namespace DalleTro
             using (FileStream stream = new FileStream(targetPDF, FileMode.Create))
             {
                 Document documentPdf = new Document(PageSize.A4);
-                PdfReader readerPageBlanche = new PdfReader(Resources.BlankPage);
+                PdfReader readerPageBlanche = new PdfReader(Properties.Resources.BlankPage);
                 PdfCopy pdf = new PdfCopy(documentPdf, stream);
                 PdfWriter writer = PdfWriter.GetInstance(documentPdf, stream);
 
@@ -1476,7 +1475,7 @@ namespace DalleTro
         /// Rewrites the PDF in place, adding the first page of PageFile at the positions chosen by
         /// InsertIntoPage.
         /// </summary>
-        public String InsertPageToPDF(String targetPDF, ObleroFile PageFile, InsertPageOptions InsertIntoPage, bool RectoVerso)
+        public String InsertPageToPDF(String targetPDF, EsycomFile PageFile, InsertPageOptions InsertIntoPage, bool RectoVerso)
         {
 
             var ret = FileToByteArray(targetPDF);
@@ -1487,7 +1486,7 @@ namespace DalleTro
             using (FileStream stream = new FileStream(targetPDF, FileMode.Create))
             {
                 Document documentPdf = new Document(PageSize.A4);
-                PdfReader readerPageBlanche = new PdfReader(Resources.BlankPage);
+                PdfReader readerPageBlanche = new PdfReader(Properties.Resources.BlankPage);
                 PdfCopy pdfSortie = new PdfCopy(documentPdf, stream);
                 PdfWriter writer = PdfWriter.GetInstance(documentPdf, stream);
 
@@ -1573,23 +1572,23 @@ namespace DalleTro
         /// Places the annexes before or after the letters and merges them, with duplex padding when
         /// RectoVerso is set. Only the directory of PathDestinationFile is used.
         /// </summary>
-        public ObleroFile AjouteAnnexe(String PathDestinationFile, ObleroFile[] PdfsAEnvoyer, ObleroFile[] Annexes, bool AnnexeDevant, bool RectoVerso, int IndexFichier)
+        public EsycomFile AjouteAnnexe(String PathDestinationFile, EsycomFile[] PdfsAEnvoyer, EsycomFile[] Annexes, bool AnnexeDevant, bool RectoVerso, int IndexFichier)
         {
 
-             ObleroFile[] Listefichier = new ObleroFile[0];
+             EsycomFile[] Listefichier = new EsycomFile[0];
             int cpt = 0;
 
             
             if (AnnexeDevant)
             {
-                foreach (ObleroFile ItemEsy in Annexes)
+                foreach (EsycomFile ItemEsy in Annexes)
                 {
                     Array.Resize(ref Listefichier, cpt + 1);
                     Listefichier.SetValue(ItemEsy, cpt);
                     cpt++;
                 }
 
-                foreach (ObleroFile ItemEsy in PdfsAEnvoyer)
+                foreach (EsycomFile ItemEsy in PdfsAEnvoyer)
                 {
                     Array.Resize(ref Listefichier, cpt + 1);
                     Listefichier.SetValue(ItemEsy, cpt);
@@ -1598,7 +1597,7 @@ namespace DalleTro
             }
             else
             {
-                foreach (ObleroFile ItemEsy in PdfsAEnvoyer)
+                foreach (EsycomFile ItemEsy in PdfsAEnvoyer)
                 {
                     Array.Resize(ref Listefichier, cpt + 1);
                     Listefichier.SetValue(ItemEsy, cpt);
@@ -1606,7 +1605,7 @@ namespace DalleTro
                 }
 
 
-                foreach (ObleroFile ItemEsy in Annexes)
+                foreach (EsycomFile ItemEsy in Annexes)
                 {
                     Array.Resize(ref Listefichier, cpt + 1);
                     Listefichier.SetValue(ItemEsy, cpt);
@@ -1616,7 +1615,7 @@ namespace DalleTro
         
 
 
-            ObleroFile NotreNouveauFichier = new ObleroFile();
+            EsycomFile NotreNouveauFichier = new EsycomFile();
             int NbFichier = PdfsAEnvoyer.Count();
             String NomDeSortie = "";
             String NomFichierSortie = "";

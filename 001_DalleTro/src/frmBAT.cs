@@ -4,9 +4,7 @@ using System.Windows.Forms;
 using Telerik.WinControls.UI;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
-using DalleTro.ToolsServices;
-using PdfToText;
-using SautinSoft;
+using ZALLELOR.WebServicesWrapper.ToolsService;
 
 namespace DalleTro
 {
@@ -151,7 +149,7 @@ namespace DalleTro
             PdfContentByte cb = writer.DirectContent;
 
             BaseFont bf = BaseFont.CreateFont("Helvetica", "Cp1252", false);
-            cb.SetColorFill(iTextSharp.text.BaseColor.DARK_GRAY);
+            cb.SetColorFill(iTextSharp.text.BaseColor.DarkGray);
             cb.SetFontAndSize(bf, 10);
 
             string data = Adresse;
@@ -163,7 +161,7 @@ namespace DalleTro
             float gtl = Utilities.MillimetersToPoints(247);
 
             iTextSharp.text.Rectangle rect = new iTextSharp.text.Rectangle(gtr, gtb, gtt, gtl);
-            rect.BackgroundColor = iTextSharp.text.BaseColor.WHITE;
+            rect.BackgroundColor = iTextSharp.text.BaseColor.White;
             rect.Border = iTextSharp.text.Rectangle.BOX;
             rect.BorderWidth = 2;
             rect.BorderColor = new iTextSharp.text.BaseColor(0, 0, 0);
@@ -246,7 +244,7 @@ namespace DalleTro
                   }
 
                   BaseFont bf = BaseFont.CreateFont(PATH_FONT, "Cp1252", BaseFont.EMBEDDED);
-                  cb.SetColorFill(iTextSharp.text.BaseColor.BLACK);
+                  cb.SetColorFill(iTextSharp.text.BaseColor.Black);
                   cb.SetFontAndSize(bf, 10);
 
                   string enteteFenetre = Environment.NewLine + "2070740000200001   00741";
@@ -274,7 +272,7 @@ namespace DalleTro
                   }
 
                   iTextSharp.text.Rectangle rect = new iTextSharp.text.Rectangle(tr, tb, tt, tl);
-                  rect.BackgroundColor = iTextSharp.text.BaseColor.WHITE;
+                  rect.BackgroundColor = iTextSharp.text.BaseColor.White;
                   rect.Border = iTextSharp.text.Rectangle.BOX;
                   rect.BorderWidth = 1;
                   rect.BorderColor = new iTextSharp.text.BaseColor(0, 0, 0);
@@ -303,7 +301,7 @@ namespace DalleTro
                      PdfContentByte cb2 = stamper.GetOverContent(i + 1);
 
                      iTextSharp.text.pdf.BaseFont bf2 = iTextSharp.text.pdf.BaseFont.CreateFont(PATH_FONT, "Cp1252", false);
-                     cb2.SetColorFill(iTextSharp.text.BaseColor.BLACK);
+                     cb2.SetColorFill(iTextSharp.text.BaseColor.Black);
                      cb2.SetFontAndSize(bf, 5);
 
                      cb2.BeginText();
@@ -451,7 +449,7 @@ namespace DalleTro
                   // Embedding the font lets the proof render on machines where the font is not
                   // installed.
                   BaseFont bf = BaseFont.CreateFont(PATH_FONT, "Cp1252", BaseFont.EMBEDDED);
-                  cb.SetColorFill(iTextSharp.text.BaseColor.BLACK);
+                  cb.SetColorFill(iTextSharp.text.BaseColor.Black);
                   cb.SetFontAndSize(bf, 10);
 
                   // The header prints in 8 pt. The address is pushed down by four line breaks at
@@ -487,7 +485,7 @@ namespace DalleTro
                   }
 
                   iTextSharp.text.Rectangle rect = new iTextSharp.text.Rectangle(tr, tb, tt, tl);
-                  rect.BackgroundColor = iTextSharp.text.BaseColor.WHITE;
+                  rect.BackgroundColor = iTextSharp.text.BaseColor.White;
                   rect.Border = iTextSharp.text.Rectangle.BOX;
                   rect.BorderWidth = 1;
                   rect.BorderColor = new iTextSharp.text.BaseColor(0, 0, 0);
@@ -615,7 +613,7 @@ namespace DalleTro
                      #region Ajout Data Matrix
                      PdfContentByte cb2 = stamper.GetOverContent(i + 1);
 
-                     cb2.SetColorFill(iTextSharp.text.BaseColor.BLACK);
+                     cb2.SetColorFill(iTextSharp.text.BaseColor.Black);
                      cb2.SetFontAndSize(bf, 5);
 
                      // DataMatrix
@@ -660,10 +658,10 @@ namespace DalleTro
                      tw = Utilities.MillimetersToPoints(297);
 
                      iTextSharp.text.Rectangle rect = new iTextSharp.text.Rectangle(ts, tu, tv, tw);
-                     rect.BackgroundColor = iTextSharp.text.BaseColor.WHITE;
+                     rect.BackgroundColor = iTextSharp.text.BaseColor.White;
                      rect.Border = iTextSharp.text.Rectangle.BOX;
                      rect.BorderWidth = 1;
-                     rect.BorderColor = BaseColor.WHITE;
+                     rect.BorderColor = BaseColor.White;
                      cb2.Rectangle(rect);
 
                      ts = Utilities.MillimetersToPoints(0);
@@ -672,10 +670,10 @@ namespace DalleTro
                      tw = Utilities.MillimetersToPoints(297);
 
                      rect = new iTextSharp.text.Rectangle(ts, tu, tv, tw);
-                     rect.BackgroundColor = iTextSharp.text.BaseColor.WHITE;
+                     rect.BackgroundColor = iTextSharp.text.BaseColor.White;
                      rect.Border = iTextSharp.text.Rectangle.BOX;
                      rect.BorderWidth = 1;
-                     rect.BorderColor = BaseColor.WHITE;
+                     rect.BorderColor = BaseColor.White;
                      cb2.Rectangle(rect);
 
                      ts = Utilities.MillimetersToPoints(207);
@@ -684,10 +682,10 @@ namespace DalleTro
                      tw = Utilities.MillimetersToPoints(297);
 
                      rect = new iTextSharp.text.Rectangle(ts, tu, tv, tw);
-                     rect.BackgroundColor = iTextSharp.text.BaseColor.WHITE;
+                     rect.BackgroundColor = iTextSharp.text.BaseColor.White;
                      rect.Border = iTextSharp.text.Rectangle.BOX;
                      rect.BorderWidth = 1;
-                     rect.BorderColor = BaseColor.WHITE;
+                     rect.BorderColor = BaseColor.White;
                      cb2.Rectangle(rect);
 
                      ts = Utilities.MillimetersToPoints(0);
@@ -696,10 +694,10 @@ namespace DalleTro
                      tw = Utilities.MillimetersToPoints(3);
 
                      rect = new iTextSharp.text.Rectangle(ts, tu, tv, tw);
-                     rect.BackgroundColor = iTextSharp.text.BaseColor.WHITE;
+                     rect.BackgroundColor = iTextSharp.text.BaseColor.White;
                      rect.Border = iTextSharp.text.Rectangle.BOX;
                      rect.BorderWidth = 1;
-                     rect.BorderColor = BaseColor.WHITE;
+                     rect.BorderColor = BaseColor.White;
                      cb2.Rectangle(rect);
                      #endregion // Ajout rectangle blanc sur tous les côtés
 
@@ -740,7 +738,7 @@ namespace DalleTro
                Document doc = new Document(iTextSharp.text.PageSize.A4);
                PdfReader reader = new PdfReader(Properties.Resources.BlankPage);
                PdfCopy copy = new PdfCopy(doc, output);
-               PdfWriter writer = PdfWriter.GetInstance(doc, output);
+               PdfWriter writer = copy;
                PdfImportedPage page1 = writer.GetImportedPage(reader, 1);
                doc.Open();
 
@@ -753,7 +751,7 @@ namespace DalleTro
                if (this.Paysage)
                {
                   PdfDictionary pageDictionary = reader.GetPageN(1);
-                  pageDictionary.Put(PdfName.ROTATE, new PdfNumber(90));
+                  pageDictionary.Put(PdfName.Rotate, new PdfNumber(90));
                }
 
 

@@ -5,11 +5,11 @@ using System.Globalization;
 using System.IO;
 using System.Threading;
 using System.Windows.Forms;
-using DalleTro.ToolsServices;
+using ZALLELOR.WebServicesWrapper.ToolsService;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
 using Telerik.WinControls.UI;
-using static DalleTro.ToolsServices.EsyPdf;
+using static ZALLELOR.WebServicesWrapper.ToolsService.EsyPdf;
 using Rectangle = System.Drawing.Rectangle;
 
 namespace DalleTro
@@ -40,6 +40,15 @@ namespace DalleTro
         public string TypeRypture = "ADRESSE";
         public bool IsNewVersion = false;
         public bool IsDocumentPrincipal = true;
+        public bool IsMultiSIRET = false;
+        public bool IsBulletin = false;
+
+        /// <summary>
+        /// Noms que les compléments donnent à txtMobile et txtLngMobile : le terme du mobile, ou
+        /// celui du SIRET pour un bulletin de paie Digiposte multi-SIRET.
+        /// </summary>
+        public TextBox txtMobileSIRET { get { return txtMobile; } }
+        public TextBox txtLngMobileSIRET { get { return txtLngMobile; } }
 
         //Créations Tracé
         Point startPos;
@@ -204,6 +213,13 @@ namespace DalleTro
                 pnlPortable.Visible = false;
                 pnlResultPortable.Visible = false;
                 pnlNbCaractereMobile.Visible = false;
+
+                if (IsBulletin && IsMultiSIRET)
+                {
+                    lblPortable.Text = lblResultPortable.Text = "SIRET* :";
+                    pnlPortable.Visible = true;
+                    pnlResultPortable.Visible = true;
+                }
 
             }
 
@@ -511,11 +527,11 @@ namespace DalleTro
         {
             if (chkMethode.Checked)
             {
-                Methode = "Simple";
+                Methode = "IUM";
             }
             else
             {
-                Methode = "IUM";
+                Methode = "Simple";
             }
 
             RempliAllCadre();
@@ -1128,7 +1144,6 @@ namespace DalleTro
                     break;
             }
 
-            txtLngMobile.Text = "0";
             RempliCadre("mobile");
         }
 

@@ -8,6 +8,7 @@ using Telerik.WinControls.UI;
 using iTextSharp;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
+using Rectangle = System.Drawing.Rectangle;
 
 namespace DalleTro
 {
@@ -81,7 +82,7 @@ namespace DalleTro
             this.PdfViewer.LoadDocument(this.PdfPath);
             this.DessineCadre();
             this.PdfViewer.Refresh();
-            PdfViewer.ViewerMode = Telerik.WinControls.UI.FixedDocumentViewerMode.Continuous;
+            PdfViewer.ViewerMode = Telerik.WinControls.UI.FixedDocumentViewerMode.TextSelection;
 
             Application.DoEvents();
             int i = 1;
@@ -227,7 +228,7 @@ namespace DalleTro
                 this.PdfViewer.Invalidate();
             }
             this.pnlSignature.Enabled = true;
-            PdfViewer.ViewerMode = Telerik.WinControls.UI.FixedDocumentViewerMode.Continuous;
+            PdfViewer.ViewerMode = Telerik.WinControls.UI.FixedDocumentViewerMode.TextSelection;
             Cursor.Current = Cursors.Default;
         }
 
@@ -247,8 +248,8 @@ namespace DalleTro
         private void btnTracer_Click(object sender, EventArgs e)
         {
             this.pnlSignature.Enabled = false;
-            // Tracing is done in Default viewer mode, and Continuous mode is restored on mouse up.
-            PdfViewer.ViewerMode = Telerik.WinControls.UI.FixedDocumentViewerMode.Default;
+            // Tracing is done in None viewer mode, and TextSelection mode is restored on mouse up.
+            PdfViewer.ViewerMode = Telerik.WinControls.UI.FixedDocumentViewerMode.None;
             ActiveRecherche = (Button)sender;
 
             switch (ActiveRecherche.Name)

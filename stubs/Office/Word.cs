@@ -1,6 +1,7 @@
 // Plain stand-in for Word's object model (Microsoft.Office.Interop.Word; stubs/Office, named in
 // the README). A document is stood in by a PDF file: its pages are the PDF's pages, export writes
-// the chosen pages to a new PDF; shapes, document properties and protection live in memory.
+// the chosen pages to a new PDF; shapes, document properties and protection live in memory; a
+// PDF has no mail-merge data source.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -22,6 +23,8 @@ namespace Microsoft.Office.Interop.Word
     public enum WdProtectionType { wdNoProtection = -1, wdAllowOnlyReading = 3 }
     public enum WdRelativeHorizontalPosition { wdRelativeHorizontalPositionMargin = 0, wdRelativeHorizontalPositionPage = 1 }
     public enum WdRelativeVerticalPosition { wdRelativeVerticalPositionMargin = 0, wdRelativeVerticalPositionPage = 1 }
+    public enum WdMailMergeState { wdNormalDocument = 0, wdMainAndDataSource = 2 }
+    public enum WdMailMergeDestination { wdSendToNewDocument = 0 }
 
     public delegate void ApplicationEvents4_MailMergeAfterMergeEventHandler(Document Doc, Document DocResult);
 
@@ -74,6 +77,7 @@ namespace Microsoft.Office.Interop.Word
         public Shapes Shapes { get; } = new Shapes();
         public dynamic CustomDocumentProperties { get; } = new DocumentProperties();
         public PageSetup PageSetup { get; }
+        public MailMerge MailMerge { get; } = new MailMerge();
 
         /// <summary>The content is the PDF itself: nothing to write.</summary>
         public void Save() => Saved = true;
@@ -147,6 +151,15 @@ namespace Microsoft.Office.Interop.Word
         }
 
         public void Activate() => owner.Active = this;
+    }
+
+    /// <summary>A PDF has no mail-merge data source: a document is never a main document.</summary>
+    public class MailMerge
+    {
+        public WdMailMergeState State => WdMailMergeState.wdNormalDocument;
+        public WdMailMergeDestination Destination { get; set; }
+
+        public void Execute(object Pause = null) => throw new COMException("Ce document n'est pas un document principal de publipostage.");
     }
 
     /// <summary>In points, from the PDF's first page.</summary>

@@ -2,11 +2,15 @@
 // No network: each letter, deposit, mail, SMS, circuit or signature scenario is checked, then
 // recorded with its files in the local service folder (see Registre.cs) under a new id; the
 // tracking call reads that record back. Versions come from <folder>/versions/<plug-in>/<n°>.xml.
+// ListeEnvois lists an account's records; ValideEtapeCircuit records a validator's decision on a
+// launched circuit: etape.txt in the record holds the Ordre of the last step validated (-1: refused).
 // Rights (GetAuthorisation) belong to sign-in and are always refused, like the licence service.
 using System;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Xml;
+using System.Xml.Linq;
 using System.Xml.Serialization;
 
 namespace ZALLELOR.WebServicesWrapper.ToolsService
@@ -215,6 +219,53 @@ namespace ZALLELOR.WebServicesWrapper.ToolsService
             return Retour;
         }
 
+        /// <summary>
+        /// The records of this account, newest first: every operation, or only Operation's. A
+        /// launched circuit names the validator whose step is waiting (empty once decided).
+        /// </summary>
+        public SuiviEnvoi[] ListeEnvois(Authentification co, string Operation)
+        {
+            if (ControleCompte(co) != null)
+                return new SuiviEnvoi[0];
+            return Directory.GetDirectories(Registre.Dossier())
+                .Where(o => string.IsNullOrEmpty(Operation) || Path.GetFileName(o) == Operation)
+                .SelectMany(Directory.GetDirectories)
+                .Where(d => File.Exists(Path.Combine(d, "request.xml")))
+                .Select(d => new { Dossier = d, Requete = XElement.Load(Path.Combine(d, "request.xml")) })
+                .Where(r => Valeur(r.Requete, "Login") == co.Login)
+                .OrderByDescending(r => Path.GetFileName(r.Dossier))
+                .Select(r => Suivi(r.Dossier, r.Requete))
+                .ToArray();
+        }
+
+        /// <summary>
+        /// The decision of Validateur (an e-mail address) on the step of circuit Id that waits for
+        /// him: the step is validated or refused, the next step waits. Answers the new status.
+        /// </summary>
+        public string ValideEtapeCircuit(Authentification co, string Id, string Validateur, bool Valider)
+        {
+            string erreur = ControleCompte(co);
+            if (erreur != null)
+                return erreur;
+            string dossier = Registre.Cherche(Id);
+            XElement requete = dossier != null && Path.GetFileName(Path.GetDirectoryName(dossier)) == "LanceCircuit"
+                ? XElement.Load(Path.Combine(dossier, "request.xml")) : null;
+            if (requete == null || Valeur(requete, "Login") != co.Login)
+                return "Erreur : Aucun circuit ne porte la référence « " + Id + " ».";
+            ScenarioContralia etape = EtapeEnAttente(dossier, requete);
+            if (etape == null || etape.Destinataire == null || !string.Equals((etape.Destinataire.DestEmail ?? "").Trim(), (Validateur ?? "").Trim(), StringComparison.OrdinalIgnoreCase))
+                return "Erreur : Aucune étape de ce circuit n'attend la validation de " + Validateur + ".";
+
+            File.WriteAllText(Path.Combine(dossier, "etape.txt"), (Valider ? etape.Ordre : -1).ToString());
+            ScenarioContralia suivante = EtapeEnAttente(dossier, requete);
+            string statut = "Étape " + etape.Ordre + (Valider ? " validée" : " refusée") + " par " + Validateur
+                + (suivante != null ? ", en attente de " + suivante.Destinataire.DestEmail + " (étape " + suivante.Ordre + ")"
+                                    : (Valider ? ", circuit validé" : ", circuit refusé"))
+                + " le " + DateTime.Now.ToString("dd/MM/yyyy à HH:mm");
+            File.WriteAllText(Path.Combine(dossier, "statut.txt"), statut);
+            return statut;
+        }
+
         public void Dispose()
         {
         }
@@ -318,6 +369,52 @@ namespace ZALLELOR.WebServicesWrapper.ToolsService
             Retour.Message = envoi.Id + " : " + Message;
             Retour.InformationComplementaire = "Envoi enregistré dans " + envoi.Dossier;
             return Retour;
+        }
+
+        /// <summary>A record as the tracking lists show it.</summary>
+        private static SuiviEnvoi Suivi(string Dossier, XElement Requete)
+        {
+            XElement dest = (Requete.Element("Parametres") ?? Requete).Descendants("Destinataire").FirstOrDefault();
+            ScenarioContralia attente = EtapeEnAttente(Dossier, Requete);
+            return new SuiviEnvoi
+            {
+                Id = Path.GetFileName(Dossier),
+                Date = DateTime.Parse((string)Requete.Attribute("Date")),
+                UserName = Valeur(Requete, "UserName"),
+                NomEnvoi = Valeur(Requete, "NomEnvoi") != "" ? Valeur(Requete, "NomEnvoi") : Valeur(Requete, "CodeVentilation"),
+                Destinataire = dest == null ? Valeur(Requete, "MobileDestinataire")
+                    : string.Join(" ", new[] { Valeur(dest, "DestAdrsLine1") != "" ? Valeur(dest, "DestAdrsLine1") : Valeur(dest, "DestNom"), Valeur(dest, "DestCP"), Valeur(dest, "DestCity") }.Where(v => v != "")),
+                RefInterne = Valeur(Requete, "RefInterne"),
+                Fichier = Valeur(Requete, "FileName"),
+                Statut = File.ReadAllText(Path.Combine(Dossier, "statut.txt")),
+                ValidateurEnAttente = attente != null && attente.Destinataire != null ? attente.Destinataire.DestEmail : ""
+            };
+        }
+
+        private static string Valeur(XElement Element, string Nom)
+        {
+            return Element.Descendants(Nom).Select(e => e.Value).FirstOrDefault() ?? "";
+        }
+
+        /// <summary>
+        /// The step of a launched circuit waiting for its validator: the first step after the last
+        /// one validated that is not for information only; null for other records, once the
+        /// circuit is refused or every step is validated.
+        /// </summary>
+        private static ScenarioContralia EtapeEnAttente(string Dossier, XElement Requete)
+        {
+            XElement circuit = Requete.Element("Circuit") != null ? Requete.Element("Circuit").Elements().FirstOrDefault() : null;
+            string fichier = Path.Combine(Dossier, "etape.txt");
+            int validee = File.Exists(fichier) ? int.Parse(File.ReadAllText(fichier)) : 0;
+            if (circuit == null || validee < 0)
+                return null;
+            ScenarioContralia[] etapes;
+            using (XmlReader reader = circuit.CreateReader())
+            {
+                etapes = (ScenarioContralia[])new XmlSerializer(typeof(ScenarioContralia[])).Deserialize(reader);
+            }
+            return etapes.Where(e => e != null && e.Ordre > validee && !string.Equals(e.TypeSignature, "Pour information", StringComparison.OrdinalIgnoreCase))
+                         .OrderBy(e => e.Ordre).FirstOrDefault();
         }
 
         private static Version Complete(Version v)

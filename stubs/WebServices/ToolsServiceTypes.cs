@@ -113,6 +113,20 @@ namespace ZALLELOR.WebServicesWrapper.ToolsService
         public string Evolutions { get; set; }
     }
 
+    /// <summary>A recorded send as the tracking lists show it (ListeEnvois).</summary>
+    public class SuiviEnvoi
+    {
+        public string Id { get; set; }
+        public DateTime Date { get; set; }
+        public string UserName { get; set; }
+        public string NomEnvoi { get; set; }
+        public string Destinataire { get; set; }
+        public string RefInterne { get; set; }
+        public string Fichier { get; set; }
+        public string Statut { get; set; }
+        public string ValidateurEnAttente { get; set; }
+    }
+
     public class ScenarioContralia
     {
         public string Designation { get; set; }

@@ -1,6 +1,8 @@
 // Local stand-in for the maker's web services (stubs/WebServices, named in the README): the wrapper
 // assembly's settings. DossierService is the folder in which the stand-in records what is sent
 // (the variable ZENREVIO_SERVICE_DIR takes precedence; empty means <ApplicationData>/ZenrevioOffice/Service).
+// Environnement is the service environment chosen in the add-ins ("PRODUCTION" or "RECETTE"), and
+// UrlEsyCom the base address of the signing pages, on this machine.
 using System.Configuration;
 
 namespace ZALLELOR.WebServicesWrapper.Properties
@@ -20,6 +22,22 @@ namespace ZALLELOR.WebServicesWrapper.Properties
         {
             get { return (string)this["DossierService"]; }
             set { this["DossierService"] = value; }
+        }
+
+        [UserScopedSetting]
+        [DefaultSettingValue("PRODUCTION")]
+        public string Environnement
+        {
+            get { return (string)this["Environnement"]; }
+            set { this["Environnement"] = value; }
+        }
+
+        [UserScopedSetting]
+        [DefaultSettingValue("http://localhost/")]
+        public string UrlEsyCom
+        {
+            get { return (string)this["UrlEsyCom"]; }
+            set { this["UrlEsyCom"] = value; }
         }
     }
 }

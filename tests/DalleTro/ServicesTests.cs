@@ -1,0 +1,225 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Reflection;
+using System.Windows.Forms;
+using System.Xml.Serialization;
+using Xunit;
+using ZALLELOR.MOFDll;
+using ZALLELOR.WebServicesWrapper.ToolsService;
+using Dll = global::DalleTro.DalleTro;
+
+namespace Tests.DalleTro
+{
+    /// <summary>Labels and zone strings, settings, proxy, version notice, wait window, circuits.</summary>
+    public class ServicesTests
+    {
+        public ServicesTests()
+        {
+            TestEnv.Init();
+            Environment.SetEnvironmentVariable("ZENREVIO_SERVICE_DIR", TestEnv.NewFolder("service"));
+        }
+
+        [Fact]
+        public void Les_libelles_et_regles_de_nommage_sont_traduits()
+        {
+            using (var dll = new Dll())
+            {
+                Assert.Equal("Lettre recommandée avec AR", dll.TraduireAffranchissement("lre_ar"));
+                Assert.Equal("Zenrevio Facture", dll.TraduireAffranchissement("FactureDemat"));
+                Assert.Equal("INCONNU", dll.TraduireAffranchissement("INCONNU"));
+                Assert.Equal("BELGIQUE", dll.NomPays("BE"));
+                Assert.Equal("BE", dll.CodePays(" Belgique "));
+                Assert.Equal(60, dll.ArchivageEnMois(" 5 Ans ", 0));
+                Assert.Equal(7, dll.ArchivageEnMois("2 ans", 7));
+                Assert.Contains("@BODY", dll.GetMailTemplate());
+            }
+            Assert.Equal("C123", Dll.GetRechercheNomFichier("Nom(2;4;;)", "ABC12345.pdf"));
+            Assert.Equal("1234", Dll.GetRechercheNomFichier("Nom(-1;-1;_;.)", "AB_1234.pdf"));
+        }
+
+        [Fact]
+        public void Une_zone_adresse_vide_prend_les_dimensions_par_defaut_et_se_relit()
+        {
+            using (var dll = new Dll())
+            {
+                Assert.Equal("Zone adresse(100:40:50:100)", dll.EncodeZone("Zone adresse", "", "", "", ""));
+                Assert.Equal("Zone e-mail(1:2::)", dll.EncodeZone("Zone e-mail", "1", "2", "", ""));
+                Assert.Equal(new[] { "10", "20", "30", "40" }, dll.DecodeZone("Zone adresse (10:20:30:40)"));
+            }
+        }
+
+        [Fact]
+        public void Les_parametres_sont_ranges_par_section_et_les_secrets_chiffres()
+        {
+            using (var excel = new Parametres("Excel"))
+            using (var courrier = new Parametres(@"Excel\Courrier"))
+            {
+                excel.SetParametre(ParamName.PwdProxy, "s3cret", true);
+                courrier.SetParametre(ParamName.EnvoiAutomatique, "true");
+
+                Assert.Equal("s3cret", excel.GetParametre(ParamName.PwdProxy, "", true));
+                Assert.NotEqual("s3cret", excel.GetParametre(ParamName.PwdProxy));
+                Assert.True(courrier.GetBooleanParametre(ParamName.EnvoiAutomatique));
+                Assert.False(excel.GetBooleanParametre(ParamName.EnvoiAutomatique));
+                Assert.Equal("defaut", excel.GetParametre(ParamName.User, "defaut"));
+
+                var export = Path.Combine(TestEnv.NewFolder("export"), "p.xml");
+                courrier.ExtractToFile(export);
+                courrier.SetParametre(ParamName.EnvoiAutomatique, "false");
+                courrier.ExtractAllParamFromFile(Path.Combine(export, "Courrier"));
+                Assert.True(courrier.GetBooleanParametre(ParamName.EnvoiAutomatique));
+            }
+        }
+
+        [Fact]
+        public void Le_proxy_enregistre_est_repris_quand_le_service_repond()
+        {
+            using (var p = new Parametres("Excel"))
+            {
+                p.SetParametre(ParamName.AdressProxy, "proxy.local");
+                p.SetParametre(ParamName.PortProxy, "3128");
+                p.SetParametre(ParamName.UserProxy, "jean", true);
+            }
+            using (var dll = new Dll())
+            {
+                var proxy = dll.GetProxy("https://recette.service.example/ToolsService.asmx", "RECETTE") as WebProxy;
+                Assert.NotNull(proxy);
+                Assert.Equal(new Uri("http://proxy.local:3128"), proxy.Address);
+                Assert.Equal("jean", ((NetworkCredential)proxy.Credentials).UserName);
+
+                // The system proxy passes the test, so the stored settings are cleared.
+                Assert.NotNull(dll.GetProxyv2_3_2("https://recette.service.example/ToolsService.asmx", "RECETTE"));
+            }
+            using (var p = new Parametres("Excel"))
+            {
+                Assert.Equal("", p.GetParametre(ParamName.AdressProxy));
+            }
+        }
+
+        [Fact]
+        public void La_version_enregistree_par_le_service_est_annoncee_et_la_mise_a_jour_programmee()
+        {
+            var dossier = Path.Combine(Environment.GetEnvironmentVariable("ZENREVIO_SERVICE_DIR"), "versions", "Office");
+            Directory.CreateDirectory(dossier);
+            using (var f = File.Create(Path.Combine(dossier, "2.0.0.0.xml")))
+            {
+                new XmlSerializer(typeof(Versions)).Serialize(f, new Versions { Message = "Version 2 disponible", NiveauAlerte = 3, LienTelechargement = Path.Combine(dossier, "setup.sh") });
+            }
+            // The installer named by the service: a script that leaves a mark when it runs.
+            var marque = Path.Combine(dossier, "installe.txt");
+            File.WriteAllText(Path.Combine(dossier, "setup.sh"), "#!/bin/sh\necho ok > '" + marque + "'\n");
+            System.Diagnostics.Process.Start("chmod", "+x '" + Path.Combine(dossier, "setup.sh") + "'").WaitForExit();
+            using (var dll = new Dll())
+            {
+                Assert.Null(dll.GetVersionning("2.0.0.0", "RECETTE", false));
+                var v = dll.GetVersionning("1.5.0.0", "RECETTE", false);
+                Assert.Equal("Version 2 disponible", v.Message);
+
+                using (var p = new Parametres("Versions"))
+                {
+                    p.SetParametre(ParamName.VersionMessage, v.Message);
+                    p.SetParametre(ParamName.VersionNiveau, v.NiveauAlerte.ToString());
+                    p.SetParametre(ParamName.VersionNew, v.LienTelechargement);
+                    p.SetParametre(ParamName.VersionAfficherDansExcel, "false");
+                    p.SetParametre(ParamName.VersionMajProgrammee, "false");
+                }
+                string message = null;
+                var minuterie = new Timer { Interval = 200 };
+                minuterie.Tick += (s, e) =>
+                {
+                    var dlg = Application.OpenForms.OfType<global::DalleTro.dlgVersion>().FirstOrDefault();
+                    if (dlg == null) return;
+                    minuterie.Stop();
+                    message = dlg.lblMessage.Text;
+                    dlg.Controls.OfType<Button>().First(b => b.Text == "Mettre à jour").PerformClick();
+                };
+                minuterie.Start();
+                dll.AffichePopupVersion("Excel");
+                minuterie.Dispose();
+
+                Assert.Equal("Version 2 disponible", message);
+                using (var p = new Parametres("Versions"))
+                {
+                    Assert.True(p.GetBooleanParametre(ParamName.VersionMajProgrammee));
+                    Assert.True(p.GetBooleanParametre(ParamName.VersionAfficherDansExcel));
+                }
+
+                // Accepting the update runs the installer, then forgets the pending version.
+                minuterie = new Timer { Interval = 200 };
+                minuterie.Tick += (s, e) =>
+                {
+                    var boite = Application.OpenForms.Cast<Form>().FirstOrDefault();
+                    // The message box's first button is "Yes".
+                    var oui = boite?.Controls.OfType<Button>().FirstOrDefault();
+                    if (oui == null) return;
+                    minuterie.Stop();
+                    oui.PerformClick();
+                };
+                minuterie.Start();
+                dll.TelechargeVersion("Excel");
+                minuterie.Dispose();
+                Assert.True(File.Exists(marque));
+                using (var p = new Parametres("Versions"))
+                {
+                    Assert.Equal("", p.GetParametre(ParamName.VersionNew));
+                }
+            }
+        }
+
+        [Fact]
+        public void La_fenetre_d_attente_s_ouvre_et_se_ferme()
+        {
+            using (var dll = new Dll())
+            {
+                var attente = dll.StartWait("Traitement des courriers");
+                for (int i = 0; i < 100 && !attente.Visible; i++) System.Threading.Thread.Sleep(50);
+                Assert.True(attente.Visible);
+                Assert.Equal("Traitement des courriers", attente.Libelle);
+                dll.StopWait(attente);
+                Assert.True(dll.myThread.Join(5000));
+            }
+        }
+
+        [Fact]
+        public void Un_circuit_est_ajoute_puis_supprime_avec_ses_etapes()
+        {
+            var xml = Path.Combine(TestEnv.NewFolder("circuits"), "circuits.xml");
+            var ds = new DataSet("CircuitsSignature");
+            var circuits = ds.Tables.Add("Circuits");
+            foreach (var c in new[] { "guid", "NomCircuit", "Description", "CreerPar", "CreerLe" }) circuits.Columns.Add(c);
+            var etapes = ds.Tables.Add("Etapes");
+            foreach (var c in new[] { "CircuitId", "Numero", "Type", "Validateur", "MailValidateur", "MobileValidateur", "AlerteSMSValidateur", "Suppleant", "MailSuppleant", "MobileSuppleant", "AlerteSMSSuppleant", "DelaiRelanceValidateur", "DelaiRelanceSuppleant", "DernierDelai", "ActionHorsDelais" }) etapes.Columns.Add(c);
+
+            var type = typeof(Dll).Assembly.GetType("DalleTro.CircuitsValidation");
+            var cv = Activator.CreateInstance(type, true);
+            type.GetField("XmlPath").SetValue(cv, xml);
+            var circuit = (global::DalleTro.Circuits)type.GetField("c").GetValue(cv);
+            circuit.NomCircuit = "Direction";
+            Invoke(type, cv, "AddCircuit", ds);
+            string id = (string)ds.Tables["Circuits"].Rows[0]["guid"];
+            var etape = (global::DalleTro.Etapes)type.GetField("e").GetValue(cv);
+            etape.CircuitId = Guid.Parse(id);
+            etape.Validateur = "M. Dupont";
+            Invoke(type, cv, "AddEtape", ds);
+
+            var relu = new DataSet();
+            relu.ReadXml(xml);
+            Assert.Equal("Direction", relu.Tables["Circuits"].Rows[0]["NomCircuit"]);
+            Assert.Equal(id, ds.Tables["Etapes"].Rows[0]["CircuitId"]);
+
+            Invoke(type, cv, "DeleteCircuit", ds, id);
+            relu = new DataSet();
+            relu.ReadXml(xml);
+            Assert.Equal(0, relu.Tables.Contains("Circuits") ? relu.Tables["Circuits"].Rows.Count : 0);
+            Assert.Equal(0, relu.Tables.Contains("Etapes") ? relu.Tables["Etapes"].Rows.Count : 0);
+        }
+
+        static void Invoke(Type type, object cible, string methode, params object[] args)
+        {
+            type.GetMethod(methode).Invoke(cible, args);
+        }
+    }
+}
