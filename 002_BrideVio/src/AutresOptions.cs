@@ -234,7 +234,7 @@ namespace BrideVio
             Globals.Ribbons.BelveVikRubban._RibbonParameters.EnveloppeRetourCode = txtCodeEnveloppeRetour.Text;
             // A return envelope is used only when a code is entered, the Postal tab is active, and
             // the mode is not LRCopro, LREL or Lettre Suivie.
-            Globals.Ribbons.BelveVikRubban._RibbonParameters.UseEnveloppeRetour = (!string.IsNullOrEmpty(txtCodeEnveloppeRetour.Text) && !Outils.IsLRCopro(Globals.Ribbons.BelveVikRubban._RibbonParameters.SendMode) && !Outils.IsLREL(Globals.Ribbons.BelveVikRubban._RibbonParameters.SendMode) && (Globals.Ribbons.BelveVikRubban.ActiveTab == ThisAddIn.ParametersType.Postal) && !Outils.IsLettreSuivie(Globals.Ribbons.BelveVikRubban._RibbonParameters.SendMode));
+            Globals.Ribbons.BelveVikRubban._RibbonParameters.UseEnveloppeRetour = (!string.IsNullOrEmpty(txtCodeEnveloppeRetour.Text) && !Outils.IsLRCopro(Globals.Ribbons.BelveVikRubban._RibbonParameters.SendMode) && !Outils.IsLREL(Globals.Ribbons.BelveVikRubban._RibbonParameters.SendMode) && (Globals.Ribbons.BelveVikRubban.ActiveTab == ThisAddIn.ParametersType.Courriers) && !Outils.IsLettreSuivie(Globals.Ribbons.BelveVikRubban._RibbonParameters.SendMode));
 
             Close();
         }

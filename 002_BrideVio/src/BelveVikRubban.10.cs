@@ -7,14 +7,7 @@ using Office = Microsoft.Office.Core;
 using Microsoft.Office.Tools.Ribbon;
 using Excel_Interop = Microsoft.Office.Interop.Excel;
 using ZALLELOR.MOFDll;
-using ZALLELOR.WebServicesWrapper.Models;
 using System.Xml.Serialization;
-using ZALLELOR.ClassLibrary.Contract;
-using ZALLELOR.WebServicesWrapper.Models.Digipost.Exceptions;
-using ZALLELOR.WebServicesWrapper.Models.Recipients.Electors;
-using ZALLELOR.WebServicesWrapper.Models.Recipients.Companies;
-using ZALLELOR.ClassLibrary.Connection;
-using ZALLELOR.WebServicesWrapper.Models.Recipients.Contracts;
 
 namespace BrideVio
 {

@@ -4,7 +4,6 @@ using Microsoft.Office.Tools.Ribbon;
 using System.IO;
 using Microsoft.Office.Interop.Excel;
 using ZALLELOR.WebServicesWrapper.ToolsService;
-using ZALLELOR.Facily.Forms;
 using System.Reflection;
 using log4net;
 using log4net.Config;

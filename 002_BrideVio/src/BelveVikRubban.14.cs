@@ -5,11 +5,9 @@ using Exceller = Microsoft.Office.Interop.Excel;
 using System.Windows.Forms;
 using System.IO;
 using Office = Microsoft.Office.Core;
-using ZALLELOR.WebServicesWrapper;
 using ZALLELOR.ClassLibrary;
 using ZALLELOR.MOFDll;
 using iTextSharp.text;
-using BelveVikZenrevio.Forms;
 using System.Drawing;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
@@ -22,12 +20,6 @@ namespace BrideVio
     public partial class BelveVikRubban
     {
         public Parametres _ParamDllActif = new Parametres();
-        private string Fichier;
-        public ParametresPdfAEnvoyer pdfs;
-        public DalleTro.DalleTro dll;
-        private clsFunction Utils = new clsFunction();
-        public string[] Signatures = new string[] { };
-        public RibbonParamsMOF _RibbonParameters = new RibbonParamsMOF();
 
         private void AddSignature(string TypeSignature)
         {
@@ -197,7 +189,7 @@ namespace BrideVio
                         wsSignatures.Visible = Exceller.XlSheetVisibility.xlSheetHidden;
                     }
 
-                    frmZoneSignature frmSignature = new ZALLELOR.MOFDll.frmZoneSignature();
+                    DalleTro.frmZoneSignature frmSignature = new DalleTro.frmZoneSignature();
                     frmSignature.PageNum = PageNum;
 
                     float ptLeft;

@@ -2,20 +2,14 @@ using System;
 using System.Linq;
 using Microsoft.Office.Tools.Ribbon;
 using System.Windows.Forms;
-using Microsoft.Office.Tools.Excel.Extensions;
 using Microsoft.Office.Core;
 using Excel = Microsoft.Office.Interop.Excel;
 using System.IO;
 using ZALLELOR.WebServicesWrapper.ToolsService;
-using ZALLELOR.WebServicesWrapper.UserService;
 using System.Data;
-using dlgSurcharge;
 using DalleTro;
-using EsyPdfAddin;
 using ZALLELOR.MOFDll;
-using Telerik.WinControls.UI;
 using task = System.Threading.Tasks;
-using tlkToolsService;
 
 namespace BrideVio
 {

@@ -8,13 +8,9 @@ using System.Linq;
 using ZALLELOR.WebServicesWrapper.ToolsService;
 using System.IO;
 using ZALLELOR.ClassLibrary;
-using ZALLELOR.WebServicesWrapper;
-using ZALLELOR.Facily.Forms;
 using Microsoft.Office.Interop.Excel;
 using DalleTro;
 
-using Telerik.WinControls;
-using Telerik.WinControls.UI;
 
 namespace BrideVio
 {

@@ -346,7 +346,7 @@ namespace BrideVio
                     page = reader.GetPageN(i);
                     // The crop box limits what is shown, and the page content stays whole. This
                     // band is 207–297 mm, about 587 to 842 pt, and every page gets the same one.
-                    page.Put(iTextSharp.text.pdf.PdfName.CROPBOX, new iTextSharp.text.pdf.PdfArray(new float[] { rootPageRect.GetLeft(0), rootPageRect.GetBottom(0), rootPageRect.GetRight(0), rootPageRect.GetTop(0) }));
+                    page.Put(iTextSharp.text.pdf.PdfName.Cropbox, new iTextSharp.text.pdf.PdfArray(new float[] { rootPageRect.GetLeft(0), rootPageRect.GetBottom(0), rootPageRect.GetRight(0), rootPageRect.GetTop(0) }));
                     // Flags the changed page dictionary so the stamper writes it out.
                     stamper.MarkUsed(page);
                 }
@@ -385,7 +385,7 @@ namespace BrideVio
 
                     rootPageRect = new iTextSharp.text.Rectangle(xmin, ymin, width, heigth);
                     page = reader.GetPageN(i);
-                    page.Put(iTextSharp.text.pdf.PdfName.CROPBOX, new iTextSharp.text.pdf.PdfArray(new float[] { rootPageRect.GetLeft(0), rootPageRect.GetBottom(0), rootPageRect.GetRight(0), rootPageRect.GetTop(0) }));
+                    page.Put(iTextSharp.text.pdf.PdfName.Cropbox, new iTextSharp.text.pdf.PdfArray(new float[] { rootPageRect.GetLeft(0), rootPageRect.GetBottom(0), rootPageRect.GetRight(0), rootPageRect.GetTop(0) }));
                     stamper.MarkUsed(page);
                 }
                 stamper.Close();
@@ -424,7 +424,7 @@ namespace BrideVio
 
                     rootPageRect = new iTextSharp.text.Rectangle(xmin, ymin, width, heigth);
                     page = reader.GetPageN(i);
-                    page.Put(iTextSharp.text.pdf.PdfName.CROPBOX, new iTextSharp.text.pdf.PdfArray(new float[] { rootPageRect.GetLeft(0), rootPageRect.GetBottom(0), rootPageRect.GetRight(0), rootPageRect.GetTop(0) }));
+                    page.Put(iTextSharp.text.pdf.PdfName.Cropbox, new iTextSharp.text.pdf.PdfArray(new float[] { rootPageRect.GetLeft(0), rootPageRect.GetBottom(0), rootPageRect.GetRight(0), rootPageRect.GetTop(0) }));
                     stamper.MarkUsed(page);
                 }
                 stamper.Close();

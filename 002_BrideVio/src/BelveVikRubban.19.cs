@@ -6,12 +6,8 @@ using Microsoft.Office.Interop.Excel;
 using Microsoft.Office.Tools.Ribbon;
 using ZALLELOR.ClassLibrary;
 using ZALLELOR.MOFDll;
-using ZALLELOR.WebServicesWrapper;
 using ZALLELOR.WebServicesWrapper.ToolsService;
 using BrideVio.Properties;
-using ZALLELOR.Forms;
-using Telerik.WinControls.UI;
-using ZALLELOR.Facily.Forms;
 using System.Data;
 using Application = System.Windows.Forms.Application;
 namespace BrideVio
@@ -163,26 +159,26 @@ namespace BrideVio
                     {
                         InfoEnvoi[] mr_Info = new InfoEnvoi[0];
                         FileNumber++;
-                        mr_Info = ChercheAdressePrirodex(FileName, _ParamDllActif.GetParametre(ParamName.DossierAEnvoyer) + "\\", topAddress, FileNumber, regroup, regroupcodewidth, refint, refintwidth);
+                        mr_Info = ChercheAdresseMermier(FileName, _ParamDllActif.GetParametre(ParamName.DossierAEnvoyer) + "\\", topAddress, FileNumber, regroup, regroupcodewidth, refint, refintwidth);
                         bool owith = chkRectoVerso.Checked;
                         foreach (InfoEnvoi mr_Info1 in mr_Info)
                         {
                             // Ajout au fichier de la page spécifiée
                             if (_RibbonParameters.PageToInsert.FileData != null)
                             {
-                                ZALLELOR.ClassLibrary.InsertPageOptions InsertOption;
+                                DalleTro.DalleTro.InsertPageOptions InsertOption;
                                 // Any other value, including empty or null, inserts on the first
                                 // page.
                                 switch (_RibbonParameters.PageToInsertWhere)
                                 {
                                     case "De toutes les pages":
-                                        InsertOption = ZALLELOR.ClassLibrary.InsertPageOptions.ALL_PAGE;
+                                        InsertOption = DalleTro.DalleTro.InsertPageOptions.ToutesPages;
                                         break;
                                     case "De la dernière page":
-                                        InsertOption = ZALLELOR.ClassLibrary.InsertPageOptions.LAST_PAGE;
+                                        InsertOption = DalleTro.DalleTro.InsertPageOptions.DernierePage;
                                         break;
                                     default:
-                                        InsertOption = ZALLELOR.ClassLibrary.InsertPageOptions.FIRST_PAGE;
+                                        InsertOption = DalleTro.DalleTro.InsertPageOptions.PremierePage;
                                         break;
                                 }
                                 // The returned path replaces FullPathPdf, so the background step
@@ -194,9 +190,9 @@ namespace BrideVio
                             string BackgroundFilePath = RechercheFichierFondDePage(_RibbonParameters.BackgroundPage);
                             if (File.Exists(BackgroundFilePath))
                             {
-                                ZALLELOR.ClassLibrary.InsertFondPageOptions Options = ZALLELOR.ClassLibrary.InsertFondPageOptions.ALL_PAGE;
+                                DalleTro.DalleTro.InsertFondPageOptions Options = DalleTro.DalleTro.InsertFondPageOptions.ToutesPages;
                                 if (_RibbonParameters.BackgroundPageOnlyInFirstPage)
-                                    Options = ZALLELOR.ClassLibrary.InsertFondPageOptions.FIRST_PAGE;
+                                    Options = DalleTro.DalleTro.InsertFondPageOptions.PremierePage;
                                 mr_Info1.FullPathPdf = dll.AddFondDePageToPDF(mr_Info1.FullPathPdf, BackgroundFilePath, chkRectoVerso.Checked, Options);
                             }
                             //--------------------------------------------------------------------------------
@@ -287,7 +283,7 @@ namespace BrideVio
                         {
                             // An empty postal code marks the mailing as not ready (false);
                             // otherwise it is ready.
-                            if (Utils.IsNull(info.Destinataire.DestCP) == "")
+                            if (Utils.IsNull(info.Destinataire.DestCP, "") == "")
                                 AjoutLigneExcel(info, "Erreur : Adresse destinataire manquante ou non conforme aux normes postales.", false);
                             else
                                 AjoutLigneExcel(info, "Zenrevio : Votre envoi est prêt à partir!", true);

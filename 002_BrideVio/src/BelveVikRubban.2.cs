@@ -7,7 +7,6 @@ using System.IO;
 using System.Windows.Forms;
 using ZALLELOR.MOFDll;
 using System.Net;
-using ZALLELOR.Facily.Forms;
 
 namespace BrideVio
 {

@@ -3,8 +3,6 @@ using Microsoft.Office.Tools.Ribbon;
 using Newtonsoft.Json;
 using ZALLELOR.ClassLibrary;
 using ZALLELOR.MOFDll;
-using ZALLELOR.WebServicesWrapper;
-using ZALLELOR.WinControls.Dialogs;
 using System;
 using System.Data;
 using System.IO;
@@ -131,7 +129,7 @@ namespace BrideVio
                                                             , distanceZoneTopCourante
                                                             , distanceZoneWidthCourante
                                                             , distanceZoneHeightCourante
-                                                            , numOrdre, CodeRegCourant, CodeRegWidthCourant, cleInterneCourante, ParsedIdRefInterne, EmailCourant, MobileCourant, _ParamDllActif.GetParametre(ParamName.Methode));
+                                                            , numOrdre, CodeRegCourant, CodeRegWidthCourant, cleInterneCourante, ParsedIdRefInterne, EmailCourant, MobileCourant, _ParamDllActif.GetParametre(ParamName.Methode), "", 0);
 
                         // The name is read before the cover page or background is added, so the
                         // search runs on the imported invoice itself.
@@ -143,7 +141,7 @@ namespace BrideVio
                         {
                             if (_RibbonParameters.PageToInsert.FileData != null)
                             {
-                                InsertPageOptions option = InsertPageOptions.InsertBeforeAllPage;
+                                DalleTro.DalleTro.InsertPageOptions option = DalleTro.DalleTro.InsertPageOptions.ToutesPages;
                                 FichierCour.FullPathPdf = dll.InsertPageToPDF(FichierCour.FullPathPdf, _RibbonParameters.PageToInsert, option, isRecto);
                                 // The inserted page is counted in NbPages.
                                 FichierCour.NbPages += 1;
@@ -154,10 +152,10 @@ namespace BrideVio
                             string imgPath = RechercheFichierFondDePage(_RibbonParameters.BackgroundPage);
                             if (File.Exists(imgPath))
                             {
-                                InsertFondPageOptions OptionFond = InsertFondPageOptions.InsertOnAllPage;
+                                DalleTro.DalleTro.InsertFondPageOptions OptionFond = DalleTro.DalleTro.InsertFondPageOptions.ToutesPages;
                                 if (_RibbonParameters.BackgroundPageOnlyInFirstPage)
                                 {
-                                    OptionFond = InsertFondPageOptions.InsertOnlyOnFirstPage;
+                                    OptionFond = DalleTro.DalleTro.InsertFondPageOptions.PremierePage;
                                 }
                                 FichierCour.FullPathPdf = dll.AddFondDePageToPDF(FichierCour.FullPathPdf, imgPath, isRecto, OptionFond);
                             }
@@ -239,7 +237,7 @@ namespace BrideVio
                                                                             , distanceZoneTopCourante
                                                                             , distanceZoneWidthCourante
                                                                             , distanceZoneHeightCourante
-                                                                            , numOrdre, CodeRegCourant, CodeRegWidthCourant, cleInterneCourante, ParsedIdRefInterne, EmailCourant, MobileCourant, _ParamDllActif.GetParametre(ParamName.Methode));
+                                                                            , numOrdre, CodeRegCourant, CodeRegWidthCourant, cleInterneCourante, ParsedIdRefInterne, EmailCourant, MobileCourant, _ParamDllActif.GetParametre(ParamName.Methode), "", 0);
 
                                         arrInfo_cur = ChercheNomDestinataireZalberaDansPDF(arrInfo_cur, distanceZoneTopCourante);
 
@@ -249,16 +247,16 @@ namespace BrideVio
                                         {
                                             if (_RibbonParameters.PageToInsert.FileData != null)
                                             {
-                                                InsertPageOptions option = InsertPageOptions.InsertBeforeAllPage;
+                                                DalleTro.DalleTro.InsertPageOptions option = DalleTro.DalleTro.InsertPageOptions.ToutesPages;
                                                 FichierCour.FullPathPdf = dll.InsertPageToPDF(FichierCour.FullPathPdf, _RibbonParameters.PageToInsert, option, chkRectoVerso.Checked);
                                                 FichierCour.NbPages += 1;
                                             }
                                             if(imgPath != "")
                                             {
-                                                InsertFondPageOptions OptionFond = InsertFondPageOptions.InsertOnAllPage;
+                                                DalleTro.DalleTro.InsertFondPageOptions OptionFond = DalleTro.DalleTro.InsertFondPageOptions.ToutesPages;
                                                 if (_RibbonParameters.BackgroundPageOnlyInFirstPage)
                                                 {
-                                                    OptionFond = InsertFondPageOptions.InsertOnlyOnFirstPage;
+                                                    OptionFond = DalleTro.DalleTro.InsertFondPageOptions.PremierePage;
                                                 }
                                                 FichierCour.FullPathPdf = dll.AddFondDePageToPDF(FichierCour.FullPathPdf, imgPath, chkRectoVerso.Checked, OptionFond);
                                             }

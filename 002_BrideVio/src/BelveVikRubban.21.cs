@@ -202,10 +202,10 @@ namespace BrideVio
 
                             if (File.Exists(strFondDePagePath))
                             {
-                                ZALLELOR.ClassLibrary.InsertFondPageOptions options = ZALLELOR.ClassLibrary.InsertFondPageOptions.InsertAllPages;
+                                DalleTro.DalleTro.InsertFondPageOptions options = DalleTro.DalleTro.InsertFondPageOptions.ToutesPages;
                                 if (_RibbonParameters.BackgroundPageOnlyInFirstPage)
                                 {
-                                    options = ZALLELOR.ClassLibrary.InsertFondPageOptions.InsertOnlyFirstPage;
+                                    options = DalleTro.DalleTro.InsertFondPageOptions.PremierePage;
                                 }
 
                                 infos.FullPathPdf = dll.AddFondDePageToPDF(infos.FullPathPdf, strFondDePagePath, chkRectoVerso.Checked, options);

@@ -11,9 +11,6 @@ using ZALLELOR.WebServicesWrapper.ToolsService;
 using ZALLELOR.ClassLibrary;
 using ZALLELOR.MOFDll;
 using Microsoft.VisualBasic.FileIO;
-using BrideVio.fNouveauExpediteur;
-using Telerik.WinControls;
-using Telerik.WinControls.UI;
 using System.Reflection.Emit;
 using log4net;
 
@@ -76,7 +73,7 @@ namespace BrideVio
         /// On success Files is replaced by a single entry holding the built PDF, which the caller
         /// sees through ref.
         /// </summary>
-        public RetourEnvoiCourrier SendMaileva(DestinataireCourrier Destinataire, ref EsycomFile[] Files, string RefInterne, string LigneEnCours, string CampagneId = "")
+        public RetourEnvoiCourrier SendZenrevio(DestinataireCourrier Destinataire, ref EsycomFile[] Files, string RefInterne, string LigneEnCours, string CampagneId = "")
         {
             RetourEnvoiCourrier Retour = new RetourEnvoiCourrier();
 
@@ -97,7 +94,7 @@ namespace BrideVio
                         Retour.Message = "Erreur : La clé unique du destinataire est obligatoire pour Digiposte.";
                         return Retour;
                     }
-                    else if (_RibbonParameters.SendMode.ToLower() == "maileva facture")
+                    else if (Outils.IsMailevaFacture(_RibbonParameters.SendMode))
                     {
                         Retour.Message = "Erreur : La référence de la facture est obligatoire pour Maileva Facture.";
                         return Retour;
@@ -306,7 +303,7 @@ namespace BrideVio
                 // For invoices, the subject and footer fall back to texts built from the sender
                 // company when their parameters are empty. The complementary mode defaults to
                 // "courant (j+3)".
-                if (_RibbonParameters.SendMode.ToLower() == "maileva facture")
+                if (Outils.IsMailevaFacture(_RibbonParameters.SendMode))
                 {
                     Params.EmailReply = _ParamDllActif.GetParametre(ParamName.NotificationMail, "");
                     Params.MsgObject = _ParamDllActif.GetParametre(ParamName.ObjetMailMailevaFacture, "") != "" ? _ParamDllActif.GetParametre(ParamName.ObjetMailMailevaFacture, "") : "Service de facturation de " + Globals.ThisAddIn.ParamDllGlobal.GetParametre(ParamName.ExpSociete, "");

@@ -17,7 +17,7 @@ namespace BrideVio
     {
         #region btnStatutMaileva
 
-        private void btnStatutMaileva_Click(object sender, Microsoft.Office.Tools.Ribbon.RibbonControlEventArgs e)
+        private void btnStatutZenrevio_Click(object sender, Microsoft.Office.Tools.Ribbon.RibbonControlEventArgs e)
         {
             this.dlgWaitGlobal = Globals.ThisAddIn.StartWait("Ouverture en cours...");
             // Lets the wait dialog paint before the sheet is read.

@@ -6,12 +6,10 @@ using ZALLELOR.MOFDll;
 using ZALLELOR.WebServicesWrapper.ToolsService;
 using ZALLELOR.ClassLibrary;
 using Microsoft.Office.Interop.Excel;
-using Environment = System.Environment; using ZALLELOR.WebServicesWrapper.AdressService;
+using Environment = System.Environment;
 using System.Data;
 using System.IO;
 using System.Linq;
-using Telerik.WinControls.UI;
-using Telerik.WinControls.Data;
 
 namespace BrideVio
 {

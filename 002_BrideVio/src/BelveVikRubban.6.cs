@@ -7,16 +7,6 @@ using System.Windows.Forms;
 using Microsoft.Office.Tools.Ribbon;
 using Microsoft.Office.Interop.Excel;
 using ZALLELOR.MOFDll;
-using ZALLELOR.MOFDll.Controles;
-using ZALLELOR.Facily.SQLServerTools;
-using ZALLELOR.Facily.Tools;
-using ZALLELOR.Facily.Tools.CustomControls;
-using ZALLELOR.Facily.Tools.InstallTools;
-using ZALLELOR.Facily.Tools.MigrationTransfo;
-using ZALLELOR.Facily.Tools.MSOfficeTools.ExcelEngine;
-using ZALLELOR.Facily.Tools.MSOfficeTools.ExcelEngine.Entity;
-using ZALLELOR.Facily.Tools.Entity;
-using ZALLELOR.Facily.Tools.SMPTools;
 using ZALLELOR.WebServicesWrapper.ToolsService;
 
 namespace BrideVio

@@ -5,14 +5,12 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using ZALLELOR.ClassLibrary;
 using ZALLELOR.MOFDll;
-using ZALLELOR.WebServicesWrapper;
 using ZALLELOR.WebServicesWrapper.ToolsService;
 using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using _Excel = Microsoft.Office.Interop.Excel;
-using ZALLELOR.Facily.Forms;
 
 namespace BrideVio
 {
@@ -234,9 +232,9 @@ namespace BrideVio
                     rEnvois = dll.SimpleExctractionPDF(pdfs, ref Ordre, Outils.IsZenrevioFacture(_RibbonParameters.SendMode), CarnetAdresse);
                     if (Utils.IsNull(_RibbonParameters.BackgroundPage, "Aucun").ToLower() != "aucun" && !IsSignature)
                     {
-                        var InsertIn = InsertFondPageOptions.AT_EACH_ENVELOPES_BEGINNING;
+                        var InsertIn = DalleTro.DalleTro.InsertFondPageOptions.ToutesPages;
                         if (pdfs.InsertFondPageInFirstPage)
-                            InsertIn = InsertFondPageOptions.ONLY_IN_FIRST_ENVELOPE;
+                            InsertIn = DalleTro.DalleTro.InsertFondPageOptions.PremierePage;
 
                         foreach (InfoEnvoi rEnvoi in rEnvois)
                             dll.AddFondDePageToPDF(rEnvoi.FullPathPdf,

@@ -13,7 +13,6 @@ using ZALLELOR.WebServicesWrapper.ToolsService;
 using Application = System.Windows.Forms.Application;
 using MessageBox = System.Windows.Forms.MessageBox;
 using Microsoft.Office.Interop.Excel;
-using EsyErrors = ZALLELOR.ClassLibrary.EsyErrors;
 using log4net;
 
 namespace BrideVio

@@ -1,12 +1,6 @@
 using System.Data;
 using System.Windows.Forms;
 using log4net;
-using Telerik.WinControls;
-using Telerik.WinControls.UI;
-using Telerik.WinControls.Data;
-using Telerik.WinControls.Primitives;
-using Telerik.WinControls.UI;
-using Telerik.WinControls.UI.Data;
 using Microsoft.Office.Tools.Ribbon;
 using Microsoft.Office.Interop.Excel;
 
@@ -14,7 +8,6 @@ using Office = Microsoft.Office.Core;
 using System.Security.Cryptography;
 using ZALLELOR.MOFDll;
 using ZALLELOR.ClassLibrary;
-using Telerik.WinControls.UI.Export;
 
 
 namespace BrideVio
@@ -25,7 +18,7 @@ namespace BrideVio
         /// <summary>
         /// Writes one row at NumLine without advancing NumLine. Column 1 holds "O" or "N".
         /// </summary>
-        public void AjoutLigneExcel(InfoEnvoi Courrier, string Resultat, bool EnvoiOk)
+        public void AjoutLigneExcel(InfoEnvoi Courrier, string Resultat, bool EnvoiOk = true)
         {
             int Col = 2;
             //Remplissage ligne excel

@@ -2,6 +2,13 @@ namespace BrideVio
 {
     public partial class BelveVikRubban : Microsoft.Office.Tools.Ribbon.RibbonBase
     {
+        /// <summary>
+        /// Variable nécessaire au concepteur.
+        /// </summary>
+        private System.ComponentModel.IContainer components = null;
+
+        #region Code généré par le Concepteur de composants
+
         private void InitializeComponent()
         {
             Microsoft.Office.Tools.Ribbon.RibbonDropDownItem ribbonDropDownItem1 = this.Factory.CreateRibbonDropDownItem();
@@ -1162,5 +1169,106 @@ namespace BrideVio
             this.ResumeLayout(false);
 
         }
+
+        #endregion
+
+        internal Microsoft.Office.Tools.Ribbon.RibbonTab TabAction;
+        internal Microsoft.Office.Tools.Ribbon.RibbonGroup grpOptionZenrevio;
+        internal Microsoft.Office.Tools.Ribbon.RibbonComboBox cboTypeLettre;
+        internal Microsoft.Office.Tools.Ribbon.RibbonComboBox cboTypeEnveloppe;
+        internal Microsoft.Office.Tools.Ribbon.RibbonCheckBox chkFlyLeaf;
+        internal Microsoft.Office.Tools.Ribbon.RibbonSeparator separator1;
+        internal Microsoft.Office.Tools.Ribbon.RibbonCheckBox chkCouleur;
+        internal Microsoft.Office.Tools.Ribbon.RibbonCheckBox chkRectoVerso;
+        internal Microsoft.Office.Tools.Ribbon.RibbonSeparator separator2;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton btnAutresOptions;
+        internal Microsoft.Office.Tools.Ribbon.RibbonGroup grpImportPdf;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton btnImportCourrier;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton btnPJ;
+        internal Microsoft.Office.Tools.Ribbon.RibbonSeparator separator12;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton btnAddGlobalFile;
+        internal Microsoft.Office.Tools.Ribbon.RibbonGroup grpCircuitValidation;
+        internal Microsoft.Office.Tools.Ribbon.RibbonLabel lblSelectionner;
+        internal Microsoft.Office.Tools.Ribbon.RibbonComboBox cboCircuits;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton btnSuivre;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton btnGerer;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton btnValider;
+        internal Microsoft.Office.Tools.Ribbon.RibbonGroup grpZenrevio;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton btnBAT;
+        internal Microsoft.Office.Tools.Ribbon.RibbonSeparator sepZenrevio;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton btnCourrier;
+        internal Microsoft.Office.Tools.Ribbon.RibbonSeparator separator3;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton btnStatutZenrevio;
+        internal Microsoft.Office.Tools.Ribbon.RibbonGroup grpParamAuthentification;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton btnCreerModele;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton btnParamGlobal;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton btnHelp;
+        internal Microsoft.Office.Tools.Ribbon.RibbonGroup grpVersion;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton btnMaj;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton btnAlerte;
+        internal System.Windows.Forms.FolderBrowserDialog dlgFindPath;
+        internal System.Windows.Forms.OpenFileDialog dlgFindFile;
+        internal System.Windows.Forms.OpenFileDialog dlgFindImage;
+        internal Microsoft.Office.Tools.Ribbon.RibbonTab tabContralia;
+        internal Microsoft.Office.Tools.Ribbon.RibbonGroup grpScenario;
+        internal Microsoft.Office.Tools.Ribbon.RibbonComboBox cboAction;
+        internal Microsoft.Office.Tools.Ribbon.RibbonComboBox cboIdentification;
+        internal Microsoft.Office.Tools.Ribbon.RibbonGroup grpPreparation;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton btnExportPDFSignature;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton btnImportPDFSignature;
+        internal Microsoft.Office.Tools.Ribbon.RibbonSeparator separator7;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton btnAddFournisseur;
+        internal Microsoft.Office.Tools.Ribbon.RibbonSeparator separator5;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton btnAddAnnexeSignature;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton btnAddContractant;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton btnDelSignature;
+        internal Microsoft.Office.Tools.Ribbon.RibbonGroup grpTransactions;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton btnPrevisuSignature;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton btnBeginTransaction;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton btnStatutTrans;
+        internal Microsoft.Office.Tools.Ribbon.RibbonGroup grpAdminSignature;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton btnCreerModeleSignature;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton btnParamSignature;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton btnHelpSignature;
+        internal Microsoft.Office.Tools.Ribbon.RibbonTab tabSMS;
+        internal Microsoft.Office.Tools.Ribbon.RibbonGroup grpOptionSMS;
+        internal Microsoft.Office.Tools.Ribbon.RibbonEditBox txtTexteSMS;
+        internal Microsoft.Office.Tools.Ribbon.RibbonEditBox txtNumLigneSMS;
+        internal Microsoft.Office.Tools.Ribbon.RibbonComboBox cboPortableSMS;
+        internal Microsoft.Office.Tools.Ribbon.RibbonComboBox cboReponseSMS;
+        internal Microsoft.Office.Tools.Ribbon.RibbonSeparator separator8;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton btnSaveSMSParametres;
+        internal Microsoft.Office.Tools.Ribbon.RibbonGroup grpEnvoiSMS;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton btnLancer;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton btnRefresh;
+        internal Microsoft.Office.Tools.Ribbon.RibbonGroup group2;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton btnParamSMS;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton button8;
+        internal System.Windows.Forms.SaveFileDialog dlgSaveFile;
+        internal Microsoft.Office.Tools.Ribbon.RibbonTab tabDigiposte;
+        internal Microsoft.Office.Tools.Ribbon.RibbonGroup grpOptionDigiposte;
+        internal Microsoft.Office.Tools.Ribbon.RibbonComboBox cboModeEnvoiDigiposte;
+        internal Microsoft.Office.Tools.Ribbon.RibbonComboBox cboTypeEnveloppeDigiposte;
+        internal Microsoft.Office.Tools.Ribbon.RibbonCheckBox chkFlyleafDigiposte;
+        internal Microsoft.Office.Tools.Ribbon.RibbonSeparator separator4;
+        internal Microsoft.Office.Tools.Ribbon.RibbonCheckBox chkCouleurDigiposte;
+        internal Microsoft.Office.Tools.Ribbon.RibbonCheckBox chkRectoVersoDigiposte;
+        internal Microsoft.Office.Tools.Ribbon.RibbonSeparator separator6;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton btnOtherOptionDigiposte;
+        internal Microsoft.Office.Tools.Ribbon.RibbonGroup grpImportDigiposte;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton btnDocPrincDigiposte;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton btnPJDigiposte;
+        internal Microsoft.Office.Tools.Ribbon.RibbonSeparator separator9;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton btnAnnexDigiposte;
+        internal Microsoft.Office.Tools.Ribbon.RibbonGroup grpDigiposte;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton btnViewDigiposte;
+        internal Microsoft.Office.Tools.Ribbon.RibbonSeparator separator10;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton btnSendDigiposte;
+        internal Microsoft.Office.Tools.Ribbon.RibbonSeparator separator11;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton btnSuiviDigiposte;
+        internal Microsoft.Office.Tools.Ribbon.RibbonGroup grpAdminDigiposte;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton btnCreateModelDigiposte;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton btnGlobalParametersDigiposte;
+        internal Microsoft.Office.Tools.Ribbon.RibbonButton btnHelpDigiposte;
     }
 }

@@ -1,11 +1,9 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using ZALLELOR;
 using ZALLELOR.Helpers;
 using ZALLELOR.MOFDll;
-using ZALLELOR.WebServicesWrapper;
-using BrideVio.My;
+using ToolsService = ZALLELOR.WebServicesWrapper.ToolsService;
 using Microsoft.Office.Interop.Excel;
 using Microsoft.Office.Tools.Excel;
 using Microsoft.Office.Tools.Ribbon;

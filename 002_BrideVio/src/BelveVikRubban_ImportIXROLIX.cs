@@ -10,10 +10,6 @@ using ZALLELOR.WebServicesWrapper.ToolsService;
 using BrideVio.Properties;
 using System.IO;
 using iTextSharp.text.pdf;
-using Telerik.WinControls.UI;
-using Telerik.WinControls.Data;
-using Telerik.WinControls.UI.Dialogs;
-using Telerik.WinControls;
 using DalleTro;
 
 namespace BrideVio
@@ -138,7 +134,7 @@ namespace BrideVio
                             {
                                 // The inserted page returns a new path that replaces FullPathPdf,
                                 // and the page count is kept in step with it.
-                                InsertPageOptions IPO = InsertPageOptions.AddPageToDocRectoVerso;
+                                DalleTro.DalleTro.InsertPageOptions IPO = DalleTro.DalleTro.InsertPageOptions.PremierePage;
                                 tmpInfo.FullPathPdf = dll.InsertPageToPDF(tmpInfo.FullPathPdf, _RibbonParameters.PageToInsert, IPO, chkRectoVerso.Checked);
                                 tmpInfo.NbPages++;
                             }
@@ -149,9 +145,9 @@ namespace BrideVio
                             // added.
                             if (File.Exists(FileBackgroundPdf))//fond de page
                             {
-                                InsertFondPageOptions IFPO = InsertFondPageOptions.AllPagesWithAddPage;
+                                DalleTro.DalleTro.InsertFondPageOptions IFPO = DalleTro.DalleTro.InsertFondPageOptions.ToutesPages;
                                 if (_RibbonParameters.BackgroundPageOnlyInFirstPage)
-                                    IFPO = InsertFondPageOptions.OnlyFirstPage;
+                                    IFPO = DalleTro.DalleTro.InsertFondPageOptions.PremierePage;
                                 tmpInfo.FullPathPdf = dll.AddFondDePageToPDF(tmpInfo.FullPathPdf, FileBackgroundPdf, chkRectoVerso.Checked, IFPO);
                             }
 
@@ -233,7 +229,7 @@ namespace BrideVio
                                             //Insertion d'une page
                                             if (_RibbonParameters.PageToInsert.FileData != null)
                                             {
-                                                InsertPageOptions IPO = InsertPageOptions.AddPageToDocRectoVerso;
+                                                DalleTro.DalleTro.InsertPageOptions IPO = DalleTro.DalleTro.InsertPageOptions.PremierePage;
                                                 tmpInfo.FullPathPdf = dll.InsertPageToPDF(tmpInfo.FullPathPdf, _RibbonParameters.PageToInsert, IPO, chkRectoVerso.Checked);
                                                 tmpInfo.NbPages++;
                                             }
@@ -241,9 +237,9 @@ namespace BrideVio
                                             //Ajout du fond de page
                                             if (FileBackgroundPdf != "")
                                             {
-                                                InsertFondPageOptions IFPO = InsertFondPageOptions.AllPagesWithAddPage;
+                                                DalleTro.DalleTro.InsertFondPageOptions IFPO = DalleTro.DalleTro.InsertFondPageOptions.ToutesPages;
                                                 if (_RibbonParameters.BackgroundPageOnlyInFirstPage)
-                                                    IFPO = InsertFondPageOptions.OnlyFirstPage;
+                                                    IFPO = DalleTro.DalleTro.InsertFondPageOptions.PremierePage;
 
                                                 tmpInfo.FullPathPdf = dll.AddFondDePageToPDF(tmpInfo.FullPathPdf, FileBackgroundPdf, chkRectoVerso.Checked, IFPO);
                                             }

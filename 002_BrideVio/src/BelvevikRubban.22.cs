@@ -10,7 +10,6 @@ using Newtonsoft.Json;
 using ZALLELOR.ClassLibrary;
 using ZALLELOR.MOFDll;
 using ZALLELOR.WebServicesWrapper.ToolsService;
-using Telerik.WinControls.UI;
 using LogManager = log4net.LogManager;
 
 namespace BrideVio
@@ -31,6 +30,14 @@ namespace BrideVio
         string C_DoubleFenetre = "double";
         string C_SimpleFenetre = "simple";
         public string NumLigne = "";
+        public int NumLine;
+
+        public ThisAddIn.ParametersType ActiveTab = ThisAddIn.ParametersType.Tous;
+        public ThisAddIn.ParametersType PreviousActiveTab = ThisAddIn.ParametersType.Tous;
+        dlgWait dlgWaitGlobal = null;
+        int NbLignesEnErreur = 0;
+        int NbLignesEnvoyees = 0;
+        int NbLignesTotal = 0;
 
         public ZALLELOR.WebServicesWrapper.ToolsService.Authentification co = new ZALLELOR.WebServicesWrapper.ToolsService.Authentification();
         public string CurrentUserName = "";

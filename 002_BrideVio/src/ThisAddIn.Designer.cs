@@ -158,4 +158,57 @@ namespace BrideVio
             base.OnShutdown();
         }
     }
+
+    [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.VisualStudio.Tools.Office.ProgrammingModel.dll", "15.0.0.0")]
+    internal sealed partial class Globals
+    {
+        private Globals()
+        {
+        }
+
+        private static ThisAddIn _ThisAddIn;
+
+        private static global::Microsoft.Office.Tools.Excel.ApplicationFactory _factory;
+
+        private static ThisRibbonCollection _ThisRibbonCollection;
+
+        // Un nouvel hôte (un nouveau démarrage dans le même processus) remplace le complément et
+        // sa fabrique ; le ruban se relit alors sur la nouvelle fabrique.
+        internal static ThisAddIn ThisAddIn
+        {
+            get
+            {
+                return _ThisAddIn;
+            }
+            set
+            {
+                _ThisAddIn = value;
+            }
+        }
+
+        internal static global::Microsoft.Office.Tools.Excel.ApplicationFactory Factory
+        {
+            get
+            {
+                return _factory;
+            }
+            set
+            {
+                _factory = value;
+                _ThisRibbonCollection = null;
+            }
+        }
+
+        internal static ThisRibbonCollection Ribbons
+        {
+            get
+            {
+                if ((_ThisRibbonCollection == null))
+                {
+                    _ThisRibbonCollection = new ThisRibbonCollection(_factory.GetRibbonFactory());
+                }
+                return _ThisRibbonCollection;
+            }
+        }
+    }
 }

@@ -7,9 +7,8 @@ using System.Threading;
 using Excel = Microsoft.Office.Interop.Excel;
 using Microsoft.Office.Tools.Excel;
 using System.IO;
-using BrideVio.Bis;
+using ZALLELOR.MOFDll;
 using ZALLELOR.Helpers;
-using ZALLELOR.WebServicesWrapper.LicenceService;
 
 namespace BrideVio
 {
@@ -158,7 +157,10 @@ namespace BrideVio
         public void ActiveMenu(ParametersType _typeParam = ParametersType.Courriers)
         {
             // Gérer la visibilité des différents onglets
-            Globals.Ribbons.BelveVikRubban.tabSMS.Visible = false;
+            // Les onglets Digiposte et SMS suivent les options du service Zenrevio, l'onglet
+            // Signature électronique le service Contralia.
+            Globals.Ribbons.BelveVikRubban.tabDigiposte.Visible = ParamDllGlobal.GetParametre(ZALLELOR.MOFDll.ParamName.Options).Contains("Digiposte") && ParamDllGlobal.GetBooleanParametre(ZALLELOR.MOFDll.ParamName.ServiceZenrevio);
+            Globals.Ribbons.BelveVikRubban.tabSMS.Visible = ParamDllGlobal.GetParametre(ZALLELOR.MOFDll.ParamName.Options).Contains("SMS") && ParamDllGlobal.GetBooleanParametre(ZALLELOR.MOFDll.ParamName.ServiceZenrevio);
             // Every service group depends on the global service flag. The option groups also need
             // their own AfficheOption flag.
             Globals.Ribbons.BelveVikRubban.grpZenrevio.Visible = ParamDllGlobal.GetBooleanParametre(ZALLELOR.MOFDll.ParamName.ServiceZenrevio);
@@ -167,7 +169,7 @@ namespace BrideVio
             Globals.Ribbons.BelveVikRubban.grpOptionDigiposte.Visible = ParamDllDigiposte.GetBooleanParametre(ZALLELOR.MOFDll.ParamName.AfficheOption) && ParamDllGlobal.GetBooleanParametre(ZALLELOR.MOFDll.ParamName.ServiceZenrevio);
             Globals.Ribbons.BelveVikRubban.grpOptionSMS.Visible = ParamDllGlobal.GetBooleanParametre(ZALLELOR.MOFDll.ParamName.AfficheOptionSMS) && ParamDllGlobal.GetBooleanParametre(ZALLELOR.MOFDll.ParamName.ServiceZenrevio);
             Globals.Ribbons.BelveVikRubban.grpCircuitValidation.Visible = false;
-            Globals.Ribbons.BelveVikRubban.tabContralia.Visible = false;
+            Globals.Ribbons.BelveVikRubban.tabContralia.Visible = ParamDllGlobal.GetBooleanParametre(ZALLELOR.MOFDll.ParamName.ServiceContralia);
 
             clsFunction funct = new clsFunction();
             // Si l'environnement est différent de Release alors notifier que l'environnement est Recette
@@ -544,6 +546,24 @@ namespace BrideVio
         #endregion
 
         #region "Code Automatique de démarrage Excel"
+
+        /// <summary>
+        /// Démarrage du complément : charge les paramètres de chaque onglet, affiche le ruban selon
+        /// les paramètres et suit l'ouverture et l'activation des classeurs.
+        /// </summary>
+        private void ThisAddIn_Startup(object sender, System.EventArgs e)
+        {
+            this.Application.WorkbookOpen += new Excel.AppEvents_WorkbookOpenEventHandler(Application_WorkbookOpen);
+            this.Application.WorkbookActivate += new Excel.AppEvents_WorkbookActivateEventHandler(Application_WorkbookActivate);
+            // Les droits enregistrés lors de la dernière authentification restreignent les options.
+            Droits = ParamDllGlobal.GetParametre(ZALLELOR.MOFDll.ParamName.Droits);
+            InitialiseParametres();
+            ActiveMenu();
+        }
+
+        private void ThisAddIn_Shutdown(object sender, System.EventArgs e)
+        {
+        }
 
         private void InternalStartup()
         {

@@ -21,7 +21,6 @@ using System.Data.OleDb;
 using Microsoft.VisualBasic;
 using ZALLELOR.ClassLibrary;
 
-using Microsoft.VisualBasic.PowerPacks;
 using static BrideVio.ThisAddIn;
 
 
@@ -347,7 +346,7 @@ namespace BrideVio
 
 
 
-                        ZALLELOR.MOFDll.frmBAT frmBATDLG = new ZALLELOR.MOFDll.frmBAT();
+                        DalleTro.frmBAT frmBATDLG = new DalleTro.frmBAT();
 
                         frmBATDLG.PdfPath = sBatPdf;
                         frmBATDLG.Adresse = "";

@@ -373,7 +373,7 @@ namespace BrideVio
             Globals.Ribbons.BelveVikRubban._RibbonParameters.BreakingCriteria = CritereRupture;
 
             //Enregistrement des paramètres
-            if (Globals.Ribbons.BelveVikRubban.ActiveTab == ParametersType.Courrier)
+            if (Globals.Ribbons.BelveVikRubban.ActiveTab == ParametersType.Courriers)
             {
                 Globals.Ribbons.BelveVikRubban.ActiveOption();
             }

@@ -5,7 +5,6 @@ using System.ComponentModel;
 using System.Threading;
 using System.Windows.Forms;
 using Excel = Microsoft.Office.Interop.Excel;
-using clsPDF;
 using DalleTro;
 using ZALLELOR.MOFDll;
 using BrideVio.Properties;

@@ -5,7 +5,6 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Microsoft.Office.Interop.Excel;
 using Microsoft.Office.Tools.Ribbon;
-using ZALLELOR.Facily.Forms;
 using ZALLELOR.MOFDll;
 using ZALLELOR.ClassLibrary;
 using DalleTro;

@@ -223,6 +223,39 @@ namespace LorveVio
             AddSignature("Contractant");
         }
 
+        /// <summary>
+        /// Ajoute une zone de signature sur la page indiquée : une forme "Sign..." et la propriété
+        /// du document du même nom, "type;page", que RechercheSignatures et dlgDeleteSignature
+        /// relisent. Fournisseur est la signature de l'organisation ("SignF"), Contractant celle
+        /// d'un destinataire ("Sign_" suivi de son rang, que RechercheSignatures lit en position).
+        /// </summary>
+        private void AddSignature(string TypeSignature)
+        {
+            Word.Document Doc = Globals.ThisAddIn.Application.ActiveDocument;
+            int NumPage;
+            if (!int.TryParse(Microsoft.VisualBasic.Interaction.InputBox("Indiquez le numéro de la page à signer.", "Zenrevio Office", "1"), out NumPage) || NumPage < 1)
+            {
+                return;
+            }
+
+            bool Organisation = TypeSignature == "Fournisseur";
+            string Prefixe = Organisation ? "SignF" : "Sign_";
+            int Rang = 1;
+            foreach (Word.Shape CS in Doc.Shapes)
+            {
+                if (CS.Name.StartsWith(Prefixe)) Rang++;
+            }
+
+            // Un cadre de 150 x 75 points en bas de page, à gauche pour l'organisation et à droite
+            // pour un destinataire, que l'utilisateur place ensuite sur le document.
+            Word.Shape Zone = Doc.Shapes.AddShape((int)MsoAutoShapeType.msoShapeRectangle, Organisation ? 20 : 245, Doc.PageSetup.PageHeight - 150, 150, 75);
+            Zone.RelativeHorizontalPosition = WdRelativeHorizontalPosition.wdRelativeHorizontalPositionPage;
+            Zone.RelativeVerticalPosition = WdRelativeVerticalPosition.wdRelativeVerticalPositionPage;
+            Zone.Fill.Visible = MsoTriState.msoFalse;
+            Zone.Name = Prefixe + Rang.ToString();
+            Utils.WriteDocumentProperty(Zone.Name, (Organisation ? "organizationSignature" : "signatorySignature") + ";" + NumPage.ToString());
+        }
+
         private void btnStatutTrans_Click(object sender, RibbonControlEventArgs e)
         {
             GetStatutCourrier();
@@ -395,7 +428,7 @@ namespace LorveVio
                         System.IO.File.WriteAllText(fileSave, jsonContentCourrier);
                         // The property is written before SaveAs2, so the saved template carries
                         // the path to its sending settings.
-                        Utils.WriteDocumentProperty(ThisAddIn.ParametersType.Courriers.ToString(), fileSave);
+                        Utils.WriteDocumentProperty(nameof(ThisAddIn.ParametersType.Courriers), fileSave);
                         break;
                     case ThisAddIn.ParametersType.Digiposte:
                         var jsonContentDigiposte = JsonConvert.SerializeObject(_RibbonParametersDigiposte);

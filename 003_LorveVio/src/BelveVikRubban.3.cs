@@ -9,9 +9,7 @@ using System.Web.Services.Protocols;
 using System.Drawing;
 using ZALLELOR.WebServicesWrapper.ToolsService;
 using ZALLELOR.ClassLibrary;
-using ZALLELOR.WebServicesWrapper;
 using ZALLELOR.MOFDll;
-using LorveVio.Utils;
 using Word = Microsoft.Office.Interop.Word;
 
 namespace LorveVio

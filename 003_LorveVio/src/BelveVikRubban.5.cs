@@ -8,18 +8,13 @@ using Word = Microsoft.Office.Interop.Word;
 using Excel = Microsoft.Office.Interop.Excel;
 using ZALLELOR.MOFDll;
 using ZALLELOR.ClassLibrary;
-using ZALLELOR.WebServicesWrapper;
-using ZALLELOR.FacilyForms;
+using ToolsService = ZALLELOR.WebServicesWrapper.ToolsService;
+using DalleTro;
 
 namespace LorveVio
 {
     public partial class BelveVikRubban
     {
-        private dlgWait frm = null;
-        public ThisAddIn.ParametersType ActiveTab = ThisAddIn.ParametersType.Send;
-        public ThisAddIn.ParametersType PreviousActiveTab = ThisAddIn.ParametersType.Send;
-        public Parametres _ParamDllActif;
-
         /// <summary>
         /// Writes one tracking row. Column 1 holds O or N for the send result, and the data starts
         /// at column 2. The columns shift by one when the email or SIRET column is written.
@@ -87,6 +82,39 @@ namespace LorveVio
             // path and written as a hyperlink.
             if (dest.Fichier != "Non enregistré") { Feuille.Hyperlinks.Add(Feuille.Cells[NumLine, NumCol], dest.Fichier, string.Empty, "Ouvrir le fichier", dest.Fichier); }
             else { Feuille.Cells[NumLine, NumCol] = "Non enregistré"; }
+        }
+
+        /// <summary>
+        /// Un document principal de publipostage est fusionné dans un nouveau document : l'envoi
+        /// se fait alors sur le document fusionné, dans Application_MailMergeAfterMerge, et la
+        /// méthode retourne true. Un document ordinaire n'est pas fusionné : false, l'appelant
+        /// l'envoie lui-même.
+        /// </summary>
+        private bool EnvoiParPublipostage()
+        {
+            Word.Document Doc = Globals.ThisAddIn.Application.ActiveDocument;
+            if (Doc.MailMerge.State != Word.WdMailMergeState.wdMainAndDataSource)
+            {
+                return false;
+            }
+
+            frm = Globals.ThisAddIn.StartWait("Publipostage de " + Doc.Name + ". Veuillez patientez...");
+            Globals.ThisAddIn.Application.MailMergeAfterMerge += Application_MailMergeAfterMerge;
+            try
+            {
+                Doc.MailMerge.Destination = Word.WdMailMergeDestination.wdSendToNewDocument;
+                Doc.MailMerge.Execute(false);
+            }
+            catch (Exception)
+            {
+                Globals.ThisAddIn.StopWait(frm);
+                throw;
+            }
+            finally
+            {
+                Globals.ThisAddIn.Application.MailMergeAfterMerge -= Application_MailMergeAfterMerge;
+            }
+            return true;
         }
 
         /// <summary>

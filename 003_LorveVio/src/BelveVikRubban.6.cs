@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.IO;
 using System.Diagnostics;
-using ZALLELOR.WebServicesWrapper;
 using System.Globalization;
 using System.Linq;
 using Microsoft.VisualBasic;
@@ -15,7 +14,7 @@ using Task = System.Threading.Tasks.Task;
 using System.Threading;
 using System.Security;
 using System.Drawing;
-using ZALLELOR.Facily.Forms;
+using DalleTro;
 
 namespace LorveVio
 {

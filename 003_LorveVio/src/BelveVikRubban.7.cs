@@ -12,8 +12,6 @@ namespace LorveVio
     using System.Windows.Forms;
     using ZALLELOR.ClassLibrary;
     using ZALLELOR.WebServicesWrapper.ToolsService;
-    using ZALLELOR.WebServicesWrapper.WebService;
-    using MaxiSend.Maj;
     using Microsoft.Win32;
     using log4net;
     using Newtonsoft.Json;

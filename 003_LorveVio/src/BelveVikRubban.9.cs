@@ -85,7 +85,7 @@ namespace LorveVio
             MailDest.MailCorp = MailDest.MailCorp.Replace("@Expediteur", Globals.ThisAddIn.ParamDllGlobal.GetParametre(ParamName.ExpNom) + " " + Globals.ThisAddIn.ParamDllGlobal.GetParametre(ParamName.ExpPrenom));
             // With no company set, the sender's nom followed by prénom stands in for the company
             // name. For example, nom "A" and prénom "B" give "A B".
-            if (Utils.IsNull(Globals.ThisAddIn.ParamDllGlobal.GetParametre(ParamName.ExpSociete)) == "")
+            if (Utils.IsNull(Globals.ThisAddIn.ParamDllGlobal.GetParametre(ParamName.ExpSociete), "") == "")
             {
                 MailDest.MailCorp = MailDest.MailCorp.Replace("@RaisonSociale", Globals.ThisAddIn.ParamDllGlobal.GetParametre(ParamName.ExpNom) + " " + Globals.ThisAddIn.ParamDllGlobal.GetParametre(ParamName.ExpPrenom));
             }
@@ -132,7 +132,7 @@ namespace LorveVio
             MailDest.MailCorp = MailDest.MailCorp.Replace("@Nom", Dest.DestNom);
             MailDest.MailCorp = MailDest.MailCorp.Replace("@Prenom", Dest.DestPrenom);
             MailDest.MailCorp = MailDest.MailCorp.Replace("@Expediteur", Globals.ThisAddIn.ParamDllGlobal.GetParametre(ParamName.ExpNom) + " " + Globals.ThisAddIn.ParamDllGlobal.GetParametre(ParamName.ExpPrenom));
-            if (Utils.IsNull(Globals.ThisAddIn.ParamDllGlobal.GetParametre(ParamName.ExpSociete)) == "")
+            if (Utils.IsNull(Globals.ThisAddIn.ParamDllGlobal.GetParametre(ParamName.ExpSociete), "") == "")
             {
                 MailDest.MailCorp = MailDest.MailCorp.Replace("@RaisonSociale", Globals.ThisAddIn.ParamDllGlobal.GetParametre(ParamName.ExpNom) + " " + Globals.ThisAddIn.ParamDllGlobal.GetParametre(ParamName.ExpPrenom));
             }
@@ -176,7 +176,7 @@ namespace LorveVio
             // The company name is resolved once here, with the same fallback to nom followed by
             // prénom as in the other scenarios.
             string raisonsoc = "";
-            if (Utils.IsNull(Globals.ThisAddIn.ParamDllGlobal.GetParametre(ParamName.ExpSociete)) == "")
+            if (Utils.IsNull(Globals.ThisAddIn.ParamDllGlobal.GetParametre(ParamName.ExpSociete), "") == "")
             {
                 raisonsoc = Globals.ThisAddIn.ParamDllGlobal.GetParametre(ParamName.ExpNom) + " " + Globals.ThisAddIn.ParamDllGlobal.GetParametre(ParamName.ExpPrenom);
             }

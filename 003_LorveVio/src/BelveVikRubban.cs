@@ -4,14 +4,10 @@ using System.Windows.Forms;
 
 using Office = Microsoft.Office.Core;
 using Microsoft.Office.Tools.Ribbon;
-using EsyCom;
 using System.IO;
-using ZALLELOR.WebServicesWrapper;
 using log4net;
-using ZALLELOR.Facily.Forms;
 using Newtonsoft.Json;
 using Word = Microsoft.Office.Interop.Word;
-using MConstants = ZALLELOR.MOFDll.Constants;
 using EnumParam = ZALLELOR.MOFDll.ParamName;
 using ZALLELOR.MOFDll;
 using Microsoft.Office.Interop.Excel;
@@ -22,6 +18,7 @@ namespace LorveVio
 	public partial class BelveVikRubban :
 			Microsoft.Office.Tools.Ribbon.RibbonBase
 	{
+		private static readonly ILog _log = LogManager.GetLogger(typeof(BelveVikRubban));
 		dlgWait frm;
 		bool EnregistreFichier;
 		/// <summary>
@@ -102,6 +99,43 @@ namespace LorveVio
 		public Microsoft.Office.Tools.Ribbon.RibbonSeparator separator13;
 		internal Microsoft.Office.Tools.Ribbon.RibbonGroup grpAdminDigiposte;
 		internal Microsoft.Office.Tools.Ribbon.RibbonTab tabDigiposte;
+		internal Microsoft.Office.Tools.Ribbon.RibbonButton btnTestImportPdf;
+		internal Microsoft.Office.Tools.Ribbon.RibbonButton btnAutresOptions;
+		internal Microsoft.Office.Tools.Ribbon.RibbonButton btnAddGlobalFile;
+		internal Microsoft.Office.Tools.Ribbon.RibbonButton btnSuivre;
+		internal Microsoft.Office.Tools.Ribbon.RibbonButton btnGerer;
+		internal Microsoft.Office.Tools.Ribbon.RibbonButton btnValider;
+		internal Microsoft.Office.Tools.Ribbon.RibbonButton btnBAT;
+		internal Microsoft.Office.Tools.Ribbon.RibbonButton btnSimulEnvoi;
+		internal Microsoft.Office.Tools.Ribbon.RibbonButton btnCourrier;
+		internal Microsoft.Office.Tools.Ribbon.RibbonButton btnStatutZenrevio;
+		internal Microsoft.Office.Tools.Ribbon.RibbonButton btnCreerModel;
+		internal Microsoft.Office.Tools.Ribbon.RibbonButton btnParamGlobal;
+		internal Microsoft.Office.Tools.Ribbon.RibbonButton btnHelp;
+		internal Microsoft.Office.Tools.Ribbon.RibbonButton btnMaj;
+		internal Microsoft.Office.Tools.Ribbon.RibbonButton btnAlerte;
+		internal Microsoft.Office.Tools.Ribbon.RibbonButton btnDefineZoneAdrContralia;
+		internal Microsoft.Office.Tools.Ribbon.RibbonButton btnAddFournisseur;
+		internal Microsoft.Office.Tools.Ribbon.RibbonButton btnAddContractant;
+		internal Microsoft.Office.Tools.Ribbon.RibbonButton btnDeleteSignature;
+		internal Microsoft.Office.Tools.Ribbon.RibbonButton btnAnnexe;
+		internal Microsoft.Office.Tools.Ribbon.RibbonButton btnPrevisuSignature;
+		internal Microsoft.Office.Tools.Ribbon.RibbonButton btnBeginTransaction;
+		internal Microsoft.Office.Tools.Ribbon.RibbonButton btnStatutTrans;
+		internal Microsoft.Office.Tools.Ribbon.RibbonButton btnListeDocument;
+		internal Microsoft.Office.Tools.Ribbon.RibbonButton btnCreerModeleSignature;
+		internal Microsoft.Office.Tools.Ribbon.RibbonButton btnParamContralia;
+		internal Microsoft.Office.Tools.Ribbon.RibbonButton button5;
+		internal Microsoft.Office.Tools.Ribbon.RibbonButton btnDefineZoneDigiposte;
+		internal Microsoft.Office.Tools.Ribbon.RibbonButton btnOtherOptionDigiposte;
+		internal Microsoft.Office.Tools.Ribbon.RibbonButton btnAnnexDigiposte;
+		internal Microsoft.Office.Tools.Ribbon.RibbonButton btnViewDigiposte;
+		internal Microsoft.Office.Tools.Ribbon.RibbonButton btnPreparDigiposte;
+		internal Microsoft.Office.Tools.Ribbon.RibbonButton btnSendDigiposte;
+		internal Microsoft.Office.Tools.Ribbon.RibbonButton btnSuiviDigiposte;
+		internal Microsoft.Office.Tools.Ribbon.RibbonButton btnSaveModelDigiposte;
+		internal Microsoft.Office.Tools.Ribbon.RibbonButton btnParamsDigiposte;
+		internal Microsoft.Office.Tools.Ribbon.RibbonButton btnHelpDigiposte;
 
 		private void BelveVikRubban_Load(object sender, RibbonUIEventArgs e)
 		{
@@ -140,7 +174,7 @@ namespace LorveVio
 					// The file is written before the property is set, so if the write throws, the
 					// property is never pointed at it.
 					System.IO.File.WriteAllText(ClasseurSuivi.FullName + ".cou", jsonContentCourrier);
-					ClasseurSuivi.CustomDocumentProperties[ThisAddIn.ParametersType.Courriers.ToString()] = ClasseurSuivi.FullName + ".cou";
+					ClasseurSuivi.CustomDocumentProperties[nameof(ThisAddIn.ParametersType.Courriers)] = ClasseurSuivi.FullName + ".cou";
 					break;
 				case ThisAddIn.ParametersType.Digiposte:
 					string jsonContentDigiposte = JsonConvert.SerializeObject(_RibbonParametersDigiposte);

@@ -27,6 +27,17 @@ namespace LorveVio
             this.RefreshCboSignature();
         }
 
+        private void btnDelete_Click(object sender, EventArgs e)
+        {
+            if (MessageBox.Show("Souhaitez-vous supprimer la signature " + this.cboSignature.Text, "Zenrevio Office", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.Yes)
+            {
+                // Each item begins with the property name and a ':', so the text before the first
+                // ':' is the key to delete.
+                this.EsyComProperties[this.cboSignature.Text.Split(':')[0]].Delete();
+                this.RefreshCboSignature();
+            }
+        }
+
         private void btnFermer_Click(object sender, EventArgs e)
         {
             base.Dispose();

@@ -8,7 +8,7 @@ using Word = Microsoft.Office.Interop.Word;
 using Telerik.WinControls.UI;
 using Telerik.WinControls.UI.Data;
 using System.Linq;
-using ZALLELOR.Facily.Forms.Extensions;
+using DalleTro;
 using System.ComponentModel;
 using System.Drawing;
 using ZALLELOR.MOFDll;

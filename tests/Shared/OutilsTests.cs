@@ -1,0 +1,103 @@
+using System;
+using System.IO;
+using System.Xml.Serialization;
+using Xunit;
+using ZALLELOR.Helpers;
+using ZALLELOR.MOFDll;
+using ZALLELOR.WebServicesWrapper.ToolsService;
+
+namespace Tests.Shared
+{
+    /// <summary>Send-mode rules, version check, e-mail check and environment of the shared pieces.</summary>
+    public class OutilsTests
+    {
+        public OutilsTests()
+        {
+            TestEnv.Init();
+            Environment.SetEnvironmentVariable("ZENREVIO_SERVICE_DIR", TestEnv.NewFolder("service"));
+        }
+
+        [Fact]
+        public void Les_modes_d_envoi_se_reconnaissent_a_leur_libelle()
+        {
+            Assert.True(Outils.IsZenrevioFacture("Zenrevio Facture"));
+            Assert.True(Outils.IsMailevaFacture("maileva facture"));
+            Assert.False(Outils.IsZenrevioFacture("Courant (J+3)"));
+            Assert.True(Outils.IsOldRecommandee("Recommandé (J+2)"));
+            Assert.False(Outils.IsOldRecommandeeAR("Recommandé (J+3)"));
+            Assert.True(Outils.IsOldRecommandeeAR("Recommandé AR (J+3)"));
+            Assert.True(Outils.IsLREL("Courrier electronique recommandé"));
+            Assert.True(Outils.IsLREL("Lettre certifiée numérique"));
+            Assert.False(Outils.IsLREL("LCN COPRO"));
+            Assert.True(Outils.IsLRCopro("LCN COPRO"));
+            Assert.True(Outils.IsLettreSuivie("Lettre suivie (J+3)"));
+            Assert.False(Outils.IsOldRecommandee(null) || Outils.IsLREL(null) || Outils.IsLettreSuivie(null) || Outils.IsZenrevioFacture(null));
+            Assert.Equal(MlvPostageClass.courrier_prioritaire, Outils.ClassCourrier("Important (J+2)"));
+            Assert.Equal(MlvPostageClass.Courant_J_3, Outils.ClassCourrier("courant (j+3)"));
+        }
+
+        [Fact]
+        public void Un_ancien_libelle_prend_le_libelle_actuel_et_sa_valeur_de_service()
+        {
+            Assert.Equal("Zenrevio Facture", Outils.GetSendingModeWithDescendingCompatibility("Maileva Facture"));
+            Assert.Equal("Courrier electronique recommandé", Outils.GetSendingModeWithDescendingCompatibility("Lettre certifiée numérique"));
+            Assert.Equal("Economique (J+4)", Outils.GetSendingModeWithDescendingCompatibility("Economique (J+4)"));
+            Assert.Equal(Outils.GetEnumValueFromSendingMode("Zenrevio Facture"), Outils.GetEnumValueFromSendingMode("Maileva Facture"));
+            Assert.Equal(1, (int?)Outils.GetEnumValueFromSendingMode("Courant (J+3)"));
+            Assert.Null((int?)Outils.GetEnumValueFromSendingMode("Pigeon voyageur"));
+            Assert.Null((int?)Outils.GetEnumValueFromSendingMode(null));
+        }
+
+        [Fact]
+        public void La_version_enregistree_par_le_service_est_proposee_si_elle_est_plus_recente()
+        {
+            string dossier = Path.Combine(Environment.GetEnvironmentVariable("ZENREVIO_SERVICE_DIR"), "versions", "Office");
+            Directory.CreateDirectory(dossier);
+            using (FileStream s = File.Create(Path.Combine(dossier, "2.1.0.0.xml")))
+            {
+                new XmlSerializer(typeof(Versions)).Serialize(s, new Versions { Message = "Nouvelle version 2.1", NiveauAlerte = 2, LienTelechargement = "setup.exe" });
+            }
+
+            Versions nouvelle = Outils.GetVersionning("2.0.5.0", false);
+            Assert.Equal("Nouvelle version 2.1", nouvelle.Message);
+            Assert.NotNull(nouvelle.DateApplication);
+            Assert.Null(Outils.GetVersionning("2.1.0.0", false));
+            Assert.Null(Outils.GetVersionning("2.0.5.0", true));
+        }
+
+        [Fact]
+        public void Une_adresse_e_mail_est_controlee()
+        {
+            var regex = new RegexUtilities();
+            Assert.True(regex.IsValidEmail("jean.dupont@exemple.fr"));
+            Assert.True(regex.IsValidEmail(" jean@exemple.com "));
+            Assert.False(regex.IsValidEmail("jean.dupont@exemple"));
+            Assert.False(regex.IsValidEmail("jean dupont@exemple.fr"));
+            Assert.False(regex.IsValidEmail("@exemple.fr"));
+            Assert.False(regex.IsValidEmail(""));
+            Assert.False(regex.IsValidEmail(null));
+        }
+
+        [Fact]
+        public void La_recette_se_choisit_et_la_page_de_signature_reste_sur_ce_poste()
+        {
+            try
+            {
+                EnvironmentHelper.BasculeEnvironement(EnvironmentWs.RECETTE);
+                Assert.Equal(EnvironmentWs.RECETTE, EnvironmentHelper.Current);
+                Assert.NotEqual(EnvironmentWs.Release, EnvironmentHelper.Current);
+                EnvironmentHelper.BasculeEnvironement(EnvironmentWs.PRODUCTION);
+                Assert.Equal(EnvironmentWs.Release, EnvironmentHelper.Current);
+                Assert.Equal(EnvironmentWs.Production, EnvironmentHelper.Current);
+
+                string url = UrlHelper.Concat(EnvironmentHelper.GetBaseUrlEsyCom(), "pages", "Signatures.aspx?TransactionId=1&NumPhase=2&Reponse=1");
+                Assert.Equal("localhost", new Uri(url).Host);
+                Assert.EndsWith("/pages/Signatures.aspx?TransactionId=1&NumPhase=2&Reponse=1", url);
+            }
+            finally
+            {
+                EnvironmentHelper.BasculeEnvironement(EnvironmentWs.PRODUCTION);
+            }
+        }
+    }
+}
