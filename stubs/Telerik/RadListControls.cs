@@ -101,22 +101,42 @@ namespace Telerik.WinControls.UI
 
         public new event PositionChangedEventHandler SelectedIndexChanged;
 
+        // The user cannot choose a disabled item: the keyboard (the box has the focus) moves on to
+        // the next enabled item, and a disabled item picked from the list brings the last enabled
+        // choice back.
         protected override void OnSelectedIndexChanged(EventArgs e)
         {
+            if (Focused && IsDisabled(SelectedIndex))
+            {
+                int step = SelectedIndex > _lastEnabledIndex ? 1 : -1;
+                int next = SelectedIndex + step;
+                while (IsDisabled(next)) next += step;
+                SelectedIndex = next >= 0 && next < Items.Count ? next : LastEnabledIndex();
+                return;
+            }
             base.OnSelectedIndexChanged(e);
-            if (SelectedIndex < 0 || Items[SelectedIndex].Enabled) _lastEnabledIndex = SelectedIndex;
+            if (!IsDisabled(SelectedIndex)) _lastEnabledIndex = SelectedIndex;
             SelectedIndexChanged?.Invoke(this, new PositionChangedEventArgs(SelectedIndex));
         }
 
         protected override void OnSelectionChangeCommitted(EventArgs e)
         {
-            // The user picked a disabled item: the last enabled choice comes back.
-            if (SelectedIndex >= 0 && !Items[SelectedIndex].Enabled)
+            if (IsDisabled(SelectedIndex))
             {
-                SelectedIndex = _lastEnabledIndex;
+                SelectedIndex = LastEnabledIndex();
                 return;
             }
             base.OnSelectionChangeCommitted(e);
+        }
+
+        private int LastEnabledIndex()
+        {
+            return _lastEnabledIndex < Items.Count ? _lastEnabledIndex : -1;
+        }
+
+        private bool IsDisabled(int index)
+        {
+            return index >= 0 && index < Items.Count && !Items[index].Enabled;
         }
 
         void ISupportInitialize.BeginInit() { }
