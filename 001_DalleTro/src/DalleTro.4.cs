@@ -219,6 +219,8 @@ namespace DalleTro
                         // page 5 with j = 0 writes pages 1-4.
                         pgFin = i > 1 ? i - 1 : i;
                         break;
+                    // "ADRESSEMOF" is the Excel ribbon's name for the same "Adresse changeante" break.
+                    case "adressemof":
                     case "adresse":
 
                         textePartiel = RemoveAccent(IsNull(Dest.DestAdrsLine1, "") + IsNull(Dest.DestAdrsLine2, "") + IsNull(Dest.DestAdrsLine3, "") + IsNull(Dest.DestAdrsLine4, "") + IsNull(Dest.DestAdrsLine5, "") + IsNull(Dest.DestCP, "") + IsNull(Dest.DestCity, "")).Trim();

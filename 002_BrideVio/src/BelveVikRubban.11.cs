@@ -32,7 +32,7 @@ namespace BrideVio
         {
             // Row 2 is recorded as the title row because the headers below are written on row 2;
             // change both together.
-            _ParamDllActif.SetParametre(ParamName.MailevaLigneTitre, "2", false);
+            _ParamDllActif.SetParametre(ParamName.ZenrevioLigneTitre, "2", false);
             Range TblStartExcel;
             // Seven columns, A to G, one per header below, with row 3 as the table's first data
             // row.

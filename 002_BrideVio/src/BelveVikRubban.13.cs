@@ -35,11 +35,13 @@ namespace BrideVio
 
         private void btnImportPDFSignature_Click(object sender, RibbonControlEventArgs e)
         {
+            InitialiseRibbonParameters(sender);
             ImportPDFSignature("");
         }
 
         private void btnExportPDFSignature_Click(object sender, RibbonControlEventArgs e)
         {
+            InitialiseRibbonParameters(sender);
             try
             {
                 Microsoft.Office.Interop.Excel.Worksheet NomSheet = (Microsoft.Office.Interop.Excel.Worksheet)Globals.ThisAddIn.Application.ActiveWorkbook.ActiveSheet;
@@ -165,11 +167,13 @@ namespace BrideVio
 
         private void btnAddFournisseur_Click(object sender, RibbonControlEventArgs e)
         {
+            InitialiseRibbonParameters(sender);
             AddSignature("Fournisseur");
         }
 
         private void btnAddContractant_Click(object sender, RibbonControlEventArgs e)
         {
+            InitialiseRibbonParameters(sender);
             AddSignature("Contractant");
         }
 
@@ -182,15 +186,16 @@ namespace BrideVio
 
         private void btnBeginTransaction_Click(object sender, RibbonControlEventArgs e)
         {
+            InitialiseRibbonParameters(sender);
             SendCourrier(true);
         }
 
         private void btnStatutTrans_Click(object sender, RibbonControlEventArgs e)
         {
             frmDocumentsContralia dlg = new frmDocumentsContralia();
-            dlg.co.Login = co.Login;
-            dlg.co.Password = co.Password;
-            dlg.co.UserName = co.UserName;
+            dlg.co.Login = Utils.IsNull(co.Login, Globals.ThisAddIn.ParamDllGlobal.GetParametre(ParamName.User));
+            dlg.co.Password = Utils.IsNull(co.Password, Globals.ThisAddIn.ParamDllGlobal.GetParametre(ParamName.Pwd, "", true));
+            dlg.co.UserName = Utils.IsNull(co.UserName, Globals.ThisAddIn.ParamDllGlobal.GetParametre(ParamName.UserName));
             dlg.ShowDialog();
         }
 
@@ -254,8 +259,9 @@ namespace BrideVio
                         {
                             PageInformations = 0;
                         }
-                        // Only these two signature types receive the signature image.
-                        if (SignatureItem.TypeSignature == TypesSignature.SimplePhysique || SignatureItem.TypeSignature == TypesSignature.AvecReserves)
+                        // Only the sender's zones (organizationSignature, then tampon) receive the
+                        // signature image.
+                        if (SignatureItem.TypeSignature == TypesSignature.organizationSignature || SignatureItem.TypeSignature == TypesSignature.tampon)
                         {
                             if (PageInformations > 0)
                             {
@@ -270,7 +276,8 @@ namespace BrideVio
                                 X2 = float.Parse(SignatureItem.urx);
                                 Y2 = float.Parse(SignatureItem.Position) - Utilities.MillimetersToPoints(10);
 
-                                dll.AjouteSignatureGraphique(Files[0].FileData, FilePath, FileImage, PageInformations, X1, Y1, X2, Y2);
+                                // Each zone is stamped on the file as the previous zones left it.
+                                dll.AjouteSignatureGraphique(Utils.FileToByteArray(FilePath), FilePath, FileImage, PageInformations, X1, Y1, X2, Y2);
                             }
                         }
                     }
@@ -372,7 +379,7 @@ namespace BrideVio
                 {
                     Globals.ThisAddIn.StopWait(dlgWaitGlobal);
                 }
-                RetourEnvoi.Message = "Les informations d'expéditeur sont obligatoires !";
+                RetourEnvoi.Message = "Erreur : Les informations d'expéditeur sont obligatoires !";
                 return RetourEnvoi;
             }
 

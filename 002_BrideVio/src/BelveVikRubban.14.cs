@@ -71,17 +71,17 @@ namespace BrideVio
                             {
                                 if (File.Exists(firstFilePath))
                                 {
-                                    if (!File.Exists(Environment.GetFolderPath(Environment.SpecialFolder.InternetCache) + @"\" + FirstFileName))
+                                    if (!File.Exists(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.InternetCache), FirstFileName)))
                                     {
-                                        File.Delete((Environment.GetFolderPath(Environment.SpecialFolder.InternetCache) + @"\" + FirstFileName));
+                                        File.Delete((Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.InternetCache), FirstFileName)));
                                     }
 
                                     // The zone form works on a copy in the InternetCache folder,
                                     // overwritten on each call. The file named in the row is only
                                     // read.
-                                    File.Copy(firstFilePath, (Environment.GetFolderPath(Environment.SpecialFolder.InternetCache) + @"\" + FirstFileName), true);
+                                    File.Copy(firstFilePath, (Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.InternetCache), FirstFileName)), true);
 
-                                    FullPathBat = Environment.GetFolderPath(Environment.SpecialFolder.InternetCache) + @"\" + FirstFileName;
+                                    FullPathBat = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.InternetCache), FirstFileName);
                                     cellContent = FirstFileName;
                                 }
                                 else
@@ -105,7 +105,7 @@ namespace BrideVio
                 {
                     if (Globals.ThisAddIn.GlobalFiles.Count() > 0)
                     {
-                        FullPathBat = Environment.GetFolderPath(Environment.SpecialFolder.InternetCache) + @"\Bat.pdf";
+                        FullPathBat = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.InternetCache), "Bat.pdf");
                         dll.CreateMergedPDF(FullPathBat, Globals.ThisAddIn.GlobalFiles, "Bat.pdf");
                         cellContent = "Bat.pdf";
                     }
@@ -325,7 +325,7 @@ namespace BrideVio
 
                         Array.Resize(ref Signatures, MyShapesSignature + 1);
                         string tmpFlag = "";
-                        tmpFlag = ZALLELOR.WebServicesWrapper.ToolsService.TypesSignature.ZoneExpediteur + ";" + PageNum.ToString();
+                        tmpFlag = ZALLELOR.WebServicesWrapper.ToolsService.TypesSignature.organizationSignature + ";" + PageNum.ToString();
                         Signatures.SetValue(tmpFlag, MyShapesSignature);
                         // The property written here is what the "Sign" scan reads back on the next
                         // call, in the form "type;page".
@@ -350,7 +350,7 @@ namespace BrideVio
 
                         Array.Resize(ref Signatures, MyShapesSignature + 1);
                         string tmpFlag = "";
-                        tmpFlag = ZALLELOR.WebServicesWrapper.ToolsService.TypesSignature.ZoneDestinaire3 + ";" + PageNum.ToString();
+                        tmpFlag = "signatorySignature;" + PageNum.ToString();
                         Signatures.SetValue(tmpFlag, MyShapesSignature);
                         Utils.WriteDocumentProperty(myShape.Name, tmpFlag);
                     }
@@ -373,7 +373,7 @@ namespace BrideVio
 
                         Array.Resize(ref Signatures, MyShapesSignature + 1);
                         string tmpFlag = "";
-                        tmpFlag = ZALLELOR.WebServicesWrapper.ToolsService.TypesSignature.ZoneDestinaire3 + ";" + PageNum.ToString();
+                        tmpFlag = "signatorySignature;" + PageNum.ToString();
                         Signatures.SetValue(tmpFlag, MyShapesSignature);
                         Utils.WriteDocumentProperty(myShape.Name, tmpFlag);
                     }
@@ -396,7 +396,7 @@ namespace BrideVio
 
                         Array.Resize(ref Signatures, MyShapesSignature + 1);
                         string tmpFlag = "";
-                        tmpFlag = ZALLELOR.WebServicesWrapper.ToolsService.TypesSignature.ZoneDestinaire3 + ";" + PageNum.ToString();
+                        tmpFlag = "signatorySignature;" + PageNum.ToString();
                         Signatures.SetValue(tmpFlag, MyShapesSignature);
                         Utils.WriteDocumentProperty(myShape.Name, tmpFlag);
 

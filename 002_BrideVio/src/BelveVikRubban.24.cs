@@ -79,7 +79,8 @@ namespace BrideVio
                 if (File.Exists(path)) File.Delete(path);
                 File.WriteAllBytes(path, Properties.Resources.ZenrevioOffice_Guide_Utilisateur);
 
-                Process.Start(new ProcessStartInfo(path, ""));
+                // Opens the guide in the browser, as frmBAT opens its PDF.
+                Process.Start(new ProcessStartInfo("iexplore", "\"" + path + "\""));
             }
             catch (Exception)
             {

@@ -27,7 +27,7 @@ namespace BrideVio
         public string ControlParamCourrier(bool IsSignature)
         {
             //0) Controle des paramètres!
-            NumLigne = _ParamDllActif.GetParametre(ParamName.MailevaLigneTitre, "");
+            NumLigne = _ParamDllActif.GetParametre(ParamName.ZenrevioLigneTitre, "");
             // The title-line parameter must be present and parse as an Int32. The parsed value
             // itself is not kept.
             if (Utils.IsNull(NumLigne, "") == "")

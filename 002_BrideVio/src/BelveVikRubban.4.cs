@@ -54,10 +54,10 @@ namespace BrideVio
         /// <returns></returns>
         private MlvEnvelopeType TypeEnveloppe(int NombrePage)
         {
-            // Only the first five characters are compared, ignoring case. Any label starting with
-            // "Grand" gives the large no-window envelope, and every other label gives the small
+            // The label's start is compared, ignoring case. Any label starting with "Grand" gives
+            // the large no-window envelope, and every other label, empty included, gives the small
             // single-window one. NombrePage is not used.
-            if (this._RibbonParameters.EnveloppeType.Substring(0, 5).ToUpper() == "GRAND")
+            if (this._RibbonParameters.EnveloppeType.ToUpper().StartsWith("GRAND"))
                 return MlvEnvelopeType.BIG_NO_WINDOW;
             else
                 return MlvEnvelopeType.SMALL_SIMPLE_WINDOW;
@@ -94,7 +94,7 @@ namespace BrideVio
         {
             // The warning appears only when the box ends up checked and a background page other
             // than "Aucun" is set; unchecking shows nothing.
-            if (Utils.IsNull(_RibbonParameters.BackgroundPage, "Aucun") != "Aucun" && this.chkRectoVerso.Checked)
+            if (Utils.IsNull(_RibbonParameters.BackgroundPage, "Aucun") != "Aucun" && ((Microsoft.Office.Tools.Ribbon.RibbonCheckBox)sender).Checked)
                 MessageBox.Show("ATTENTION ! Vous avez associé un fond de page aux documents à envoyer. Si vous modifiez cette option, vous devez refaire votre import afin de positionner correctement le fond de page.", "Maileva Office", MessageBoxButtons.OK, MessageBoxIcon.Warning);
         }
 
@@ -339,7 +339,7 @@ namespace BrideVio
                 if (Utils.IsNull(Utils.ReadDocumentProperty(Globals.ThisAddIn.Application.ActiveSheet.Name), "").Contains("Regroupement"))
                 {
                     MessageBox.Show("Vous ne pouvez pas sélectionner Maileva facture après avoir fait un regroupement lors de votre import.", "Maileva Office", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    cboTypeLettre.Text = _ParamDllActif.GetParametre(Outils.GetSendingModeWithDescendingCompatibility(ParamName.TypeCourrier), "Courant (J+3)");
+                    cboTypeLettre.Text = Outils.GetSendingModeWithDescendingCompatibility(_ParamDllActif.GetParametre(ParamName.TypeCourrier, "Courant (J+3)"));
                 }
             }
         }

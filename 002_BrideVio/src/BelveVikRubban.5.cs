@@ -26,48 +26,33 @@ namespace BrideVio
                 this.chkCouleur.Enabled = this.chkCouleur.Enabled && Globals.ThisAddIn.Droits.Contains("PAPER_PRINT_COLOR");
                 this.chkRectoVerso.Enabled = this.chkRectoVerso.Enabled && Globals.ThisAddIn.Droits.Contains("PAPER_PRINT_DUPLEX");
                 this.chkFlyLeaf.Enabled = this.chkFlyLeaf.Enabled && Globals.ThisAddIn.Droits.Contains("PAPER_USE_FLY_LEAF");
-                // Items are removed by position, so this may run only once. A second pass would
-                // remove whatever has shifted into those slots.
+                // ActiveOption rebuilds the envelope list, so its rule applies on every pass.
+                if (!Globals.ThisAddIn.Droits.Contains("PAPER_USE_FLY_LEAF"))
+                    RetireOptions(this.cboTypeEnveloppe, l => l.StartsWith("Grand"));
+                // Items are removed by their label, whatever their position in the list.
                 if (Initialisation)
                 {
-                    if (!Globals.ThisAddIn.Droits.Contains("PAPER_USE_FLY_LEAF"))
-                        this.cboTypeEnveloppe.Items.Remove(this.cboTypeEnveloppe.Items[2]);
-                    int drop = 0;
                     if (!Globals.ThisAddIn.Droits.Contains("PAPER_POSTAGE_CLASS_STANDARD") && !Globals.ThisAddIn.Droits.Contains("PAPER_POSTAGE_CLASS_LETTRE_GRAND_COMPTE"))
-                    {
-                        this.cboTypeLettre.Items.Remove(this.cboTypeLettre.Items[0]);
-                        drop = 1;
-                    }
+                        RetireOptions(this.cboTypeLettre, l => l == "Courant (J+3)");
                     if (!Globals.ThisAddIn.Droits.Contains("PAPER_POSTAGE_CLASS_ECOPLI_GRAND_COMPTE"))
-                    {
-                        // Each removal shifts the later items down by one, so drop counts the
-                        // items already removed and original index k is found at k - drop. For
-                        // example, if items 0 and 1 were removed, drop is 2 and original item 2 is
-                        // now at 0.
-                        this.cboTypeLettre.Items.Remove(this.cboTypeLettre.Items[1 - drop]);
-                        drop++;
-                    }
+                        RetireOptions(this.cboTypeLettre, l => l == "Economique (J+4)");
                     if (!Globals.ThisAddIn.Droits.Contains("PAPER_POSTAGE_CLASS_RECOMMANDE"))
-                    {
-                        // Both recommandé entries go, original items 2 and 3. After the first
-                        // removal drop is 3, so 3 - drop picks the item that has moved into the
-                        // freed slot. These rules must stay in this order for the offsets to hold.
-                        this.cboTypeLettre.Items.Remove(this.cboTypeLettre.Items[2 - drop]);
-                        drop++;
-                        this.cboTypeLettre.Items.Remove(this.cboTypeLettre.Items[3 - drop]);
-                        drop++;
-                    }
+                        RetireOptions(this.cboTypeLettre, Outils.IsOldRecommandee);
                     if (!Globals.ThisAddIn.Droits.Contains("REALESTATE"))
-                    {
-                        this.cboTypeLettre.Items.Remove(this.cboTypeLettre.Items[4 - drop]);
-                        drop++;
-                    }
-                    // Original item 5 is never removed here, so archiving uses index 6 - drop, not
-                    // 5 - drop.
+                        RetireOptions(this.cboTypeLettre, Outils.IsLRCopro);
                     if (!Globals.ThisAddIn.Droits.Contains("PAPER_DIGITAL_ARCHIVING"))
-                        this.cboTypeLettre.Items.Remove(this.cboTypeLettre.Items[6 - drop]);
+                        RetireOptions(this.cboTypeLettre, Outils.IsZenrevioFacture);
                 }
             }
+        }
+
+        /// <summary>
+        /// Retire de la liste les choix dont le libellé répond à la règle.
+        /// </summary>
+        private void RetireOptions(RibbonComboBox Liste, Func<string, bool> Regle)
+        {
+            foreach (RibbonDropDownItem Item in Liste.Items.Where(i => Regle(i.Label)).ToList())
+                Liste.Items.Remove(Item);
         }
         #endregion
 
@@ -196,6 +181,13 @@ namespace BrideVio
                             // starts.
                             Globals.ThisAddIn.Application.ActiveSheet.Range["A1"].Value = "Nom de l'envoi : " + _RibbonParameters.NomEnvoi;
                             dlgWait wait = Globals.ThisAddIn.StartWait("");
+                            // Identifiants du compte repris des paramètres tant qu'aucun n'est connu
+                            if (Utils.IsNull(co.Login, "") == "")
+                            {
+                                co.Login = Globals.ThisAddIn.ParamDllGlobal.GetParametre(ZALLELOR.MOFDll.ParamName.User, "", false);
+                                co.Password = Globals.ThisAddIn.ParamDllGlobal.GetParametre(ZALLELOR.MOFDll.ParamName.Pwd, "", true);
+                                co.UserName = Globals.ThisAddIn.ParamDllGlobal.GetParametre(ZALLELOR.MOFDll.ParamName.UserName, "", false);
+                            }
                             ZALLELOR.WebServicesWrapper.ToolsService.RetourEnvoiCourrier result = new ZALLELOR.WebServicesWrapper.ToolsService.RetourEnvoiCourrier();
                             foreach (Range rrow in osheet.Rows)
                             {

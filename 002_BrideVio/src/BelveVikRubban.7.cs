@@ -355,9 +355,9 @@ namespace BrideVio
                 var obj = ((RibbonButton)sender);
                 // The tab comes from the button name. "signature" wins over "digiposte", any other
                 // name means Courriers, and a sender that is not a RibbonButton keeps the current
-                // ActiveTab.
+                // ActiveTab. Every button of the signature tab selects Signature.
                 ActiveTab = obj.Name.ToLower().Contains("digiposte") ? ThisAddIn.ParametersType.Digiposte : ThisAddIn.ParametersType.Courriers;
-                ActiveTab = obj.Name.ToLower().Contains("signature") ? ThisAddIn.ParametersType.Signature : ActiveTab;
+                ActiveTab = obj.Name.ToLower().Contains("signature") || tabContralia.Groups.Any(g => g.Items.Contains(obj)) ? ThisAddIn.ParametersType.Signature : ActiveTab;
             }
 
             switch (ActiveTab)
@@ -403,7 +403,7 @@ namespace BrideVio
             {
                 var obj = ((RibbonButton)sender);
                 ActiveTab = obj.Name.ToLower().Contains("digiposte") ? ThisAddIn.ParametersType.Digiposte : ThisAddIn.ParametersType.Courriers;
-                ActiveTab = obj.Name.ToLower().Contains("signature") ? ThisAddIn.ParametersType.Signature : ActiveTab;
+                ActiveTab = obj.Name.ToLower().Contains("signature") || tabContralia.Groups.Any(g => g.Items.Contains(obj)) ? ThisAddIn.ParametersType.Signature : ActiveTab;
             }
 
             var IsNew = ActiveTab != PreviousActiveTab;

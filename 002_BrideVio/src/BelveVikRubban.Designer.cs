@@ -366,7 +366,6 @@ namespace BrideVio
             this.cboCircuits.Name = "cboCircuits";
             this.cboCircuits.ShowLabel = false;
             this.cboCircuits.Text = null;
-            this.cboCircuits.TextChanged += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.cboTypeLettre_TextChanged);
             // 
             // btnSuivre
             // 

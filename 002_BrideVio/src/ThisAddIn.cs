@@ -143,7 +143,9 @@ namespace BrideVio
             {
                 // The form is asked to stop before its thread is aborted and the form disposed.
                 frm.StopWait();
-                myThread.Abort();
+                // The window closes itself and its thread then ends; the thread is only aborted
+                // when it lingers, as aborting it while it draws crashes Mono.
+                if (!myThread.Join(2000)) myThread.Abort();
                 frm.Dispose();
             }
             catch (Exception)
@@ -157,9 +159,9 @@ namespace BrideVio
         public void ActiveMenu(ParametersType _typeParam = ParametersType.Courriers)
         {
             // Gérer la visibilité des différents onglets
-            // Les onglets Digiposte et SMS suivent les options du service Zenrevio, l'onglet
-            // Signature électronique le service Contralia.
-            Globals.Ribbons.BelveVikRubban.tabDigiposte.Visible = ParamDllGlobal.GetParametre(ZALLELOR.MOFDll.ParamName.Options).Contains("Digiposte") && ParamDllGlobal.GetBooleanParametre(ZALLELOR.MOFDll.ParamName.ServiceZenrevio);
+            // L'onglet Digiposte suit le service Zenrevio (comme dans Word), l'onglet SMS l'option
+            // SMS de ce service, l'onglet Signature électronique le service Contralia.
+            Globals.Ribbons.BelveVikRubban.tabDigiposte.Visible = ParamDllGlobal.GetBooleanParametre(ZALLELOR.MOFDll.ParamName.ServiceZenrevio);
             Globals.Ribbons.BelveVikRubban.tabSMS.Visible = ParamDllGlobal.GetParametre(ZALLELOR.MOFDll.ParamName.Options).Contains("SMS") && ParamDllGlobal.GetBooleanParametre(ZALLELOR.MOFDll.ParamName.ServiceZenrevio);
             // Every service group depends on the global service flag. The option groups also need
             // their own AfficheOption flag.

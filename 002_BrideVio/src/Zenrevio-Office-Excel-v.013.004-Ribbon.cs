@@ -116,7 +116,7 @@ namespace BrideVio
                             // decides.
                             if (System.IO.File.Exists(zChaine))
                             {
-                                sBatPdf = ThisAddIn._ParamPath + "\\BAT\\bat.pdf";
+                                sBatPdf = Path.Combine(ThisAddIn._ParamPath, "BAT", "bat.pdf");
                                 sFilePdf = "Bat.pdf";
 
 
@@ -165,7 +165,7 @@ namespace BrideVio
                                 oInfoEnvoi.Destinataire.DestNom = tRow.Rows[rowC].Text;
                                 break;
                             case "prénom":
-                                oInfoEnvoi.Destinataire.DestPays = tRow.Rows[rowC].Text;
+                                oInfoEnvoi.Destinataire.DestPrenom = tRow.Rows[rowC].Text;
                                 break;
                             case "adresse ligne 1":
                                 oInfoEnvoi.Destinataire.DestAdrsLine1 = tRow.Rows[rowC].Text;
@@ -214,7 +214,7 @@ namespace BrideVio
                 {
                     if (Globals.ThisAddIn.GlobalFiles.Count() > 0)
                     {
-                        sBatPdf = ThisAddIn._ParamPath + "\\BAT\\Bat.pdf";
+                        sBatPdf = Path.Combine(ThisAddIn._ParamPath, "BAT", "Bat.pdf");
                         if (!Directory.Exists(Path.GetDirectoryName(sBatPdf)))
                         {
                             Directory.CreateDirectory(Path.GetDirectoryName(sBatPdf)).Attributes = FileAttributes.Hidden;
@@ -319,7 +319,7 @@ namespace BrideVio
                                     if (!int.TryParse(signa.Page, out pageSignee))
                                         pageSignee = 0;
 
-                                    if (signa.TypeSignature == ZALLELOR.WebServicesWrapper.ToolsService.TypesSignature.SignatureAEnvoyer || signa.TypeSignature == ZALLELOR.WebServicesWrapper.ToolsService.TypesSignature.SignatureExpediteur)
+                                    if (signa.TypeSignature == ZALLELOR.WebServicesWrapper.ToolsService.TypesSignature.organizationSignature || signa.TypeSignature == ZALLELOR.WebServicesWrapper.ToolsService.TypesSignature.tampon)
                                     {
                                         if (pageSignee > 0)
                                         {
@@ -352,7 +352,7 @@ namespace BrideVio
                         frmBATDLG.Adresse = "";
                         // The signature preview button shows the proof without a recipient address
                         // block.
-                        if (((RibbonControl)btnAction).Id != "btnPrevisuSignature")
+                        if (((RibbonControl)btnAction).Name != "btnPrevisuSignature")
                         {
                             if (oInfoEnvoi.Destinataire.DestAdrsLine1.Length > 0)
                             {

@@ -485,8 +485,8 @@ namespace BrideVio
                         frmGetZone.txtMobileSIRET.Text = IsDigiposte ? SIRETCode : txtMobile.Text;
                         frmGetZone.txtLngMobileSIRET.Text = IsDigiposte ? SIRETWidth : LngMobile;
                         // An empty break type is sent as "CHGMT_VALEUR", the same value as the
-                        // field's default.
-                        frmGetZone.TypeRypture = Utils.IsNull(TypeRupture, "CHGMT_VALEUR");
+                        // field's default. The ribbon's "ADRESSEMOF" is frmZone's "ADRESSE".
+                        frmGetZone.TypeRypture = Utils.IsNull(TypeRupture, "CHGMT_VALEUR") == "ADRESSEMOF" ? "ADRESSE" : Utils.IsNull(TypeRupture, "CHGMT_VALEUR");
                         frmGetZone.tbLngChgmtValeur.Text = LngChgmtValeur;
                         frmGetZone.tbTermeCherche.Text = Utils.IsNull(TermeCherche, "Aucun");
                         frmGetZone.tbNbPages.Text = NbPages;
@@ -520,7 +520,7 @@ namespace BrideVio
                         SIRETWidth = frmGetZone.txtLngMobileSIRET.Text;
                         // With "as", a SelectedValue that isn't a string gives null. The next
                         // opening of frmZone turns that back into "CHGMT_VALEUR" through IsNull.
-                        TypeRupture = frmGetZone.cboTypeRupture.SelectedValue as String;
+                        TypeRupture = (frmGetZone.cboTypeRupture.SelectedValue as String) == "ADRESSE" ? "ADRESSEMOF" : frmGetZone.cboTypeRupture.SelectedValue as String;
                         LngChgmtValeur = frmGetZone.tbLngChgmtValeur.Text;
                         TermeCherche = frmGetZone.tbTermeCherche.Text;
                         NbPages = frmGetZone.tbNbPages.Text;

@@ -141,8 +141,8 @@ namespace BrideVio
 			txtPdfMarginTop.Text = Utils.FormatNumber(Globals.Ribbons.BelveVikRubban._RibbonParameters.PdfAdressZoneTop, "38");
 			txtPdfMarginTop.Left = (lblpdfTopMargin.Left + 170);
 			txtPdfMarginLeft.Text = Utils.FormatNumber(Globals.Ribbons.BelveVikRubban._RibbonParameters.PdfAdressZoneLeft, "104");
-			txtPdfMarginWidth.Text = Utils.FormatNumber(Globals.Ribbons.BelveVikRubban._RibbonParameters.PdfAdressZoneWidth, "45");
-			txtPdfMarginHeight.Text = Utils.FormatNumber(Globals.Ribbons.BelveVikRubban._RibbonParameters.PdfAdressZoneHeight, "106");
+			txtPdfMarginWidth.Text = Utils.FormatNumber(Globals.Ribbons.BelveVikRubban._RibbonParameters.PdfAdressZoneWidth, "106");
+			txtPdfMarginHeight.Text = Utils.FormatNumber(Globals.Ribbons.BelveVikRubban._RibbonParameters.PdfAdressZoneHeight, "45");
 
 			// La liste des fonds de pages
 			Utils.ChargeComboTelerik(Globals.Ribbons.BelveVikRubban._RibbonParameters.BackgroundPath, cboFondDePage, Globals.Ribbons.BelveVikRubban._RibbonParameters.BackgroundPage);

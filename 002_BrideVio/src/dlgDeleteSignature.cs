@@ -32,8 +32,11 @@ namespace BrideVio
             if (MessageBox.Show("Souhaitez-vous supprimer la signature " + cboSignature.Text, "Zenrevio Office", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == System.Windows.Forms.DialogResult.Yes)
             {
                 // Each item begins with the property name and a ':', so the text before the first
-                // ':' is the key to delete.
-                EsyComProperties[cboSignature.Text.Split(':')[0]].Delete();
+                // ':' is the key to delete. The zone drawn under that name goes with it.
+                string Nom = cboSignature.Text.Split(':')[0];
+                EsyComProperties[Nom].Delete();
+                foreach (Microsoft.Office.Interop.Excel.Shape Zone in new clsFunction().ChercheOnglet("Signatures Visuelles").Shapes)
+                    if (Zone.Name == Nom) Zone.Delete();
                 RefreshConSignature();
             }
         }

@@ -216,12 +216,12 @@ namespace LorveVio
             // ribbon's duplex setting.
             chkAddPage.Enabled = false;
             // A non-empty full name means a verso page file has been chosen.
-            chkAddPage.Checked = (Globals.Ribbons.BelveVikRubban.PageToInsertFullName != "");
+            chkAddPage.Checked = (Globals.Ribbons.BelveVikRubban._RibbonParameters.PageToInsertFullName != "");
             chkAddPage.Enabled = true;
-            cboVerso.Enabled = (Globals.Ribbons.BelveVikRubban.PageToInsertFullName != "");
-            if (Globals.Ribbons.BelveVikRubban.PageToInsertFullName != "")
+            cboVerso.Enabled = (Globals.Ribbons.BelveVikRubban._RibbonParameters.PageToInsertFullName != "");
+            if (Globals.Ribbons.BelveVikRubban._RibbonParameters.PageToInsertFullName != "")
             {
-                lblTitrePageVerso.Text = "Insertion du fichier «" + Path.GetFileName(Globals.Ribbons.BelveVikRubban.PageToInsert.FileName) + "» au verso ";
+                lblTitrePageVerso.Text = "Insertion du fichier «" + Path.GetFileName(Globals.Ribbons.BelveVikRubban._RibbonParameters.PageToInsert.FileName) + "» au verso ";
             }
             else
             {
@@ -255,9 +255,9 @@ namespace LorveVio
                 // true here means the user is unticking the box.
                 if (chkAddPage.Checked)
                 {
-                    Globals.Ribbons.BelveVikRubban.PageToInsert.FileName = "";
-                    Globals.Ribbons.BelveVikRubban.PageToInsert.FileData = null;
-                    Globals.Ribbons.BelveVikRubban.PageToInsertFullName = "";
+                    Globals.Ribbons.BelveVikRubban._RibbonParameters.PageToInsert.FileName = "";
+                    Globals.Ribbons.BelveVikRubban._RibbonParameters.PageToInsert.FileData = null;
+                    Globals.Ribbons.BelveVikRubban._RibbonParameters.PageToInsertFullName = "";
                     cboVerso.Enabled = false;
                     lblTitrePageVerso.Text = "Insertion d'une page au verso";
                     // Restores the duplex state captured when the dialog opened, since ticking
@@ -270,7 +270,7 @@ namespace LorveVio
                     if (CherchePage())
                     {
                         cboVerso.Enabled = true;
-                        lblTitrePageVerso.Text = "Insertion du fichier «" + Path.GetFileName(Globals.Ribbons.BelveVikRubban.PageToInsert.FileName) + "» au verso";
+                        lblTitrePageVerso.Text = "Insertion du fichier «" + Path.GetFileName(Globals.Ribbons.BelveVikRubban._RibbonParameters.PageToInsert.FileName) + "» au verso";
                         Globals.Ribbons.BelveVikRubban.chkRectoVerso.Checked = true;
                         // Locked so duplex cannot be turned off while a verso page is set.
                         Globals.Ribbons.BelveVikRubban.chkRectoVerso.Enabled = false;
@@ -313,10 +313,10 @@ namespace LorveVio
             if (dlgFindFile.ShowDialog() == DialogResult.OK)
             {
                 byte[] secFile = Utils.FileToByteArray(dlgFindFile.FileName);
-                Globals.Ribbons.BelveVikRubban.PageToInsert.FileData = secFile;
+                Globals.Ribbons.BelveVikRubban._RibbonParameters.PageToInsert.FileData = secFile;
 
-                Globals.Ribbons.BelveVikRubban.PageToInsert.FileName = Path.GetFileName(dlgFindFile.FileName);
-                Globals.Ribbons.BelveVikRubban.PageToInsertFullName = dlgFindFile.FileName;
+                Globals.Ribbons.BelveVikRubban._RibbonParameters.PageToInsert.FileName = Path.GetFileName(dlgFindFile.FileName);
+                Globals.Ribbons.BelveVikRubban._RibbonParameters.PageToInsertFullName = dlgFindFile.FileName;
                 // A page on the verso needs duplex printing.
                 Globals.Ribbons.BelveVikRubban.chkRectoVerso.Checked = true;
 
@@ -328,10 +328,10 @@ namespace LorveVio
 
         private void btnDeleteInsertPage_Click(object sender, System.EventArgs e)
         {
-            Globals.Ribbons.BelveVikRubban.PageToInsert.FileName = "";
-            Globals.Ribbons.BelveVikRubban.PageToInsert.FileData = null;
+            Globals.Ribbons.BelveVikRubban._RibbonParameters.PageToInsert.FileName = "";
+            Globals.Ribbons.BelveVikRubban._RibbonParameters.PageToInsert.FileData = null;
 
-            Globals.Ribbons.BelveVikRubban.PageToInsertFullName = "";
+            Globals.Ribbons.BelveVikRubban._RibbonParameters.PageToInsertFullName = "";
         }
         #endregion
 

@@ -64,6 +64,7 @@ namespace LorveVio
 
             DossierAEnvoyer = _ParamDllActif.GetParametre(ParamName.DossierAEnvoyer, "");
             DossierEnvoyer = _ParamDllActif.GetParametre(ParamName.DossierEnvoyer, "");
+            EnregistreFichier = _ParamDllActif.GetBooleanParametre(ParamName.EnregistrerFichierEnvoyer);
             ZALLELOR.WebServicesWrapper.ToolsService.ScenarioContralia[] lstScenarios = new ScenarioContralia[0];
 
             // Erreur is reset only after both preliminary checks, so those early returns keep the
@@ -269,8 +270,9 @@ namespace LorveVio
                     // ref to scenario selection.
                     DestinataireCourrier tmpDestCourrier = Utils.CopyDestinataire(info.Destinataire);
 
-                    // Selectionne Scenario
-                    switch (cboAction.Text)
+                    // Selectionne Scenario : l'action choisie, qu'un circuit personnalisé en face
+                    // à face remplace dans cboAction pour la lettre en cours.
+                    switch (ActionAncienne)
                     {
                         case "Signer et envoyer":
                             // Scenarios are chosen per letter because they depend on the
@@ -403,7 +405,8 @@ namespace LorveVio
                         Application.DoEvents();
 
                         // Stamping happens only when the configured image file exists, and only
-                        // for graphic or Windows signatures placed on a page above 0.
+                        // for the organisation's zones (Fournisseur, Contractant) placed on a page
+                        // above 0, those RechercheSignatures sized for the image.
                         string SignatureGraphiqueFichier = _ParamDllActif.GetParametre(ParamName.ImageSignature, "");
                         if (!string.IsNullOrEmpty(SignatureGraphiqueFichier) && File.Exists(SignatureGraphiqueFichier))
                         {
@@ -414,13 +417,13 @@ namespace LorveVio
                                 if (int.TryParse(si.Page, out tmpPage) == false)
                                     tmpPage = 0;
 
-                                if ((si.TypeSignature == ZALLELOR.WebServicesWrapper.ToolsService.TypesSignature.Graphique || si.TypeSignature == ZALLELOR.WebServicesWrapper.ToolsService.TypesSignature.Windows) && tmpPage > 0)
+                                if ((si.TypeSignature == ZALLELOR.WebServicesWrapper.ToolsService.TypesSignature.Fournisseur || si.TypeSignature == ZALLELOR.WebServicesWrapper.ToolsService.TypesSignature.Contractant) && tmpPage > 0)
                                 {
                                     float llx = float.Parse(si.llx);
-                                    // The box is built from the signature's Position with a 10 mm
-                                    // margin, about 28.35 pt. With lly 750 and Position 700 this
-                                    // gives lly = 750 - 700 + 28.35 = 78.35 and ury = 700 - 28.35
-                                    // = 671.65. float.Parse follows the current culture, so the
+                                    // Position holds the zone's height (RechercheSignatures), and lly
+                                    // the foot of the 10 mm (about 28.35 pt) signature strip at the
+                                    // zone's top: the image fills the zone below that strip, from the
+                                    // zone's foot. float.Parse follows the current culture, so the
                                     // service values must use the machine's decimal separator.
                                     float lly = float.Parse(si.lly) - float.Parse(si.Position) + Utilities.MillimetersToPoints(10);
                                     float urx = float.Parse(si.urx);
@@ -472,7 +475,8 @@ namespace LorveVio
                                     , String.Format("Signatures.aspx?TransactionId={0}&NumPhase={1}&Reponse=1", tmpResultat[0], tmpResultat[1]));
                                 Process proc = new Process();
                                 proc.StartInfo.UseShellExecute = true;
-                                proc.StartInfo.FileName = strUrl;
+                                proc.StartInfo.FileName = "iexplore";
+                                proc.StartInfo.Arguments = strUrl;
                                 proc.Start();
                             }
 
@@ -595,14 +599,14 @@ namespace LorveVio
             string[] tab;
             string strSelection = "";
             DataSet ds = new DataSet();
-            if (File.Exists(_ParamDllActif.GetParametre(ParamName.DossierScenario, "") + @"\Modeles\CircuitsSignature.xml"))
+            if (File.Exists(Path.Combine(_ParamDllActif.GetParametre(ParamName.DossierScenario, ""), "Modeles", "CircuitsSignature.xml")))
             {
                 tab = new string[0];
                 frm = Globals.ThisAddIn.StartWait("Chargement des scénarios...");
                 Application.DoEvents();
 
                 ds.Clear();
-                ds.ReadXml(_ParamDllActif.GetParametre(ParamName.DossierScenario, "") + @"\Modeles\CircuitsSignature.xml");
+                ds.ReadXml(Path.Combine(_ParamDllActif.GetParametre(ParamName.DossierScenario, ""), "Modeles", "CircuitsSignature.xml"));
                 DataTable dt = ds.Tables["Circuits"];
                 // Without a "Circuits" table the list stays empty and the "no circuit" message is
                 // shown.

@@ -131,7 +131,7 @@ namespace LorveVio
                     // PrefixeCourrier, created from a different template.
                     if (_ParamDllActif.GetBooleanParametre("UseUnFichierSuivi", false))
                     {
-                        FichierExcel = DossierEnvoyer + "\\SuiviEnvoiEsyCom.xlsx";
+                        FichierExcel = Path.Combine(DossierEnvoyer, "SuiviEnvoiEsyCom.xlsx");
 
                         if (!File.Exists(FichierExcel))
                         {
@@ -142,7 +142,7 @@ namespace LorveVio
                     }
                     else
                     {
-                        FichierExcel = DossierEnvoyer + "\\" + PrefixeCourrier + ".xlsx";
+                        FichierExcel = Path.Combine(DossierEnvoyer, PrefixeCourrier + ".xlsx");
 
                         if (!File.Exists(FichierExcel))
                         {
@@ -223,7 +223,7 @@ namespace LorveVio
 
                     // Releases the COM reference and collects, so the Excel process can exit after
                     // Quit.
-                    Marshal.ReleaseComObject(fichierExcel);
+                    if (Marshal.IsComObject(fichierExcel)) Marshal.ReleaseComObject(fichierExcel);
                     fichierExcel = null;
 
                     GC.Collect();

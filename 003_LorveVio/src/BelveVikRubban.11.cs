@@ -363,7 +363,7 @@ namespace LorveVio
             // Checked before the dialog opens, because the dialog may create circuits.xml. This
             // tells a first configuration, which switches the menu to Courriers, from an edit,
             // which only reloads circuit data.
-            bool bFirstConfig = !System.IO.File.Exists(Globals.ThisAddIn.ParamDllGlobal.GetParametre(ParamName.DossierCircuit) + "\\Modeles\\circuits.xml");
+            bool bFirstConfig = !System.IO.File.Exists(System.IO.Path.Combine(Globals.ThisAddIn.ParamDllGlobal.GetParametre(ParamName.DossierCircuit), "Modeles", "circuits.xml"));
             
             frmGererCircuits frmGestion = new frmGererCircuits() { xmlPath = Globals.ThisAddIn.ParamDllGlobal.GetParametre(ParamName.DossierCircuit) + "\\Modeles\\circuits.xml", xmlData = Globals.ThisAddIn.xmlData };
             frmGestion.InitialiseGrille();
@@ -407,6 +407,7 @@ namespace LorveVio
 
         private void btnDefineZoneAdrContralia_Click(object sender, RibbonControlEventArgs e)
         {
+            InitialiseRibbonParameters(sender);
             GereZone(true);
         }
 

@@ -50,7 +50,6 @@ namespace LorveVio
             {
                 EnregistreFichier =
                     _ParamDllActif.GetBooleanParametre(ParamName.EnregistrerFichierEnvoyer);
-                DossierEnvoyer = _ParamDllActif.GetParametre(ParamName.DossierEnvoyer);
 
                 // The Digiposte tab skips the mode checks, but the envelope and fly-leaf question
                 // after this block still applies.
@@ -260,7 +259,7 @@ namespace LorveVio
                 pdfaenvoyer.lngRefInterne = int.TryParse(Globals.Ribbons.BelveVikRubban._RibbonParameters.InternalReferenceWidth, out res) ? res : 0;
                 pdfaenvoyer.Methode = _RibbonParameters.Methode;
                 pdfaenvoyer.Ordre = ordre;
-                pdfaenvoyer.PageToInsert = null;
+                pdfaenvoyer.PageToInsert = _RibbonParameters.PageToInsert?.FileData != null ? _RibbonParameters.PageToInsert : null;
                 pdfaenvoyer.RectoVerso = _RibbonParameters.RectoVerso;
                 pdfaenvoyer.RefInterne = _RibbonParameters.InternalReference;
                 pdfaenvoyer.SupprimerFichierOrigine = false;

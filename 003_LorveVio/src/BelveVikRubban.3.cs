@@ -25,7 +25,7 @@ namespace LorveVio
             int nbpages = 0;
             string VentilationCode = _RibbonParameters.NomEnvoi;
             //Vérification informations d'adresses:
-            if (String.IsNullOrEmpty(Utils.IsNull(Destinataire.DestAdrsLine1, "").Trim()) || String.IsNullOrEmpty(Utils.IsNull(Destinataire.DestCP, "")) && String.IsNullOrEmpty(Utils.IsNull(Destinataire.DestPays, "FR")) || String.IsNullOrEmpty(Utils.IsNull(Destinataire.DestCity, "")))
+            if (String.IsNullOrEmpty(Utils.IsNull(Destinataire.DestAdrsLine1, "").Trim()) || String.IsNullOrEmpty(Utils.IsNull(Destinataire.DestCP, "")) && Utils.IsNull(Destinataire.DestPays, "FR") == "FR" || String.IsNullOrEmpty(Utils.IsNull(Destinataire.DestCity, "")))
             {
                 // Erreur = 2 makes FinEnvoi show the address and mail-merge help message instead
                 // of the generic one.
@@ -64,9 +64,9 @@ namespace LorveVio
                 nbpages = Utils.CountPageNo(FileToSend[0]);
                 MlvEnvelopeType typeEnveloppe = TypeEnveloppe();
                 MlvEnvelopeWindowType fenetre = MlvEnvelopeWindowType.C65_simple;
-                // The double window is chosen when either the combo text or the computed envelope
+                // The double window is chosen when either the envelope text or the computed envelope
                 // type asks for it, so both have to agree on single for C65_simple.
-                if (cboTypeEnveloppe.Text.ToLower().Contains(C_DoubleFenetre) || typeEnveloppe == MlvEnvelopeType.Double_window)
+                if (_RibbonParameters.EnveloppeType.ToLower().Contains(C_DoubleFenetre) || typeEnveloppe == MlvEnvelopeType.Double_window)
                 {
                     fenetre = MlvEnvelopeWindowType.C65_double;
                 }

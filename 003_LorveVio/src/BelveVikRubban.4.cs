@@ -118,7 +118,7 @@ namespace LorveVio
                     // Excel is quit and its COM reference released, so no hidden Excel process is
                     // left running after the file is saved.
                     xlApp.Parent.Quit();
-                    Marshal.ReleaseComObject(xlApp);
+                    if (Marshal.IsComObject(xlApp)) Marshal.ReleaseComObject(xlApp);
                     xlApp = null;
                     GC.Collect();
 

@@ -162,7 +162,7 @@ namespace LorveVio
         {
             // Only the first five characters are compared, ignoring case. Any other text gives
             // PETITE. The text must hold at least five characters, or Substring throws.
-            if (cboTypeEnveloppe.Text.Substring(0, 5).ToUpper() == "GRAND")
+            if (_RibbonParameters.EnveloppeType.Substring(0, 5).ToUpper() == "GRAND")
             {
                 return ToolsService.MlvEnvelopeType.GRANDE;
             }
@@ -215,8 +215,8 @@ namespace LorveVio
                 RibbonButton btn = (RibbonButton)sender;
                 ActiveTab = btn.Name.ToLower().Contains("digiposte") ? ThisAddIn.ParametersType.Digiposte : ThisAddIn.ParametersType.Send;
                 // "signature" wins over "digiposte": a button name containing both gives
-                // Signature.
-                ActiveTab = btn.Name.ToLower().Contains("signature") ? ThisAddIn.ParametersType.Signature : ActiveTab;
+                // Signature, as does every button of the signature tab.
+                ActiveTab = btn.Name.ToLower().Contains("signature") || tabContralia.Groups.Any(g => g.Items.Contains(btn)) ? ThisAddIn.ParametersType.Signature : ActiveTab;
             }
 
             bool result = ActiveTab != PreviousActiveTab;
@@ -227,9 +227,11 @@ namespace LorveVio
         private void btnAddGlobalFile_Click(object sender, RibbonControlEventArgs e)
         {
             int CpAnnexes = Globals.ThisAddIn.GlobalFiles.Count();
-            // The && short-circuits, so IsNewTab runs, and PreviousActiveTab updates, only when
-            // annexes already exist.
-            if (CpAnnexes > 0 && IsNewTab(sender))
+            // The parameters of the clicked tab become the active ones (the annex order is one of
+            // them); the annexes came from another send when that tab differs from the last one.
+            ThisAddIn.ParametersType OngletPrecedent = PreviousActiveTab;
+            InitialiseRibbonParameters(sender);
+            if (CpAnnexes > 0 && ActiveTab != OngletPrecedent)
             {
                 DialogResult rep;
                 rep = MessageBox.Show("Des annexes ont été importés pour un autre envoi. Souhaitez-vous les conserver ?", "Zenrevio Office", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
@@ -282,7 +284,7 @@ namespace LorveVio
 
         private void GereZone(bool IsSignature)
         {
-            string PDFFile = Environment.GetFolderPath(Environment.SpecialFolder.InternetCache) + "\\PositionAdresse.pdf";
+            string PDFFile = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.InternetCache), "PositionAdresse.pdf");
             if (IsSignature)
             {
                 // Shapes whose name contains "Sign" have their outline hidden before the export,

@@ -34,7 +34,7 @@ namespace LorveVio
             DossierAEnvoyer = _ParamDllActif.GetParametre(ParamName.DossierAEnvoyer);
             RibbonButton btn = (RibbonButton)sender;
 
-            String BATFile = ThisAddIn._ParamPath + "\\Apercu\\AperçuWordPdf.pdf";
+            String BATFile = Path.Combine(ThisAddIn._ParamPath, "Apercu", "AperçuWordPdf.pdf");
             if (!Directory.Exists(Path.GetDirectoryName(BATFile)))
             {
                 // The folder is made hidden only when it is first created.
@@ -141,9 +141,9 @@ namespace LorveVio
                     // to the extraction.
                     ParamPdf.Ordre = iPage;
                     // A PageToInsert without file data counts as no page to insert.
-                    if (PageToInsert.FileData != null)
+                    if (_RibbonParameters.PageToInsert?.FileData != null)
                     {
-                        ParamPdf.PageToInsert = PageToInsert;
+                        ParamPdf.PageToInsert = _RibbonParameters.PageToInsert;
                     }
                     else
                     {
@@ -309,13 +309,13 @@ namespace LorveVio
                     // Landscape is used for envelope types containing "grand", except in the send
                     // modes Outils.IsLRCopro accepts. A double window is assumed unless the
                     // envelope text contains C_SimpleFenetre.
-                    f.Paysage = cboTypeEnveloppe.Text.ToLower().Contains("grand") && !ZALLELOR.MOFDll.Outils.IsLRCopro(_RibbonParameters.SendMode);
+                    f.Paysage = _RibbonParameters.EnveloppeType.ToLower().Contains("grand") && !ZALLELOR.MOFDll.Outils.IsLRCopro(_RibbonParameters.SendMode);
                     f.PagePorteAdresse = (bool)_RibbonParameters.FlyLeaf;
                     f.WithEnveloppeRetour = !string.IsNullOrEmpty(_RibbonParameters.EnveloppeRetourCode);
-                    f.DoubleFenetre = !cboTypeEnveloppe.Text.ToLower().Contains(C_SimpleFenetre);
+                    f.DoubleFenetre = !_RibbonParameters.EnveloppeType.ToLower().Contains(C_SimpleFenetre);
                     f.AjouteMarge = true;
-                    // The same handler serves the signature preview button, told apart by its Id.
-                    f.IsSignature = (btn.Id == "btnPrevisuSignature");
+                    // The same handler serves the signature preview button, told apart by its name.
+                    f.IsSignature = (btn.Name == "btnPrevisuSignature");
                     f.RectoVerso = (bool)_RibbonParameters.RectoVerso;
                     // Word is hidden while the preview runs. Errors from AfficheBAT are swallowed
                     // so that the next step always makes Word visible again. The outer catch
@@ -386,7 +386,7 @@ namespace LorveVio
         {
             // On a tab change, the active parameter set is first switched to that tab's set and
             // then filled from its controls. Otherwise the current set is just refreshed from the
-            // controls. The Signature tab copies no control values here.
+            // controls. The Signature tab copies its action and identification.
             if (IsNewTab(sender))
             {
                 switch (ActiveTab)
@@ -419,6 +419,8 @@ namespace LorveVio
                         break;
                     case ThisAddIn.ParametersType.Signature:
                         _RibbonParameters = _RibbonParametersSignature;
+                        _RibbonParameters.SignAction = cboAction.Text;
+                        _RibbonParameters.SignAuthentification = cboIdentification.Text;
                         _ParamDllActif = Globals.ThisAddIn.ParamDllSignature;
                         break;
                 }
@@ -445,12 +447,14 @@ namespace LorveVio
                         _RibbonParameters.Color = chkCouleurDigiposte.Checked;
                         _RibbonParameters.FlyLeaf = chkFlyleafDigiposte.Checked;
                         _RibbonParameters.RectoVerso = chkRectoVersoDigiposte.Checked;
-                        _RibbonParameters.BackgroundPage = cboFondDePage.Text;
-                        _RibbonParameters.BackgroundPageOnlyInFirstPage = chkFondPageOu.Checked;
+                        _RibbonParameters.BackgroundPage = cboFondDePageDigiposte.Text;
+                        _RibbonParameters.BackgroundPageOnlyInFirstPage = chkFondPageOuDigiposte.Checked;
 						_RibbonParameters.SendMode = "Economique (J+4)";
                         _ParamDllActif = Globals.ThisAddIn.ParamDllDigiposte;
                         break;
                     case ThisAddIn.ParametersType.Signature:
+                        _RibbonParameters.SignAction = cboAction.Text;
+                        _RibbonParameters.SignAuthentification = cboIdentification.Text;
                         _ParamDllActif = Globals.ThisAddIn.ParamDllSignature;
                         break;
                 }
@@ -467,10 +471,10 @@ namespace LorveVio
                 RibbonButton btn = (RibbonButton)sender;
                 // The tab is derived from the clicked button's name. "signature" is tested second,
                 // so it wins over "digiposte", and any other name means Courriers. For example, a
-                // name containing "Digiposte" selects Digiposte. A sender that is not a
-                // RibbonButton keeps the current ActiveTab.
+                // name containing "Digiposte" selects Digiposte. Every button of the signature tab
+                // selects Signature. A sender that is not a RibbonButton keeps the current ActiveTab.
                 ActiveTab = btn.Name.ToLower().Contains("digiposte") ? ThisAddIn.ParametersType.Digiposte : ThisAddIn.ParametersType.Courriers;
-                ActiveTab = btn.Name.ToLower().Contains("signature") ? ThisAddIn.ParametersType.Signature : ActiveTab;
+                ActiveTab = btn.Name.ToLower().Contains("signature") || tabContralia.Groups.Any(g => g.Items.Contains(btn)) ? ThisAddIn.ParametersType.Signature : ActiveTab;
             }
             // The working parameters are stored back into the set of the active tab, then pushed
             // onto that tab's controls. This keeps each tab's settings separate across clicks.
@@ -531,7 +535,7 @@ namespace LorveVio
                         if (param != thisWeek)
                         {
                             ZALLELOR.WebServicesWrapper.ToolsService.Versions newVersion = ZALLELOR.MOFDll.Outils.GetVersionning(Utils.GetProductVersion(), Param.GetBooleanParametre(ParamName.IsInstallTSE));
-                            Globals.ThisAddIn.ParamDllGlobal.SetParametre(ParamName.LastVerifMaj, thisWeek);
+                            Param.SetParametre(ParamName.LastVerifMaj, thisWeek);
 
                             if (newVersion != null)
                             {
@@ -620,15 +624,15 @@ namespace LorveVio
             // copy. Deleting or writing fails while the PDF is open in a viewer, which is why the
             // catch reports it as already open.
             if (File.Exists(ThisAddIn._ParamPath + "\\DocWord.pdf")) File.Delete(ThisAddIn._ParamPath + "\\DocWord.pdf");
-            string path = ThisAddIn._ParamPath + "\\Documentation Zenrevio Office.pdf";
+            string path = Path.Combine(ThisAddIn._ParamPath, "Documentation Zenrevio Office.pdf");
             try
             {
                 if (File.Exists(path)) File.Delete(path);
                 byte[] fileDoc = Properties.Resources.ZenrevioOffice_Guide_Utilisateur_V2_4;
                 File.WriteAllBytes(path, fileDoc);
 
-                // Opens the guide with the default PDF handler.
-                Process.Start(new ProcessStartInfo(path, ""));
+                // Opens the guide in the browser, as frmBAT opens its PDF.
+                Process.Start(new ProcessStartInfo("iexplore", "\"" + path + "\""));
             }
             catch (Exception)
             {

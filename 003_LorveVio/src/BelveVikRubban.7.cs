@@ -576,6 +576,7 @@ namespace LorveVio
                 }
 
                 //Lancement de la transaction
+                InitialiseRibbonParameters(sender);
                 LanceTransaction();
                 FinEnvoiContralia(Globals.ThisAddIn.Application.ActiveDocument);
                 // After the transaction, shapes whose names contain "Sign" get a visible outline

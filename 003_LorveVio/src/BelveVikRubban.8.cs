@@ -24,14 +24,14 @@ namespace LorveVio
 
             // The setup file is always Modeles\CircuitsSignature.xml under the scenario folder
             // parameter.
-            if (System.IO.File.Exists(_ParamDllActif.GetParametre(ZALLELOR.MOFDll.ParamName.DossierScenario, "", false) + @"\Modeles\CircuitsSignature.xml") == true)
+            if (System.IO.File.Exists(Path.Combine(_ParamDllActif.GetParametre(ZALLELOR.MOFDll.ParamName.DossierScenario, "", false), "Modeles", "CircuitsSignature.xml")) == true)
             {
                 DataSet PersoData = new DataSet();
 
                 // Pending window messages are processed before the file is read.
                 System.Windows.Forms.Application.DoEvents();
                 PersoData.Clear();
-                PersoData.ReadXml(_ParamDllActif.GetParametre(ZALLELOR.MOFDll.ParamName.DossierScenario, "", false) + @"\Modeles\CircuitsSignature.xml");
+                PersoData.ReadXml(Path.Combine(_ParamDllActif.GetParametre(ZALLELOR.MOFDll.ParamName.DossierScenario, "", false), "Modeles", "CircuitsSignature.xml"));
 
                 // Only the first circuit with this name is used; later rows with the same name are
                 // ignored.

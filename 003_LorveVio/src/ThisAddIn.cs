@@ -107,7 +107,9 @@ namespace LorveVio
                     frm.Libelle = libelle;
                 }
                 myThread = new Thread(frm.StartWait);
-                myThread.Start();
+                // Sous Mono, une fenêtre sur un second fil d'interface fait tomber le WinForms (X11) :
+                // la fenêtre d'attente n'y est pas montrée.
+                if (Type.GetType("Mono.Runtime") == null) myThread.Start();
             }
             catch (Exception)
             { }
@@ -352,7 +354,7 @@ namespace LorveVio
                     _RibbonParam.MobileWitdh = _FichierParam.GetParametre(ParamName.LngMobile, "0");
 
                     // Format Mof
-                    _RibbonParam.BreakingType = _FichierParam.GetParametre(ParamName.RuptureType, "ADRESSEMOF");
+                    _RibbonParam.BreakingType = _FichierParam.GetParametre(ParamName.RuptureType, "ADRESSE");
                     _RibbonParam.LngChangedValue = _FichierParam.GetParametre(ParamName.RuptureLngChgmtValeur, "0");
                     _RibbonParam.SearchTerm = _FichierParam.GetParametre(ParamName.RuptureTermeCherche, "");
                     _RibbonParam.NbPages = _FichierParam.GetParametre(ParamName.RuptureNbPages, "1");

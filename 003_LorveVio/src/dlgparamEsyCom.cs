@@ -482,9 +482,9 @@ namespace LorveVio
                 DataSet ds = new DataSet();
                 ds.Clear();
                 // Without an existing file, the circuit grid starts from an empty DataSet.
-                if (File.Exists(txtScenarioFile.Text + "\\Modeles\\CircuitsSignature.xml"))
+                if (File.Exists(Path.Combine(txtScenarioFile.Text, "Modeles", "CircuitsSignature.xml")))
                 {
-                    ds.ReadXml(txtScenarioFile.Text + "\\Modeles\\CircuitsSignature.xml");
+                    ds.ReadXml(Path.Combine(txtScenarioFile.Text, "Modeles", "CircuitsSignature.xml"));
                 }
                 frm.xmlData = ds;
                 frm.IsSignature= true;
@@ -564,7 +564,7 @@ namespace LorveVio
             try
             {
                 //Permet de calculer la marge importante sur toutes les pages
-                string filePathSource = System.Environment.GetFolderPath(System.Environment.SpecialFolder.InternetCache) + "\\PositionAdresse.pdf";
+                string filePathSource = Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.InternetCache), "PositionAdresse.pdf");
                 Word.Application appWord = Globals.ThisAddIn.Application;
                 // The whole document is exported; with wdExportAllDocument the From and To
                 // arguments (1, 1) are not used. The PDF goes to the Internet cache under a fixed
@@ -745,7 +745,7 @@ namespace LorveVio
                 // list, the values and the tabs are rebuilt from it.
                 Globals.ThisAddIn.ParamDllGlobal.SetParametre(ParamName.UserName, cboUtilisateur.Text);
                 Globals.ThisAddIn.ParamDllGlobal.SetParametre(ParamName.User, txtIdentifiant.Text);
-                Globals.ThisAddIn.ParamDllGlobal.SetParametre(ParamName.Pwd, txtMotDePasse.Text);
+                Globals.ThisAddIn.ParamDllGlobal.SetParametre(ParamName.Pwd, txtMotDePasse.Text, true);
                 Globals.ThisAddIn.ParamDllGlobal.SetParametre(ParamName.IsAdmin, IsAdmin);
 
                 RefreshListeUtilisateur();
@@ -1891,7 +1891,7 @@ namespace LorveVio
                     shp.Line.Visible = Microsoft.Office.Core.MsoTriState.msoFalse;
                 }
             }
-            string filePathSource = System.Environment.GetFolderPath(System.Environment.SpecialFolder.InternetCache) + "\\PositionAdresse.pdf";
+            string filePathSource = Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.InternetCache), "PositionAdresse.pdf");
             Word.Application appWord = Globals.ThisAddIn.Application;
             appWord.ActiveDocument.ExportAsFixedFormat(filePathSource, Word.WdExportFormat.wdExportFormatPDF, false,
                 Word.WdExportOptimizeFor.wdExportOptimizeForPrint, Word.WdExportRange.wdExportAllDocument, 1, 1,

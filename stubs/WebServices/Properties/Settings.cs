@@ -39,5 +39,12 @@ namespace ZALLELOR.WebServicesWrapper.Properties
             get { return (string)this["UrlEsyCom"]; }
             set { this["UrlEsyCom"] = value; }
         }
+
+        /// <summary>Mono's provider saves a setting left unchanged as empty: each is set again first.</summary>
+        public override void Save()
+        {
+            foreach (SettingsProperty Setting in Properties) this[Setting.Name] = this[Setting.Name];
+            base.Save();
+        }
     }
 }

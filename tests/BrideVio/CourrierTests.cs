@@ -1,0 +1,554 @@
+using System;
+using System.IO;
+using System.Linq;
+using Microsoft.Office.Tools.Ribbon;
+using Telerik.WinControls.UI;
+using Xunit;
+using ZALLELOR.MOFDll;
+
+namespace Tests.BrideVio.Courrier
+{
+    /// <summary>The jobs of the Courrier tab, clicked on the ribbon as the user clicks them.</summary>
+    public class CourrierTests : IDisposable
+    {
+        private static readonly string[] Dupont = { "M. Jean DUPONT", "12 rue des Lilas", "75011 PARIS" };
+        private static readonly string[] Martin = { "Mme Anne MARTIN", "3 place Bellecour", "69002 LYON" };
+
+        private readonly Parametres courrier;
+
+        public CourrierTests() { courrier = Classeur.Connecte(); }
+
+        /// <summary>The settings of the test go with it: the other tests find an empty store.</summary>
+        public void Dispose() => File.Delete(Path.Combine(Parametres.GetParametrePath(), "Parametres.dll"));
+
+        /// <summary>The sheet an import leaves: titles on row 2, Dupont's letter ready on row 3.</summary>
+        private static string[] EnvoiPret()
+        {
+            Pdf.Ecrit(Path.Combine(Classeur.AEnvoyer, "lettre-1.pdf"), Pdf.Lettre(Dupont));
+            // The link the import writes: the folder of letters to send, then the letter's name.
+            string lettre = Classeur.AEnvoyer + "\\lettre-1.pdf";
+            new Parametres(@"Excel\Courrier").SetParametre(ParamName.ZenrevioLigneTitre, "2");
+            return new[] { "Nom de l'envoi : relances;", Classeur.Titres, Classeur.Ligne("R001", Dupont[0], Dupont[1], "75011", "PARIS", lettre) };
+        }
+
+        [Fact]
+        public void L_import_decoupe_le_lot_par_adresse_et_liste_une_lettre_par_ligne()
+        {
+            string lot = Pdf.Ecrit(Path.Combine(TestEnv.NewFolder("lot"), "relances.pdf"),
+                Pdf.Lettre("Société Sans Adresse"), Pdf.Lettre(Dupont), new[] { "20;40;suite de la lettre" }, Pdf.Lettre(Martin));
+            using (var excel = new Classeur("Nom"))
+            using (var d = new Dialogues())
+            {
+                d.Fenetre<global::BrideVio.dglParamPdf>(f => Dialogues.Clique(f, "btnOk")).Fichier(lot);
+                excel.Clic("btnImportCourrier");
+                Assert.Equal(0, d.Restants);
+                Assert.True(d.Inattendus.Count == 0, string.Join("\n", d.Inattendus));
+
+                Assert.StartsWith("Envoi ", (string)excel.Feuille.Name);
+                Assert.Equal("Réf du courrier", excel.Texte(2, 3));
+                // A letter without a postcode is listed as an error, not to be sent.
+                Assert.Equal("N", excel.Texte(3, 1));
+                Assert.StartsWith("Erreur : Adresse destinataire manquante", excel.Texte(3, 12));
+                Assert.Equal(new[] { "O", "2", "M. Jean DUPONT", "75011", "PARIS", "Zenrevio : votre envoi est prêt à partir." },
+                    new[] { excel.Texte(4, 1), excel.Texte(4, 2), excel.Texte(4, 4), excel.Texte(4, 9), excel.Texte(4, 10), excel.Texte(4, 12) });
+                Assert.Equal(new[] { "O", "1", "Mme Anne MARTIN", "69002" }, new[] { excel.Texte(5, 1), excel.Texte(5, 2), excel.Texte(5, 4), excel.Texte(5, 9) });
+                string[] pages = Pdf.Textes(excel.Texte(4, 14));
+                Assert.Equal(2, pages.Length);
+                Assert.Contains("suite de la lettre", pages[1]);
+                Assert.Contains("Mme Anne MARTIN", Pdf.Textes(excel.Texte(5, 14)).Single());
+                Assert.Equal("2", courrier.GetParametre(ParamName.ZenrevioLigneTitre));
+            }
+        }
+
+        [Fact]
+        public void L_import_regroupe_les_lettres_d_un_meme_dossier()
+        {
+            string lot = Pdf.Ecrit(Path.Combine(TestEnv.NewFolder("lot"), "dossiers.pdf"),
+                Pdf.Lettre(Dupont).Concat(new[] { "20;30;Dossier : D01" }).ToArray(),
+                Pdf.Lettre(Martin).Concat(new[] { "20;30;Dossier : D02" }).ToArray(),
+                Pdf.Lettre(Dupont).Concat(new[] { "20;30;Dossier : D01" }).ToArray());
+            using (var excel = new Classeur("Nom"))
+            using (var d = new Dialogues())
+            {
+                d.Fenetre<global::BrideVio.dglParamPdf>(f =>
+                {
+                    Dialogues.Champ<RadTextBox>(f, "txtCodeRegroupement").Text = "Dossier :";
+                    Dialogues.Champ<RadTextBox>(f, "txtLngRefGroupe").Text = "3";
+                    Dialogues.Clique(f, "btnOk");
+                }).Fichier(lot).Boite("Voulez-vous importer d'autres fichiers à regrouper", "No");
+                excel.Clic("btnImportCourrier");
+                Assert.Equal(0, d.Restants);
+                Assert.True(d.Inattendus.Count == 0, string.Join("\n", d.Inattendus));
+                Assert.Equal(new[] { "2", "M. Jean DUPONT", "1", "Mme Anne MARTIN", "" }, new[] { excel.Texte(3, 2), excel.Texte(3, 4), excel.Texte(4, 2), excel.Texte(4, 4), excel.Texte(5, 4) });
+                Assert.Equal(2, Pdf.Textes(excel.Texte(3, 14)).Length);
+                // The sheet is marked as grouped: the invoice mode is refused on it.
+                d.Boite("Vous ne pouvez pas sélectionner Maileva facture");
+                excel.Saisit("cboTypeLettre", "Zenrevio Facture");
+                Assert.Equal(0, d.Restants);
+            }
+        }
+
+        [Fact]
+        public void L_envoi_part_par_le_service_et_ecrit_le_resultat_sur_chaque_ligne()
+        {
+            using (var excel = new Classeur(EnvoiPret()))
+            using (var d = new Dialogues())
+            {
+                d.Fenetre<LanceEnvoi>(f => Dialogues.Clique(f, "btnEnvoyer")).Boite("Traitement d'envoi Zenrevio terminé");
+                excel.Clic("btnCourrier");
+                Assert.Equal(0, d.Restants);
+                Assert.True(d.Inattendus.Count == 0, string.Join("\n", d.Inattendus));
+                Assert.True(d.Messages[0].Contains("courriers envoyés : 1"), d.Messages[0]);
+
+                string envoi = Classeur.Envois("EnvoiCourrierSansRetourFichierV3").Single();
+                Assert.Equal(Path.GetFileName(envoi) + " : Courrier pris en compte (1 page(s))", excel.Texte(3, 12));
+                Assert.Equal("N", excel.Texte(3, 1));
+                Assert.Equal(Path.GetFileName(envoi), excel.Texte(3, 3));
+                Assert.Equal("Nom de l'envoi : relances", excel.Texte(1, 1));
+                string requete = Classeur.Requete(envoi);
+                Assert.Contains("<DestAdrsLine1>M. Jean DUPONT</DestAdrsLine1>", requete);
+                Assert.Contains("<RefInterne>R001</RefInterne>", requete);
+                Assert.Contains("<Login>client1</Login>", requete);
+                Assert.True(File.Exists(Path.Combine(Classeur.Envoyes, "lettre-1.pdf")));
+                Assert.False(File.Exists(Path.Combine(Classeur.AEnvoyer, "lettre-1.pdf")));
+            }
+        }
+
+        [Fact]
+        public void L_apercu_montre_la_lettre_de_la_ligne_choisie_sous_son_adresse()
+        {
+            using (var excel = new Classeur(EnvoiPret()))
+            using (var d = new Dialogues())
+            {
+                excel.Feuille.Cells[3, 2].Select();
+                excel.Clic("btnBAT");
+                Assert.True(d.Inattendus.Count == 0, string.Join("\n", d.Inattendus));
+                string apercu = Classeur.Ouverts().Single().Split('#')[0];
+                string page = Pdf.Textes(apercu)[0];
+                Assert.Contains("Madame, Monsieur,", page);
+                Assert.Contains("M. JEAN DUPONT", page);
+                Assert.Contains("75011 PARIS", page);
+            }
+        }
+
+        [Fact]
+        public void Le_mode_d_envoi_recommande_regle_enveloppe_archivage_et_PND()
+        {
+            courrier.SetParametre(ParamName.GestionPND, "true");
+            using (var excel = new Classeur("Nom"))
+            using (var d = new Dialogues())
+            {
+                var enveloppe = excel.Controle<RibbonComboBox>("cboTypeEnveloppe");
+                Assert.Contains(enveloppe.Items, i => i.Label.Contains("Double"));
+                excel.Saisit("cboTypeLettre", "Recommandé AR (J+3)");
+                var options = excel.Rubban._RibbonParameters;
+                Assert.Equal("Recommandé AR (J+3)", options.SendMode);
+                Assert.DoesNotContain(enveloppe.Items, i => i.Label.Contains("Double"));
+                Assert.Equal("Petit format (DL) - Simple fenêtre", enveloppe.Text);
+                Assert.False(options.GestionPND);
+                Assert.Equal("3 ans", options.StandardArchivage);
+
+                // A large envelope always carries the address page.
+                excel.Saisit("cboTypeEnveloppe", "Grand format A4 (C4) - 4 feuilles min.");
+                Assert.True(excel.Controle<RibbonCheckBox>("chkFlyLeaf").Checked);
+                Assert.False(excel.Controle<RibbonCheckBox>("chkFlyLeaf").Enabled);
+                excel.Saisit("cboTypeLettre", "Courant (J+3)");
+                Assert.Contains(enveloppe.Items, i => i.Label.Contains("Double"));
+                Assert.True(d.Inattendus.Count == 0, string.Join("\n", d.Inattendus));
+            }
+        }
+
+        [Fact]
+        public void Les_autres_options_reviennent_dans_les_parametres_du_courrier()
+        {
+            using (var excel = new Classeur("Nom"))
+            using (var d = new Dialogues())
+            {
+                d.Fenetre<global::BrideVio.AutresOptions>(f =>
+                {
+                    Dialogues.Champ<RadCheckBox>(f, "chkPND").Checked = true;
+                    Dialogues.Champ<RadTextBox>(f, "txtNotificationMail").Text = "suivi@acme.example";
+                    Dialogues.Champ<RadDropDownList>(f, "cboArchivageStandard").Text = "6 ans";
+                    Dialogues.Champ<RadTextBox>(f, "txtCodeEnveloppeRetour").Text = "ENV01";
+                    Dialogues.Clique(f, "btnClose");
+                });
+                excel.Clic("btnAutresOptions");
+                Assert.Equal(0, d.Restants);
+                Assert.True(d.Inattendus.Count == 0, string.Join("\n", d.Inattendus));
+                var options = excel.Rubban._RibbonParametersCourrier;
+                Assert.Same(options, excel.Rubban._RibbonParameters);
+                Assert.True(options.GestionPND);
+                Assert.Equal("suivi@acme.example", options.EmailNotification);
+                Assert.Equal("6 ans", options.StandardArchivage);
+                Assert.Equal("ENV01", options.EnveloppeRetourCode);
+                Assert.True(options.UseEnveloppeRetour);
+            }
+        }
+
+        [Fact]
+        public void L_import_des_pieces_jointes_les_regroupe_par_dossier()
+        {
+            string pj = Pdf.Ecrit(Path.Combine(TestEnv.NewFolder("pj"), "pieces.pdf"),
+                Pdf.Lettre(Dupont).Concat(new[] { "20;30;Dossier : D01" }).ToArray(),
+                Pdf.Lettre(Martin).Concat(new[] { "20;30;Dossier : D02" }).ToArray(),
+                Pdf.Lettre(Dupont).Concat(new[] { "20;30;Dossier : D01" }).ToArray());
+            using (var excel = new Classeur("Nom de l'envoi : relances;", Classeur.Titres))
+            using (var d = new Dialogues())
+            {
+                d.Fenetre<global::BrideVio.dglParamPdf>(f =>
+                {
+                    Dialogues.Champ<RadTextBox>(f, "txtCodeRegroupement").Text = "Dossier :";
+                    Dialogues.Champ<RadTextBox>(f, "txtLngRefGroupe").Text = "3";
+                    Dialogues.Clique(f, "btnOk");
+                }).Fichier(pj);
+                excel.Clic("btnPJ");
+                Assert.Equal(0, d.Restants);
+                Assert.True(d.Inattendus.Count == 0, string.Join("\n", d.Inattendus));
+                Assert.Equal(new[] { "2", "M. Jean DUPONT", "1", "Mme Anne MARTIN" }, new[] { excel.Texte(3, 2), excel.Texte(3, 4), excel.Texte(4, 2), excel.Texte(4, 4) });
+                Assert.Equal(2, Pdf.Textes(excel.Texte(3, 14)).Length);
+            }
+        }
+
+        [Fact]
+        public void Les_annexes_communes_sont_jointes_a_l_envoi()
+        {
+            string annexe = Pdf.Ecrit(Path.Combine(TestEnv.NewFolder("annexe"), "conditions.pdf"), new[] { "20;20;Conditions générales" });
+            using (var excel = new Classeur("Nom"))
+            using (var d = new Dialogues())
+            {
+                d.Boite("l'annexe ne doit pas être personnalisée").Fichier(annexe);
+                excel.Clic("btnAddGlobalFile");
+                Assert.Equal(0, d.Restants);
+                Assert.True(d.Inattendus.Count == 0, string.Join("\n", d.Inattendus));
+                Assert.Equal("Gérer les annexes (1)", excel.Controle<RibbonButton>("btnAddGlobalFile").Label);
+                var annexes = excel.AddIn.GlobalFiles;
+                Assert.Equal("conditions.pdf", annexes.Single().FileName);
+                Assert.Equal(File.ReadAllBytes(annexe), annexes.Single().FileData);
+            }
+        }
+
+        [Fact]
+        public void Un_circuit_cree_par_l_administrateur_valide_l_envoi_suivi_et_valide()
+        {
+            var global = new Parametres("Excel");
+            global.SetParametre(ParamName.Options, "Circuit");
+            global.SetParametre(ParamName.IsAdmin, "true");
+            global.SetParametre(ParamName.DossierCircuit, TestEnv.NewFolder("circuits"));
+            using (var excel = new Classeur(EnvoiPret()))
+            using (var d = new Dialogues())
+            {
+                Assert.True(excel.Groupe("grpCircuitValidation").Visible);
+                Assert.False(excel.Controle<RibbonComboBox>("cboCircuits").Visible);
+                d.Fenetre<frmGererCircuits>(f =>
+                {
+                    Dialogues.Champ<System.Windows.Forms.TextBox>(f, "txtNomCircuit").Text = "Direction";
+                    Dialogues.Clique(f, "btnNouveau");
+                    Dialogues.Clique(f, "btnAjouterEtape");
+                    var etape = f.xmlData.Tables["Etapes"].Rows[0];
+                    etape["Validateur"] = "Paul Martin";
+                    etape["MailValidateur"] = "paul.martin@acme.example";
+                    Dialogues.Clique(f, "btnEnregistrer");
+                    f.Close();
+                });
+                excel.Clic("btnGerer");
+                Assert.Equal(0, d.Restants);
+                Assert.Equal(new[] { "Aucun", "Direction" }, excel.Controle<RibbonComboBox>("cboCircuits").Items.Select(i => i.Label));
+
+                excel.Saisit("cboCircuits", "Direction");
+                string recapitulatif = null;
+                d.Fenetre<LanceEnvoi>(f => { recapitulatif = f.InfosEnvoi; Dialogues.Clique(f, "btnEnvoyer"); }).Boite("Traitement d'envoi Zenrevio terminé");
+                excel.Clic("btnCourrier");
+                Assert.Equal(0, d.Restants);
+                Assert.Contains("Circuit de validation : Direction (Envoi manuel)", recapitulatif);
+                string circuit = Classeur.Envois("LanceCircuit").Single();
+                Assert.Contains("« Direction » lancé (1 étape(s), 1 page(s))", excel.Texte(3, 12));
+                Assert.Contains("<DestEmail>paul.martin@acme.example</DestEmail>", Classeur.Requete(circuit));
+
+                string[] suivi = null;
+                d.Fenetre<frmSuiviCircuit>(f => { suivi = Lignes(f); f.Close(); });
+                excel.Clic("btnSuivre");
+                Assert.Equal(0, d.Restants);
+                Assert.Contains("paul.martin@acme.example", suivi.Single());
+
+                string decision = null;
+                d.Fenetre<frmValiderCircuit>(f =>
+                {
+                    Dialogues.Clique(f, "btnValider");
+                    decision = Dialogues.Champ<System.Windows.Forms.Label>(f, "lblResultat").Text;
+                    f.Close();
+                });
+                excel.Clic("btnValider");
+                Assert.Equal(0, d.Restants);
+                Assert.True(d.Inattendus.Count == 0, string.Join("\n", d.Inattendus));
+                Assert.StartsWith("Étape 1 validée par paul.martin@acme.example, circuit validé", decision);
+            }
+        }
+
+        private static string[] Lignes(System.Windows.Forms.Form f)
+            => Dialogues.Tous(f).OfType<System.Windows.Forms.DataGridView>().Single().Rows.Cast<System.Windows.Forms.DataGridViewRow>()
+                .Select(l => string.Join("|", l.Cells.Cast<System.Windows.Forms.DataGridViewCell>().Select(c => c.Value))).ToArray();
+
+        [Fact]
+        public void Le_suivi_liste_les_courriers_de_l_envoi()
+        {
+            using (var excel = new Classeur(EnvoiPret()))
+            using (var d = new Dialogues())
+            {
+                d.Fenetre<LanceEnvoi>(f => Dialogues.Clique(f, "btnEnvoyer")).Boite("Traitement d'envoi Zenrevio terminé");
+                excel.Clic("btnCourrier");
+                string[] lignes = null;
+                d.Fenetre<frmEnvois>(f => { lignes = Lignes(f); f.Close(); });
+                excel.Clic("btnStatutZenrevio");
+                Assert.Equal(0, d.Restants);
+                Assert.True(d.Inattendus.Count == 0, string.Join("\n", d.Inattendus));
+                Assert.Contains("M. Jean DUPONT", lignes.Single());
+                Assert.Contains("relances", lignes.Single());
+                Assert.Contains("Courrier pris en compte", lignes.Single());
+            }
+        }
+
+        [Fact]
+        public void Le_modele_garde_les_parametres_du_courrier_avec_le_classeur()
+        {
+            string modele = Path.Combine(TestEnv.NewFolder("modele"), "relances.xlsx");
+            using (var excel = new Classeur("Nom"))
+            using (var d = new Dialogues())
+            {
+                excel.Saisit("cboTypeLettre", "Recommandé (J+3)");
+                d.Fichier(modele, "Save").Boite("a été correctement enregistrer comme modèle");
+                excel.Clic("btnCreerModele");
+                Assert.Equal(0, d.Restants);
+                Assert.True(d.Inattendus.Count == 0, string.Join("\n", d.Inattendus));
+                Assert.Contains("\"SendMode\":\"Recommandé (J+3)\"", File.ReadAllText(modele + ".mof"));
+                Assert.True(File.Exists(modele));
+
+                // The workbook's model wins over the settings when its parameters are read again.
+                courrier.SetParametre(ParamName.TypeCourrier, "Economique (J+4)");
+                excel.AddIn.InitialiseParametres();
+                Assert.Equal("Recommandé (J+3)", excel.Controle<RibbonComboBox>("cboTypeLettre").Text);
+            }
+        }
+
+        [Fact]
+        public void Les_parametres_repris_du_fichier_exporte_s_affichent_sur_le_ruban()
+        {
+            courrier.SetParametre(ParamName.AfficheOption, "false");
+            string fichier = Path.Combine(TestEnv.NewFolder("parametres"), "parametres.xml");
+            new System.Xml.Linq.XDocument(new System.Xml.Linq.XElement("Parametres",
+                Section("Excel", ParamName.ExpSociete, "ACME Services"),
+                Section(@"Excel\Courrier", ParamName.AfficheOption, "true", ParamName.TypeCourrier, "Recommandé (J+3)", ParamName.ImpCouleur, "true"))).Save(fichier);
+            using (var excel = new Classeur("Nom"))
+            using (var d = new Dialogues())
+            {
+                Assert.False(excel.Groupe("grpOptionZenrevio").Visible);
+                d.Fichier(fichier);
+                excel.Clic("btnParamGlobal");
+                Assert.Equal(0, d.Restants);
+                Assert.True(d.Inattendus.Count == 0, string.Join("\n", d.Inattendus));
+                Assert.True(excel.Groupe("grpOptionZenrevio").Visible);
+                Assert.Equal("Recommandé (J+3)", excel.Controle<RibbonComboBox>("cboTypeLettre").Text);
+                Assert.True(excel.Controle<RibbonCheckBox>("chkCouleur").Checked);
+                Assert.Equal("ACME Services", new Parametres("Excel").GetParametre(ParamName.ExpSociete));
+            }
+        }
+
+        private static System.Xml.Linq.XElement Section(string nom, params string[] valeurs)
+            => new System.Xml.Linq.XElement("Section", new System.Xml.Linq.XAttribute("Nom", nom),
+                Enumerable.Range(0, valeurs.Length / 2).Select(i => new System.Xml.Linq.XElement("Parametre", new System.Xml.Linq.XAttribute("Nom", valeurs[2 * i]), valeurs[2 * i + 1])));
+
+        [Fact]
+        public void La_zone_d_adresse_tracee_puis_testee_sert_a_l_import_du_pdf_choisi()
+        {
+            string lettre = Pdf.Ecrit(Path.Combine(TestEnv.NewFolder("test-zone"), "dupont.pdf"), Pdf.Lettre(Dupont));
+            using (var excel = new Classeur("Nom"))
+            using (var d = new Dialogues())
+            {
+                string zone = null;
+                d.Fenetre<global::BrideVio.dglParamPdf>(f =>
+                {
+                    Dialogues.Clique(f, "btnDefZoneAdresse");
+                    Dialogues.Clique(f, "btnTestParam");
+                    Dialogues.Clique(f, "btnOk");
+                }).Fichier(lettre).Fenetre<global::DalleTro.frmZone>(f =>
+                {
+                    zone = f.txtAdresse.Text;
+                    f.txtAdresse.Text = "Zone adresse(100:40:50:100)";
+                    Dialogues.Clique(f, "btnValider");
+                }).Fichier(lettre).Boite("DUPONT").Boite("Souhaitez-vous importer le fichier principal sélectionné ?", "Yes");
+                excel.Clic("btnImportCourrier");
+                Assert.Equal(0, d.Restants);
+                Assert.True(d.Inattendus.Count == 0, string.Join("\n", d.Inattendus));
+                Assert.Equal("Zone adresse(104:38:45:106)", zone);
+                Assert.Contains("75011", d.Messages[0]);
+                var options = excel.Rubban._RibbonParametersCourrier;
+                Assert.Equal(new[] { "100", "40", "50", "100" }, new[] { options.PdfAdressZoneLeft, options.PdfAdressZoneTop, options.PdfAdressZoneHeight, options.PdfAdressZoneWidth });
+                // The ribbon's name of the address break comes back from the zone dialog.
+                Assert.Equal("ADRESSEMOF", options.BreakingType);
+                Assert.Equal("M. Jean DUPONT", excel.Texte(3, 4));
+            }
+        }
+
+        [Fact]
+        public void L_aide_ouvre_le_guide_dans_la_visionneuse()
+        {
+            using (var excel = new Classeur("Nom"))
+            using (var d = new Dialogues())
+            {
+                excel.Clic("btnHelp");
+                Assert.True(d.Inattendus.Count == 0, string.Join("\n", d.Inattendus));
+                string guide = Classeur.Ouverts().Single();
+                Assert.Equal(Path.Combine(global::BrideVio.ThisAddIn._ParamPath, "Documentation Zenrevio Office.pdf"), guide);
+                Assert.NotEmpty(Pdf.Textes(guide));
+            }
+        }
+
+        [Fact]
+        public void La_mise_a_jour_est_programmee_a_la_fermeture()
+        {
+            var versions = new Parametres("Versions", "");
+            versions.SetParametre(ParamName.VersionNew, "http://localhost/ZenrevioOffice-setup.exe");
+            versions.SetParametre(ParamName.VersionMajProgrammee, "false");
+            versions.SetParametre(ParamName.IsInstallTSE, "false");
+            using (var excel = new Classeur("Nom"))
+            using (var d = new Dialogues())
+            {
+                d.Boite("Rappel : la mise à jour se fera à la fermeture");
+                excel.Clic("btnMaj");
+                Assert.Equal(0, d.Restants);
+                Assert.True(versions.GetBooleanParametre(ParamName.VersionMajProgrammee));
+                Assert.Equal("MAJ programmée à la fermeture de Word et Excel", excel.Controle<RibbonButton>("btnMaj").Label);
+                d.Boite("La mise à jour est déjà programmée");
+                excel.Clic("btnMaj");
+                Assert.Equal(0, d.Restants);
+                Assert.True(d.Inattendus.Count == 0, string.Join("\n", d.Inattendus));
+            }
+        }
+
+        // Faults in the rules and branches the jobs rest on.
+
+        [Fact]
+        public void Les_droits_retirent_les_options_par_leur_libelle()
+        {
+            new Parametres("Excel").SetParametre(ParamName.Droits, "PAPER_PRINT_COLOR;PAPER_POSTAGE_CLASS_STANDARD");
+            using (var excel = new Classeur("Nom"))
+            using (var d = new Dialogues())
+            {
+                Assert.Equal(new[] { "Courant (J+3)", "Lettre suivie (J+3)", "Important (J+2)" }, excel.Controle<RibbonComboBox>("cboTypeLettre").Items.Select(i => i.Label));
+                Assert.True(excel.Controle<RibbonCheckBox>("chkCouleur").Enabled);
+                Assert.False(excel.Controle<RibbonCheckBox>("chkRectoVerso").Enabled);
+                var enveloppe = excel.Controle<RibbonComboBox>("cboTypeEnveloppe");
+                Assert.DoesNotContain(enveloppe.Items, i => i.Label.StartsWith("Grand"));
+                // A new choice rebuilds the envelope list: the right still holds.
+                excel.Saisit("cboTypeLettre", "Important (J+2)");
+                Assert.Equal(new[] { "Petit format (DL) - Simple fenêtre", "Petit format (DL) - Double fenêtre" }, enveloppe.Items.Select(i => i.Label));
+                Assert.True(d.Inattendus.Count == 0, string.Join("\n", d.Inattendus));
+            }
+        }
+
+        [Fact]
+        public void Choisir_un_circuit_ne_change_pas_le_mode_d_envoi()
+        {
+            string dossier = TestEnv.NewFolder("circuits");
+            Directory.CreateDirectory(Path.Combine(dossier, "Modeles"));
+            File.WriteAllText(Path.Combine(dossier, "Modeles", "circuits.xml"),
+                "<NewDataSet><Circuits><guid>c1</guid><NomCircuit>Direction</NomCircuit><Description /></Circuits></NewDataSet>");
+            var global = new Parametres("Excel");
+            global.SetParametre(ParamName.Options, "Circuit");
+            global.SetParametre(ParamName.DossierCircuit, dossier);
+            courrier.SetParametre(ParamName.TypeCourrier, "Recommandé AR (J+3)");
+            courrier.SetParametre(ParamName.GestionARElectronique, "true");
+            using (var excel = new Classeur("Nom"))
+            using (var d = new Dialogues())
+            {
+                Assert.True(excel.Rubban._RibbonParameters.ElectronicAR);
+                excel.Saisit("cboCircuits", "Direction");
+                Assert.Equal("Recommandé AR (J+3)", excel.Rubban._RibbonParameters.SendMode);
+                Assert.True(excel.Rubban._RibbonParameters.ElectronicAR);
+                Assert.DoesNotContain(excel.Controle<RibbonComboBox>("cboTypeEnveloppe").Items, i => i.Label.Contains("Double"));
+                Assert.True(d.Inattendus.Count == 0, string.Join("\n", d.Inattendus));
+            }
+        }
+
+        [Fact]
+        public void La_facture_refusee_apres_un_regroupement_rend_le_mode_enregistre_sous_son_nom_actuel()
+        {
+            courrier.SetParametre(ParamName.TypeCourrier, "Lettre certifiée numérique");
+            using (var excel = new Classeur("Nom"))
+            using (var d = new Dialogues())
+            {
+                var mode = excel.Controle<RibbonComboBox>("cboTypeLettre");
+                Assert.Equal("Courrier electronique recommandé", mode.Text);
+                // The import left this mark on the sheet: its letters were grouped.
+                excel.Host.Excel.ActiveWorkbook.CustomDocumentProperties.Add((string)excel.Feuille.Name, false,
+                    Microsoft.Office.Core.MsoDocProperties.msoPropertyTypeString, "Regroupement", Type.Missing);
+                d.Boite("Vous ne pouvez pas sélectionner Maileva facture");
+                excel.Saisit("cboTypeLettre", "Zenrevio Facture");
+                Assert.Equal(0, d.Restants);
+                Assert.True(d.Inattendus.Count == 0, string.Join("\n", d.Inattendus));
+                Assert.Equal("Courrier electronique recommandé", mode.Text);
+            }
+        }
+
+        [Fact]
+        public void L_apercu_ecrit_le_pays_du_destinataire_et_non_son_prenom()
+        {
+            Pdf.Ecrit(Path.Combine(Classeur.AEnvoyer, "lettre-1.pdf"), Pdf.Lettre("M. Jan PEETERS", "Grote Markt 1", "1000 BRUXELLES"));
+            new Parametres(@"Excel\Courrier").SetParametre(ParamName.ZenrevioLigneTitre, "1");
+            using (var excel = new Classeur("Nom;Pays;Prénom;Adresse Ligne 1;Adresse Ligne 2;Adresse Ligne 3;Adresse Ligne 4;Adresse Ligne 5;CP;Ville;Fichier",
+                "PEETERS;BE;Jan;M. Jan PEETERS;Grote Markt 1;;;;1000;BRUXELLES;lettre-1.pdf"))
+            using (var d = new Dialogues())
+            {
+                excel.Feuille.Cells[2, 1].Select();
+                excel.Clic("btnBAT");
+                Assert.True(d.Inattendus.Count == 0, string.Join("\n", d.Inattendus));
+                string page = Pdf.Textes(Classeur.Ouverts().Single().Split('#')[0])[0];
+                Assert.Contains("1000 BRUXELLES", page);
+                Assert.Contains("BELGIQUE", page);
+                Assert.DoesNotContain("FRANCE", page);
+            }
+        }
+
+        [Fact]
+        public void Un_envoi_sans_type_d_enveloppe_part_en_petit_format()
+        {
+            courrier.SetParametre(ParamName.TypeEnveloppe, "");
+            using (var excel = new Classeur(EnvoiPret()))
+            using (var d = new Dialogues())
+            {
+                d.Fenetre<LanceEnvoi>(f => Dialogues.Clique(f, "btnEnvoyer")).Boite("Traitement d'envoi Zenrevio terminé");
+                excel.Clic("btnCourrier");
+                Assert.Equal(0, d.Restants);
+                Assert.True(d.Inattendus.Count == 0, string.Join("\n", d.Inattendus));
+                Assert.EndsWith("Courrier pris en compte (1 page(s))", excel.Texte(3, 12));
+                Assert.Contains("<TypeEnveloppe>SMALL_SIMPLE_WINDOW</TypeEnveloppe>", Classeur.Requete(Classeur.Envois("EnvoiCourrierSansRetourFichierV3").Single()));
+            }
+        }
+
+        [Fact]
+        public void Une_signature_sans_code_postal_d_expediteur_est_comptee_en_erreur()
+        {
+            new Parametres("Excel").SetParametre(ParamName.ExpCP, "");
+            new Parametres("Excel").SetParametre(ParamName.ServiceContralia, "true");
+            var signature = new Parametres(@"Excel\Signature");
+            signature.SetParametre(ParamName.DossierAEnvoyer, Classeur.AEnvoyer);
+            signature.SetParametre(ParamName.DossierEnvoyer, Classeur.Envoyes);
+            signature.SetParametre(ParamName.ImageSignature, "");
+            signature.SetParametre(ParamName.ZenrevioLigneTitre, "2");
+            Pdf.Ecrit(Path.Combine(Classeur.AEnvoyer, "contrat-1.pdf"), new[] { "150;50;Jean DUPONT", "20;120;Contrat de prestation" });
+            using (var excel = new Classeur("Nom de l'envoi : contrats;", "A envoyer;Nom du destinataire;Email;Mobile;Resultat;Nb Pages;Fichier",
+                "O;Jean DUPONT;jean.dupont@client.example;0612345678;Zenrevio : Votre envoi est prêt à partir!;1;" + Classeur.AEnvoyer + "\\contrat-1.pdf"))
+            using (var d = new Dialogues())
+            {
+                excel.Saisit("cboAction", "Signer et envoyer pour signature");
+                excel.Saisit("cboIdentification", "Code e-mail");
+                d.Fenetre<LanceEnvoi>(f => Dialogues.Clique(f, "btnEnvoyer")).Boite("Traitement d'envoi Zenrevio terminé");
+                excel.Clic("btnBeginTransaction");
+                Assert.Equal(0, d.Restants);
+                Assert.True(d.Inattendus.Count == 0, string.Join("\n", d.Inattendus));
+                Assert.Contains("courriers en erreur : 1", d.Messages.Single());
+                Assert.Equal("Erreur : Les informations d'expéditeur sont obligatoires !", excel.Texte(3, 5));
+                Assert.Empty(Classeur.Envois("LanceScenarioV2"));
+            }
+        }
+    }
+}
