@@ -4,8 +4,9 @@ using System.IO;
 namespace Tests
 {
     /// <summary>
-    /// One private folder for the whole test run. Mono reads XDG_CONFIG_HOME each time the
-    /// application-data folder is asked for, so settings written by the code under test land here.
+    /// One private folder for the whole test run. Mono reads XDG_CONFIG_HOME and XDG_DATA_HOME each
+    /// time the application-data folders are asked for, so the settings store and the user.config
+    /// files written by the code under test land here.
     /// </summary>
     internal static class TestEnv
     {
@@ -15,6 +16,7 @@ namespace Tests
         {
             Directory.CreateDirectory(Path.Combine(Root, "config"));
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Root, "config"));
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Root, "data"));
         }
 
         public static void Init() { }

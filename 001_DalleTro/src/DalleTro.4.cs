@@ -8,6 +8,7 @@ using Telerik.WinControls.UI;
 using System.Windows.Forms;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
+using Patagames.Pdf.Net;
 
 namespace DalleTro
 {

@@ -5,6 +5,7 @@ using System.Windows;
 using System.Windows.Forms;
 using iTextSharp.text.pdf;
 using iTextSharp.text;
+using DalleTro.Properties;
 
 
 

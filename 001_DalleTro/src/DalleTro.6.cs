@@ -4,6 +4,7 @@ using System.IO;
 using System.Collections.Generic;
 using iTextSharp.text;
 using iTextSharp.text.pdf;
+using Patagames.Pdf.Net;
 using System.Windows.Forms;
 using System.Security.Cryptography;
 using ZALLELOR.WebServicesWrapper.ToolsService;

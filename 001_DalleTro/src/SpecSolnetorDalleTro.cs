@@ -1,3 +1,4 @@
+using DalleTro.Properties;
 using ZALLELOR.WebServicesWrapper.ToolsService;
 using iTextSharp.text;
 using iTextSharp.text.pdf;

@@ -394,7 +394,6 @@ namespace BrideVio
             // panel13
             // 
             this.panel13.Controls.Add(this.label1);
-            this.panel13.Location = new System.Drawing.Point(0, 0);
             this.panel13.Name = "panel13";
             this.panel13.Size = new System.Drawing.Size(446, 22);
             // 

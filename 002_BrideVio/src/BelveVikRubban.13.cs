@@ -452,7 +452,8 @@ namespace BrideVio
                             string BaseUrl = EnvironmentHelper.GetBaseUrlEsyCom();
                             string UrlPourNumId = UrlHelper.Concat(BaseUrl, "pages", string.Format("Signatures.aspx?TransactionId={0}&NumPhase={1}&Reponse=1", TransactionId, NumPhase));
                             System.Diagnostics.Process browser = new System.Diagnostics.Process();
-                            browser.StartInfo.FileName = UrlPourNumId;
+                            browser.StartInfo.FileName = "iexplore";
+                            browser.StartInfo.Arguments = UrlPourNumId;
                             browser.StartInfo.UseShellExecute = true;
                             browser.Start();
 

@@ -2,12 +2,7 @@ namespace BrideVio
 {
     public partial class BelveVikRubban : Microsoft.Office.Tools.Ribbon.RibbonBase
     {
-        /// <summary>
-        /// Variable nécessaire au concepteur.
-        /// </summary>
         private System.ComponentModel.IContainer components = null;
-
-        #region Code généré par le Concepteur de composants
 
         private void InitializeComponent()
         {
@@ -1168,8 +1163,6 @@ namespace BrideVio
             this.ResumeLayout(false);
 
         }
-
-        #endregion
 
         internal Microsoft.Office.Tools.Ribbon.RibbonTab TabAction;
         internal Microsoft.Office.Tools.Ribbon.RibbonGroup grpOptionZenrevio;

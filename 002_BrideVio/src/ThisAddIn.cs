@@ -120,7 +120,9 @@ namespace BrideVio
                 // The wait window runs its own loop on a separate thread, so it is independent of
                 // the caller, which keeps working on the current thread.
                 myThread = new Thread(frm.StartWait);
-                myThread.Start();
+                // Under Mono a window on a second UI thread brings WinForms (X11) down: the wait
+                // window is not shown there.
+                if (Type.GetType("Mono.Runtime") == null) myThread.Start();
             }
             catch (Exception)
             { }
@@ -143,9 +145,7 @@ namespace BrideVio
             {
                 // The form is asked to stop before its thread is aborted and the form disposed.
                 frm.StopWait();
-                // The window closes itself and its thread then ends; the thread is only aborted
-                // when it lingers, as aborting it while it draws crashes Mono.
-                if (!myThread.Join(2000)) myThread.Abort();
+                myThread.Abort();
                 frm.Dispose();
             }
             catch (Exception)

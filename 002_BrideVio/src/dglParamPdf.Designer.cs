@@ -77,7 +77,6 @@ namespace BrideVio
             this.pnlGeneral.Controls.Add(this.cboModeEnvoi);
             this.pnlGeneral.Controls.Add(this.cboModeEnvoiDigiposte);
             this.pnlGeneral.Controls.Add(this.chkCommencerRecto);
-            this.pnlGeneral.Location = new System.Drawing.Point(0, 0);
             this.pnlGeneral.Name = "pnlGeneral";
             this.pnlGeneral.Size = new System.Drawing.Size(520, 84);
             // 

@@ -36,7 +36,6 @@ namespace BrideVio
             txtNumPage.Location = new Point(210, 12);
             txtNumPage.Name = "txtNumPage";
             txtNumPage.Size = new Size(50, 20);
-            txtNumPage.TabIndex = 0;
             txtNumPage.Text = "1";
             // 
             // btnOk
@@ -45,9 +44,7 @@ namespace BrideVio
             btnOk.Location = new Point(185, 45);
             btnOk.Name = "btnOk";
             btnOk.Size = new Size(75, 23);
-            btnOk.TabIndex = 1;
             btnOk.Text = "OK";
-            btnOk.UseVisualStyleBackColor = true;
             // 
             // dlgNumPage
             // 

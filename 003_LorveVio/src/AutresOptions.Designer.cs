@@ -283,7 +283,6 @@ namespace LorveVio
             // panel10
             // 
             this.panel10.Controls.Add(this.radLabel2);
-            this.panel10.Location = new System.Drawing.Point(0, 0);
             this.panel10.Name = "panel10";
             this.panel10.Size = new System.Drawing.Size(446, 22);
             // 

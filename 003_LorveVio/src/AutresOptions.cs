@@ -365,7 +365,7 @@ namespace LorveVio
                 Globals.Ribbons.BelveVikRubban._RibbonParameters.UseEnveloppeRetour = (!string.IsNullOrEmpty(txtCodeEnveloppeRetour.Text))
                     && (!ZALLELOR.MOFDll.Outils.IsLRCopro(Globals.Ribbons.BelveVikRubban._RibbonParameters.SendMode))
                     && (!ZALLELOR.MOFDll.Outils.IsLREL(Globals.Ribbons.BelveVikRubban._RibbonParameters.SendMode))
-                    && (Globals.Ribbons.BelveVikRubban.ActiveTab == ThisAddIn.ParametersType.Office)
+                    && (Globals.Ribbons.BelveVikRubban.ActiveTab == ThisAddIn.ParametersType.Courriers)
                     && (!ZALLELOR.MOFDll.Outils.IsLettreSuivie(Globals.Ribbons.BelveVikRubban._RibbonParameters.SendMode));
 
                 Close();

@@ -429,7 +429,7 @@ namespace LorveVio
                         System.IO.File.WriteAllText(fileSave, jsonContentCourrier);
                         // The property is written before SaveAs2, so the saved template carries
                         // the path to its sending settings.
-                        Utils.WriteDocumentProperty(nameof(ThisAddIn.ParametersType.Courriers), fileSave);
+                        Utils.WriteDocumentProperty(ThisAddIn.ParametersType.Courriers.ToString(), fileSave);
                         break;
                     case ThisAddIn.ParametersType.Digiposte:
                         var jsonContentDigiposte = JsonConvert.SerializeObject(_RibbonParametersDigiposte);

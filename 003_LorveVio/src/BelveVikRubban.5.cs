@@ -213,7 +213,7 @@ namespace LorveVio
             if (sender is RibbonButton)
             {
                 RibbonButton btn = (RibbonButton)sender;
-                ActiveTab = btn.Name.ToLower().Contains("digiposte") ? ThisAddIn.ParametersType.Digiposte : ThisAddIn.ParametersType.Send;
+                ActiveTab = btn.Name.ToLower().Contains("digiposte") ? ThisAddIn.ParametersType.Digiposte : ThisAddIn.ParametersType.Courriers;
                 // "signature" wins over "digiposte": a button name containing both gives
                 // Signature, as does every button of the signature tab.
                 ActiveTab = btn.Name.ToLower().Contains("signature") || tabContralia.Groups.Any(g => g.Items.Contains(btn)) ? ThisAddIn.ParametersType.Signature : ActiveTab;

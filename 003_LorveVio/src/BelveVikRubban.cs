@@ -174,7 +174,7 @@ namespace LorveVio
 					// The file is written before the property is set, so if the write throws, the
 					// property is never pointed at it.
 					System.IO.File.WriteAllText(ClasseurSuivi.FullName + ".cou", jsonContentCourrier);
-					ClasseurSuivi.CustomDocumentProperties[nameof(ThisAddIn.ParametersType.Courriers)] = ClasseurSuivi.FullName + ".cou";
+					ClasseurSuivi.CustomDocumentProperties[ThisAddIn.ParametersType.Courriers.ToString()] = ClasseurSuivi.FullName + ".cou";
 					break;
 				case ThisAddIn.ParametersType.Digiposte:
 					string jsonContentDigiposte = JsonConvert.SerializeObject(_RibbonParametersDigiposte);

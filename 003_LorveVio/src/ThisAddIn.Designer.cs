@@ -8,9 +8,6 @@ namespace LorveVio
         internal Microsoft.Office.Tools.SmartTagCollection VstoSmartTags;
 
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.VisualStudio.Tools.Office.ProgrammingModel.dll", "15.0.0.0")]
-        private object missing = System.Type.Missing;
-
-        [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.VisualStudio.Tools.Office.ProgrammingModel.dll", "15.0.0.0")]
         internal Microsoft.Office.Interop.Word.Application Application;
 
         [System.Diagnostics.DebuggerNonUserCodeAttribute()]
@@ -85,27 +82,6 @@ namespace LorveVio
         }
 
         [System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        private void StartCaching(string MemberName)
-        {
-            this.DataHost.StartCaching(this, MemberName);
-        }
-
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        private void StopCaching(string MemberName)
-        {
-            this.DataHost.StopCaching(this, MemberName);
-        }
-
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        private bool IsCached(string MemberName)
-        {
-            return this.DataHost.IsCached(this, MemberName);
-        }
-
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.VisualStudio.Tools.Office.ProgrammingModel.dll", "15.0.0.0")]
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Never)]
         private void BeginInitialization()
@@ -139,13 +115,6 @@ namespace LorveVio
         [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Never)]
         private void InitializeComponents()
         {
-        }
-
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Advanced)]
-        private bool NeedsFill(string MemberName)
-        {
-            return this.DataHost.NeedsFill(this, MemberName);
         }
 
         [System.Diagnostics.DebuggerNonUserCodeAttribute()]

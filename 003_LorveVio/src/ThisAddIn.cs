@@ -53,7 +53,7 @@ namespace LorveVio
         #region Startup
 
         /// <summary>
-        /// Etat de la rubban. Send et Office sont d'autres noms de Courriers dans le code du ruban.
+        /// Etat de la rubban
         /// </summary>
         public enum ParametersType
         {
@@ -61,9 +61,7 @@ namespace LorveVio
             Digiposte = 1,
             Signature = 2,
             SMS = 3,
-            Tous = 4,
-            Send = Courriers,
-            Office = Courriers
+            Tous = 4
         }
 
         private Thread myThread;
@@ -280,12 +278,11 @@ namespace LorveVio
         public void InitialiseParameters(ZALLELOR.MOFDll.Parametres _FichierParam, ZALLELOR.ClassLibrary.RibbonParamsMOF _RibbonParam, ParametersType _TypeParam)
         {
             clsFunction funct = new clsFunction();
-            string NomOnglet = _TypeParam == ParametersType.Courriers ? nameof(ParametersType.Courriers) : _TypeParam.ToString();
             try
             {
-                if (!string.IsNullOrEmpty(funct.ReadDocumentProperty(NomOnglet)))
+                if (!string.IsNullOrEmpty(funct.ReadDocumentProperty(_TypeParam.ToString())))
                 {
-                    _RibbonParam = Newtonsoft.Json.JsonConvert.DeserializeObject<ZALLELOR.ClassLibrary.RibbonParamsMOF>(System.IO.File.ReadAllText(funct.ReadDocumentProperty(NomOnglet)));
+                    _RibbonParam = Newtonsoft.Json.JsonConvert.DeserializeObject<ZALLELOR.ClassLibrary.RibbonParamsMOF>(System.IO.File.ReadAllText(funct.ReadDocumentProperty(_TypeParam.ToString())));
                 }
                 else
                 {
@@ -408,7 +405,7 @@ namespace LorveVio
             }
             catch (Exception ex)
             {
-                _log.Error("Erreur lors de l'initialisation des paramètres : " + NomOnglet, ex);
+                _log.Error("Erreur lors de l'initialisation des paramètres : " + _TypeParam.ToString(), ex);
             }
         }
         #endregion

@@ -44,7 +44,6 @@ namespace LorveVio
             // 
             // LstGlobalFile
             // 
-            this.LstGlobalFile.Location = new System.Drawing.Point(0, 0);
             this.LstGlobalFile.Name = "LstGlobalFile";
             this.LstGlobalFile.Size = new System.Drawing.Size(340, 210);
             this.LstGlobalFile.SelectedIndexChanged += new Telerik.WinControls.UI.Data.PositionChangedEventHandler(this.LstGlobalFile_SelectedIndexChanged);
@@ -59,7 +58,6 @@ namespace LorveVio
             // 
             // btnAddAnnexe
             // 
-            this.btnAddAnnexe.Location = new System.Drawing.Point(0, 0);
             this.btnAddAnnexe.Name = "btnAddAnnexe";
             this.btnAddAnnexe.Size = new System.Drawing.Size(108, 26);
             this.btnAddAnnexe.Text = "Ajouter...";
@@ -77,7 +75,6 @@ namespace LorveVio
             // btnMonte
             // 
             this.btnMonte.Enabled = false;
-            this.btnMonte.Location = new System.Drawing.Point(0, 0);
             this.btnMonte.Name = "btnMonte";
             this.btnMonte.Size = new System.Drawing.Size(108, 26);
             this.btnMonte.Text = "Monter";

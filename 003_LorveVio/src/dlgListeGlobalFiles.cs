@@ -187,7 +187,7 @@ namespace LorveVio
         {
             try
             {
-                var path = ThisAddIn._ParamPath + "\\tmpDlgListeGlobalFiles";
+                var path = Path.Combine(ThisAddIn._ParamPath, "tmpDlgListeGlobalFiles");
                 if (Directory.Exists(path))
                 {
                     Directory.Delete(path, true);
@@ -225,12 +225,12 @@ namespace LorveVio
                     // and opened.
                     if (file.FileName.ToString() == this.LstGlobalFile.ActiveItem.ToString())
                     {
-                        var path = ThisAddIn._ParamPath + "\\tmpDlgListeGlobalFiles";
+                        var path = Path.Combine(ThisAddIn._ParamPath, "tmpDlgListeGlobalFiles");
                         if (!Directory.Exists(path))
                         {
                             Directory.CreateDirectory(path);
                         }
-                        var filePath = path + "\\" + file.FileName;
+                        var filePath = Path.Combine(path, file.FileName);
                         try
                         {
                             // Any earlier copy is replaced so the file opened always holds the
@@ -241,8 +241,8 @@ namespace LorveVio
                                 File.Delete(filePath);
                             }
                             File.WriteAllBytes(filePath, file.FileData);
-                            // Opens the file with the default application for its extension.
-                            System.Diagnostics.Process.Start(filePath);
+                            // Opens the file in the browser, as frmBAT opens its PDF.
+                            System.Diagnostics.Process.Start("iexplore", "\"" + filePath + "\"");
                             Application.DoEvents();
                         }
                         catch (Exception exception)

@@ -256,9 +256,7 @@ namespace LorveVio
             this.PwvParam.Controls.Add(this.pvpZenrevioFacture);
             this.PwvParam.Controls.Add(this.PvpUtilisateurs);
             this.PwvParam.Dock = System.Windows.Forms.DockStyle.Fill;
-            this.PwvParam.Location = new System.Drawing.Point(0, 0);
             this.PwvParam.Name = "PwvParam";
-            this.PwvParam.Size = new System.Drawing.Size(820, 516);
             this.PwvParam.SelectedPageChanging += new System.EventHandler<Telerik.WinControls.UI.RadPageViewCancelEventArgs>(this.PwvParam_SelectedPageChanging);
             // 
             // pnlBouton

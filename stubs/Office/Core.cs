@@ -14,7 +14,7 @@ namespace Microsoft.Office.Core
 
     public enum MsoDocProperties { msoPropertyTypeString = 4 }
 
-    public enum RibbonControlSize { RibbonControlSizeRegular = 0, RibbonControlSizeLarge = 1 }
+    public enum RibbonControlSize { RibbonControlSizeLarge = 1 }
 
     public class DocumentProperties : DynamicObject, IEnumerable
     {

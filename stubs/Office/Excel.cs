@@ -23,7 +23,7 @@ namespace Microsoft.Office.Interop.Excel
     public enum XlFixedFormatType { xlTypePDF = 0 }
     public enum XlFixedFormatQuality { xlQualityStandard = 0 }
     public enum XlSheetVisibility { xlSheetVisible = -1, xlSheetHidden = 0 }
-    public enum XlWindowState { xlMaximized = -4137, xlNormal = -4143 }
+    public enum XlWindowState { xlMaximized = -4137 }
 
     public delegate void AppEvents_WorkbookOpenEventHandler(Workbook Wb);
     public delegate void AppEvents_WorkbookActivateEventHandler(Workbook Wb);
@@ -43,7 +43,7 @@ namespace Microsoft.Office.Interop.Excel
         public Range ActiveCell => ActiveWorkbook?.active.Selection;
         public bool Visible { get; set; }
         public bool DisplayAlerts { get; set; } = true;
-        public XlWindowState WindowState { get; set; } = XlWindowState.xlNormal;
+        public XlWindowState WindowState { get; set; }
         public dynamic Parent => this;
 
         public void Quit()

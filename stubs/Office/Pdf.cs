@@ -26,12 +26,8 @@ namespace OfficeStandIn
 
         internal static int PageCount(string path) => new PdfReader(File.ReadAllBytes(path)).NumberOfPages;
 
-        /// <summary>Width and height in points of the first page.</summary>
-        internal static float[] FirstPageSize(string path)
-        {
-            Rectangle size = new PdfReader(File.ReadAllBytes(path)).GetPageSizeWithRotation(1);
-            return new[] { size.Width, size.Height };
-        }
+        /// <summary>Height in points of the first page.</summary>
+        internal static float FirstPageHeight(string path) => new PdfReader(File.ReadAllBytes(path)).GetPageSizeWithRotation(1).Height;
 
         /// <summary>Writes pages first..last of the source PDF to the target.</summary>
         internal static void CopyPages(string source, int first, int last, string target)

@@ -53,10 +53,6 @@ namespace Microsoft.Office.Tools.Ribbon
 
     public abstract class RibbonControl : RibbonComponent
     {
-        private static int lastId;
-
-        /// <summary>The id Office generates for the control; it is not the control's Name.</summary>
-        public string Id { get; } = "__id" + ++lastId;
         public bool Enabled { get => Get(true); set => Set(value); }
         public bool Visible { get => Get(true); set => Set(value); }
     }

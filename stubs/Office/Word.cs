@@ -21,8 +21,8 @@ namespace Microsoft.Office.Interop.Word
     public enum WdSaveFormat { wdFormatPDF = 17 }
     public enum WdStatistic { wdStatisticPages = 2 }
     public enum WdProtectionType { wdNoProtection = -1, wdAllowOnlyReading = 3 }
-    public enum WdRelativeHorizontalPosition { wdRelativeHorizontalPositionMargin = 0, wdRelativeHorizontalPositionPage = 1 }
-    public enum WdRelativeVerticalPosition { wdRelativeVerticalPositionMargin = 0, wdRelativeVerticalPositionPage = 1 }
+    public enum WdRelativeHorizontalPosition { wdRelativeHorizontalPositionPage = 1 }
+    public enum WdRelativeVerticalPosition { wdRelativeVerticalPositionPage = 1 }
     public enum WdMailMergeState { wdNormalDocument = 0, wdMainAndDataSource = 2 }
     public enum WdMailMergeDestination { wdSendToNewDocument = 0 }
 
@@ -66,8 +66,7 @@ namespace Microsoft.Office.Interop.Word
         {
             this.owner = owner;
             FullName = path;
-            float[] size = Pdf.FirstPageSize(path);
-            PageSetup = new PageSetup { PageWidth = size[0], PageHeight = size[1] };
+            PageSetup = new PageSetup { PageHeight = Pdf.FirstPageHeight(path) };
         }
 
         public string FullName { get; private set; }
@@ -166,7 +165,6 @@ namespace Microsoft.Office.Interop.Word
     public class PageSetup
     {
         public float PageHeight { get; set; }
-        public float PageWidth { get; set; }
     }
 
     public class Shapes : IEnumerable
@@ -174,7 +172,7 @@ namespace Microsoft.Office.Interop.Word
         internal readonly List<Shape> List = new List<Shape>();
         private int created;
 
-        /// <summary>For a person or a test to draw a zone, as a Word user does.</summary>
+        /// <summary>A zone drawn on the document, by the add-in or as a Word user draws one.</summary>
         public Shape AddShape(int Type, float Left, float Top, float Width, float Height, object Anchor = null)
         {
             var shape = new Shape { Name = "Rectangle " + ++created, Left = Left, Top = Top, Width = Width, Height = Height };

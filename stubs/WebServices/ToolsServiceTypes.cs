@@ -183,19 +183,11 @@ namespace ZALLELOR.WebServicesWrapper.ToolsService
         ContractantFacultatif,
         ContractantFacultatifImage,
         Autre,
-        Graphique,
-        Windows,
         organizationSignature,
         tampon,
         signatorySignaturePoint1,
         signatoryImagePoint1,
-        parafeEditor,
-        SimplePhysique,
-        AvecReserves,
-        ZoneExpediteur,
-        ZoneDestinaire3,
-        SignatureAEnvoyer,
-        SignatureExpediteur
+        parafeEditor
     }
 
     public enum ComMediaType

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Microsoft.Office.Tools.Ribbon;
@@ -6,20 +7,32 @@ using Telerik.WinControls.UI;
 using Xunit;
 using ZALLELOR.MOFDll;
 
-namespace Tests.BrideVio.Courrier
+namespace Tests.BrideVio
 {
     /// <summary>The jobs of the Courrier tab, clicked on the ribbon as the user clicks them.</summary>
-    public class CourrierTests : IDisposable
+    public class CourrierTests
     {
-        private static readonly string[] Dupont = { "M. Jean DUPONT", "12 rue des Lilas", "75011 PARIS" };
-        private static readonly string[] Martin = { "Mme Anne MARTIN", "3 place Bellecour", "69002 LYON" };
+        private static readonly string[] Dupont = Pdf.Dupont, Martin = Pdf.Martin;
+
+        /// <summary>The titles of an "Envoi ..." sheet, as the import writes them on row 2.</summary>
+        private const string Titres = "A envoyer;Nb Pages;Réf du courrier;Adresse Ligne 1;Adresse Ligne 2;Adresse Ligne 3;Adresse Ligne 4;Adresse Ligne 5;CP;Ville;Pays;Resultat;Affranchissement;Fichier";
 
         private readonly Parametres courrier;
 
-        public CourrierTests() { courrier = Classeur.Connecte(); }
-
-        /// <summary>The settings of the test go with it: the other tests find an empty store.</summary>
-        public void Dispose() => File.Delete(Path.Combine(Parametres.GetParametrePath(), "Parametres.dll"));
+        /// <summary>Signed in, without the signature service, the Courrier tab set up once.</summary>
+        public CourrierTests()
+        {
+            courrier = Classeur.Connecte("Courrier");
+            new Parametres("Excel").SetParametre(ParamName.ServiceContralia, "false");
+            foreach (var p in new Dictionary<string, string>
+            {
+                [ParamName.AfficheOption] = "true", [ParamName.TypeCourrier] = "Courant (J+3)", [ParamName.TypeEnveloppe] = "Petit format (DL) - Double fenêtre",
+                [ParamName.UseFlyLeaf] = "false", [ParamName.ImpCouleur] = "false", [ParamName.ImpRectoVerso] = "false",
+                [ParamName.ArchivageStandard] = "Aucun", [ParamName.GestionARElectronique] = "false",
+                [ParamName.RuptureType] = "ADRESSEMOF", [ParamName.NomEnvoi] = "relances",
+            })
+                courrier.SetParametre(p.Key, p.Value);
+        }
 
         /// <summary>The sheet an import leaves: titles on row 2, Dupont's letter ready on row 3.</summary>
         private static string[] EnvoiPret()
@@ -28,14 +41,15 @@ namespace Tests.BrideVio.Courrier
             // The link the import writes: the folder of letters to send, then the letter's name.
             string lettre = Classeur.AEnvoyer + "\\lettre-1.pdf";
             new Parametres(@"Excel\Courrier").SetParametre(ParamName.ZenrevioLigneTitre, "2");
-            return new[] { "Nom de l'envoi : relances;", Classeur.Titres, Classeur.Ligne("R001", Dupont[0], Dupont[1], "75011", "PARIS", lettre) };
+            return new[] { "Nom de l'envoi : relances;", Titres,
+                "O;1;R001;" + Dupont[0] + ";" + Dupont[1] + ";;;;75011;PARIS;;Zenrevio : votre envoi est prêt à partir.;;" + lettre };
         }
 
         [Fact]
         public void L_import_decoupe_le_lot_par_adresse_et_liste_une_lettre_par_ligne()
         {
             string lot = Pdf.Ecrit(Path.Combine(TestEnv.NewFolder("lot"), "relances.pdf"),
-                Pdf.Lettre("Société Sans Adresse"), Pdf.Lettre(Dupont), new[] { "20;40;suite de la lettre" }, Pdf.Lettre(Martin));
+                Pdf.Lettre(new[] { "Société Sans Adresse" }), Pdf.Lettre(Dupont), new[] { "20;40;suite de la lettre" }, Pdf.Lettre(Martin));
             using (var excel = new Classeur("Nom"))
             using (var d = new Dialogues())
             {
@@ -64,16 +78,16 @@ namespace Tests.BrideVio.Courrier
         public void L_import_regroupe_les_lettres_d_un_meme_dossier()
         {
             string lot = Pdf.Ecrit(Path.Combine(TestEnv.NewFolder("lot"), "dossiers.pdf"),
-                Pdf.Lettre(Dupont).Concat(new[] { "20;30;Dossier : D01" }).ToArray(),
-                Pdf.Lettre(Martin).Concat(new[] { "20;30;Dossier : D02" }).ToArray(),
-                Pdf.Lettre(Dupont).Concat(new[] { "20;30;Dossier : D01" }).ToArray());
+                Pdf.Lettre(Dupont, "20;30;Dossier : D01"),
+                Pdf.Lettre(Martin, "20;30;Dossier : D02"),
+                Pdf.Lettre(Dupont, "20;30;Dossier : D01"));
             using (var excel = new Classeur("Nom"))
             using (var d = new Dialogues())
             {
                 d.Fenetre<global::BrideVio.dglParamPdf>(f =>
                 {
-                    Dialogues.Champ<RadTextBox>(f, "txtCodeRegroupement").Text = "Dossier :";
-                    Dialogues.Champ<RadTextBox>(f, "txtLngRefGroupe").Text = "3";
+                    Prive.Champ<RadTextBox>(f, "txtCodeRegroupement").Text = "Dossier :";
+                    Prive.Champ<RadTextBox>(f, "txtLngRefGroupe").Text = "3";
                     Dialogues.Clique(f, "btnOk");
                 }).Fichier(lot).Boite("Voulez-vous importer d'autres fichiers à regrouper", "No");
                 excel.Clic("btnImportCourrier");
@@ -100,12 +114,12 @@ namespace Tests.BrideVio.Courrier
                 Assert.True(d.Inattendus.Count == 0, string.Join("\n", d.Inattendus));
                 Assert.True(d.Messages[0].Contains("courriers envoyés : 1"), d.Messages[0]);
 
-                string envoi = Classeur.Envois("EnvoiCourrierSansRetourFichierV3").Single();
+                string envoi = Doublures.Envois("EnvoiCourrierSansRetourFichierV3").Single();
                 Assert.Equal(Path.GetFileName(envoi) + " : Courrier pris en compte (1 page(s))", excel.Texte(3, 12));
                 Assert.Equal("N", excel.Texte(3, 1));
                 Assert.Equal(Path.GetFileName(envoi), excel.Texte(3, 3));
                 Assert.Equal("Nom de l'envoi : relances", excel.Texte(1, 1));
-                string requete = Classeur.Requete(envoi);
+                string requete = Doublures.Requetes("EnvoiCourrierSansRetourFichierV3").Single();
                 Assert.Contains("<DestAdrsLine1>M. Jean DUPONT</DestAdrsLine1>", requete);
                 Assert.Contains("<RefInterne>R001</RefInterne>", requete);
                 Assert.Contains("<Login>client1</Login>", requete);
@@ -123,7 +137,7 @@ namespace Tests.BrideVio.Courrier
                 excel.Feuille.Cells[3, 2].Select();
                 excel.Clic("btnBAT");
                 Assert.True(d.Inattendus.Count == 0, string.Join("\n", d.Inattendus));
-                string apercu = Classeur.Ouverts().Single().Split('#')[0];
+                string apercu = Doublures.Ouverts().Single().Split('#')[0];
                 string page = Pdf.Textes(apercu)[0];
                 Assert.Contains("Madame, Monsieur,", page);
                 Assert.Contains("M. JEAN DUPONT", page);
@@ -141,7 +155,7 @@ namespace Tests.BrideVio.Courrier
                 var enveloppe = excel.Controle<RibbonComboBox>("cboTypeEnveloppe");
                 Assert.Contains(enveloppe.Items, i => i.Label.Contains("Double"));
                 excel.Saisit("cboTypeLettre", "Recommandé AR (J+3)");
-                var options = excel.Rubban._RibbonParameters;
+                var options = excel.Ruban._RibbonParameters;
                 Assert.Equal("Recommandé AR (J+3)", options.SendMode);
                 Assert.DoesNotContain(enveloppe.Items, i => i.Label.Contains("Double"));
                 Assert.Equal("Petit format (DL) - Simple fenêtre", enveloppe.Text);
@@ -166,17 +180,17 @@ namespace Tests.BrideVio.Courrier
             {
                 d.Fenetre<global::BrideVio.AutresOptions>(f =>
                 {
-                    Dialogues.Champ<RadCheckBox>(f, "chkPND").Checked = true;
-                    Dialogues.Champ<RadTextBox>(f, "txtNotificationMail").Text = "suivi@acme.example";
-                    Dialogues.Champ<RadDropDownList>(f, "cboArchivageStandard").Text = "6 ans";
-                    Dialogues.Champ<RadTextBox>(f, "txtCodeEnveloppeRetour").Text = "ENV01";
+                    Prive.Champ<RadCheckBox>(f, "chkPND").Checked = true;
+                    Prive.Champ<RadTextBox>(f, "txtNotificationMail").Text = "suivi@acme.example";
+                    Prive.Champ<RadDropDownList>(f, "cboArchivageStandard").Text = "6 ans";
+                    Prive.Champ<RadTextBox>(f, "txtCodeEnveloppeRetour").Text = "ENV01";
                     Dialogues.Clique(f, "btnClose");
                 });
                 excel.Clic("btnAutresOptions");
                 Assert.Equal(0, d.Restants);
                 Assert.True(d.Inattendus.Count == 0, string.Join("\n", d.Inattendus));
-                var options = excel.Rubban._RibbonParametersCourrier;
-                Assert.Same(options, excel.Rubban._RibbonParameters);
+                var options = excel.Ruban._RibbonParametersCourrier;
+                Assert.Same(options, excel.Ruban._RibbonParameters);
                 Assert.True(options.GestionPND);
                 Assert.Equal("suivi@acme.example", options.EmailNotification);
                 Assert.Equal("6 ans", options.StandardArchivage);
@@ -189,16 +203,16 @@ namespace Tests.BrideVio.Courrier
         public void L_import_des_pieces_jointes_les_regroupe_par_dossier()
         {
             string pj = Pdf.Ecrit(Path.Combine(TestEnv.NewFolder("pj"), "pieces.pdf"),
-                Pdf.Lettre(Dupont).Concat(new[] { "20;30;Dossier : D01" }).ToArray(),
-                Pdf.Lettre(Martin).Concat(new[] { "20;30;Dossier : D02" }).ToArray(),
-                Pdf.Lettre(Dupont).Concat(new[] { "20;30;Dossier : D01" }).ToArray());
-            using (var excel = new Classeur("Nom de l'envoi : relances;", Classeur.Titres))
+                Pdf.Lettre(Dupont, "20;30;Dossier : D01"),
+                Pdf.Lettre(Martin, "20;30;Dossier : D02"),
+                Pdf.Lettre(Dupont, "20;30;Dossier : D01"));
+            using (var excel = new Classeur("Nom de l'envoi : relances;", Titres))
             using (var d = new Dialogues())
             {
                 d.Fenetre<global::BrideVio.dglParamPdf>(f =>
                 {
-                    Dialogues.Champ<RadTextBox>(f, "txtCodeRegroupement").Text = "Dossier :";
-                    Dialogues.Champ<RadTextBox>(f, "txtLngRefGroupe").Text = "3";
+                    Prive.Champ<RadTextBox>(f, "txtCodeRegroupement").Text = "Dossier :";
+                    Prive.Champ<RadTextBox>(f, "txtLngRefGroupe").Text = "3";
                     Dialogues.Clique(f, "btnOk");
                 }).Fichier(pj);
                 excel.Clic("btnPJ");
@@ -241,7 +255,7 @@ namespace Tests.BrideVio.Courrier
                 Assert.False(excel.Controle<RibbonComboBox>("cboCircuits").Visible);
                 d.Fenetre<frmGererCircuits>(f =>
                 {
-                    Dialogues.Champ<System.Windows.Forms.TextBox>(f, "txtNomCircuit").Text = "Direction";
+                    Prive.Champ<System.Windows.Forms.TextBox>(f, "txtNomCircuit").Text = "Direction";
                     Dialogues.Clique(f, "btnNouveau");
                     Dialogues.Clique(f, "btnAjouterEtape");
                     var etape = f.xmlData.Tables["Etapes"].Rows[0];
@@ -260,12 +274,11 @@ namespace Tests.BrideVio.Courrier
                 excel.Clic("btnCourrier");
                 Assert.Equal(0, d.Restants);
                 Assert.Contains("Circuit de validation : Direction (Envoi manuel)", recapitulatif);
-                string circuit = Classeur.Envois("LanceCircuit").Single();
                 Assert.Contains("« Direction » lancé (1 étape(s), 1 page(s))", excel.Texte(3, 12));
-                Assert.Contains("<DestEmail>paul.martin@acme.example</DestEmail>", Classeur.Requete(circuit));
+                Assert.Contains("<DestEmail>paul.martin@acme.example</DestEmail>", Doublures.Requetes("LanceCircuit").Single());
 
                 string[] suivi = null;
-                d.Fenetre<frmSuiviCircuit>(f => { suivi = Lignes(f); f.Close(); });
+                d.Fenetre<frmSuiviCircuit>(f => { suivi = Dialogues.Lignes(f, "grdCircuits"); f.Close(); });
                 excel.Clic("btnSuivre");
                 Assert.Equal(0, d.Restants);
                 Assert.Contains("paul.martin@acme.example", suivi.Single());
@@ -274,7 +287,7 @@ namespace Tests.BrideVio.Courrier
                 d.Fenetre<frmValiderCircuit>(f =>
                 {
                     Dialogues.Clique(f, "btnValider");
-                    decision = Dialogues.Champ<System.Windows.Forms.Label>(f, "lblResultat").Text;
+                    decision = Prive.Champ<System.Windows.Forms.Label>(f, "lblResultat").Text;
                     f.Close();
                 });
                 excel.Clic("btnValider");
@@ -283,10 +296,6 @@ namespace Tests.BrideVio.Courrier
                 Assert.StartsWith("Étape 1 validée par paul.martin@acme.example, circuit validé", decision);
             }
         }
-
-        private static string[] Lignes(System.Windows.Forms.Form f)
-            => Dialogues.Tous(f).OfType<System.Windows.Forms.DataGridView>().Single().Rows.Cast<System.Windows.Forms.DataGridViewRow>()
-                .Select(l => string.Join("|", l.Cells.Cast<System.Windows.Forms.DataGridViewCell>().Select(c => c.Value))).ToArray();
 
         [Fact]
         public void Le_suivi_liste_les_courriers_de_l_envoi()
@@ -297,7 +306,7 @@ namespace Tests.BrideVio.Courrier
                 d.Fenetre<LanceEnvoi>(f => Dialogues.Clique(f, "btnEnvoyer")).Boite("Traitement d'envoi Zenrevio terminé");
                 excel.Clic("btnCourrier");
                 string[] lignes = null;
-                d.Fenetre<frmEnvois>(f => { lignes = Lignes(f); f.Close(); });
+                d.Fenetre<frmEnvois>(f => { lignes = Dialogues.Lignes(f, "grdEnvois"); f.Close(); });
                 excel.Clic("btnStatutZenrevio");
                 Assert.Equal(0, d.Restants);
                 Assert.True(d.Inattendus.Count == 0, string.Join("\n", d.Inattendus));
@@ -315,7 +324,7 @@ namespace Tests.BrideVio.Courrier
             using (var d = new Dialogues())
             {
                 excel.Saisit("cboTypeLettre", "Recommandé (J+3)");
-                d.Fichier(modele, "Save").Boite("a été correctement enregistrer comme modèle");
+                d.Fichier(modele).Boite("a été correctement enregistrer comme modèle");
                 excel.Clic("btnCreerModele");
                 Assert.Equal(0, d.Restants);
                 Assert.True(d.Inattendus.Count == 0, string.Join("\n", d.Inattendus));
@@ -380,7 +389,7 @@ namespace Tests.BrideVio.Courrier
                 Assert.True(d.Inattendus.Count == 0, string.Join("\n", d.Inattendus));
                 Assert.Equal("Zone adresse(104:38:45:106)", zone);
                 Assert.Contains("75011", d.Messages[0]);
-                var options = excel.Rubban._RibbonParametersCourrier;
+                var options = excel.Ruban._RibbonParametersCourrier;
                 Assert.Equal(new[] { "100", "40", "50", "100" }, new[] { options.PdfAdressZoneLeft, options.PdfAdressZoneTop, options.PdfAdressZoneHeight, options.PdfAdressZoneWidth });
                 // The ribbon's name of the address break comes back from the zone dialog.
                 Assert.Equal("ADRESSEMOF", options.BreakingType);
@@ -396,7 +405,7 @@ namespace Tests.BrideVio.Courrier
             {
                 excel.Clic("btnHelp");
                 Assert.True(d.Inattendus.Count == 0, string.Join("\n", d.Inattendus));
-                string guide = Classeur.Ouverts().Single();
+                string guide = Doublures.Ouverts().Single();
                 Assert.Equal(Path.Combine(global::BrideVio.ThisAddIn._ParamPath, "Documentation Zenrevio Office.pdf"), guide);
                 Assert.NotEmpty(Pdf.Textes(guide));
             }
@@ -460,10 +469,10 @@ namespace Tests.BrideVio.Courrier
             using (var excel = new Classeur("Nom"))
             using (var d = new Dialogues())
             {
-                Assert.True(excel.Rubban._RibbonParameters.ElectronicAR);
+                Assert.True(excel.Ruban._RibbonParameters.ElectronicAR);
                 excel.Saisit("cboCircuits", "Direction");
-                Assert.Equal("Recommandé AR (J+3)", excel.Rubban._RibbonParameters.SendMode);
-                Assert.True(excel.Rubban._RibbonParameters.ElectronicAR);
+                Assert.Equal("Recommandé AR (J+3)", excel.Ruban._RibbonParameters.SendMode);
+                Assert.True(excel.Ruban._RibbonParameters.ElectronicAR);
                 Assert.DoesNotContain(excel.Controle<RibbonComboBox>("cboTypeEnveloppe").Items, i => i.Label.Contains("Double"));
                 Assert.True(d.Inattendus.Count == 0, string.Join("\n", d.Inattendus));
             }
@@ -492,7 +501,7 @@ namespace Tests.BrideVio.Courrier
         [Fact]
         public void L_apercu_ecrit_le_pays_du_destinataire_et_non_son_prenom()
         {
-            Pdf.Ecrit(Path.Combine(Classeur.AEnvoyer, "lettre-1.pdf"), Pdf.Lettre("M. Jan PEETERS", "Grote Markt 1", "1000 BRUXELLES"));
+            Pdf.Ecrit(Path.Combine(Classeur.AEnvoyer, "lettre-1.pdf"), Pdf.Lettre(new[] { "M. Jan PEETERS", "Grote Markt 1", "1000 BRUXELLES" }));
             new Parametres(@"Excel\Courrier").SetParametre(ParamName.ZenrevioLigneTitre, "1");
             using (var excel = new Classeur("Nom;Pays;Prénom;Adresse Ligne 1;Adresse Ligne 2;Adresse Ligne 3;Adresse Ligne 4;Adresse Ligne 5;CP;Ville;Fichier",
                 "PEETERS;BE;Jan;M. Jan PEETERS;Grote Markt 1;;;;1000;BRUXELLES;lettre-1.pdf"))
@@ -501,7 +510,7 @@ namespace Tests.BrideVio.Courrier
                 excel.Feuille.Cells[2, 1].Select();
                 excel.Clic("btnBAT");
                 Assert.True(d.Inattendus.Count == 0, string.Join("\n", d.Inattendus));
-                string page = Pdf.Textes(Classeur.Ouverts().Single().Split('#')[0])[0];
+                string page = Pdf.Textes(Doublures.Ouverts().Single().Split('#')[0])[0];
                 Assert.Contains("1000 BRUXELLES", page);
                 Assert.Contains("BELGIQUE", page);
                 Assert.DoesNotContain("FRANCE", page);
@@ -520,7 +529,7 @@ namespace Tests.BrideVio.Courrier
                 Assert.Equal(0, d.Restants);
                 Assert.True(d.Inattendus.Count == 0, string.Join("\n", d.Inattendus));
                 Assert.EndsWith("Courrier pris en compte (1 page(s))", excel.Texte(3, 12));
-                Assert.Contains("<TypeEnveloppe>SMALL_SIMPLE_WINDOW</TypeEnveloppe>", Classeur.Requete(Classeur.Envois("EnvoiCourrierSansRetourFichierV3").Single()));
+                Assert.Contains("<TypeEnveloppe>SMALL_SIMPLE_WINDOW</TypeEnveloppe>", Doublures.Requetes("EnvoiCourrierSansRetourFichierV3").Single());
             }
         }
 
@@ -547,7 +556,7 @@ namespace Tests.BrideVio.Courrier
                 Assert.True(d.Inattendus.Count == 0, string.Join("\n", d.Inattendus));
                 Assert.Contains("courriers en erreur : 1", d.Messages.Single());
                 Assert.Equal("Erreur : Les informations d'expéditeur sont obligatoires !", excel.Texte(3, 5));
-                Assert.Empty(Classeur.Envois("LanceScenarioV2"));
+                Assert.Empty(Doublures.Envois("LanceScenarioV2"));
             }
         }
     }

@@ -1,7 +1,5 @@
 using System.IO;
-using System.Linq;
 using Microsoft.Office.Tools.Ribbon;
-using OfficeHost;
 using Xunit;
 using ZALLELOR.MOFDll;
 
@@ -10,7 +8,7 @@ namespace Tests.BrideVio
     /// <summary>The Excel add-in started as Excel starts it, through the launcher's host.</summary>
     public class DemarrageTests
     {
-        public DemarrageTests() { TestEnv.Init(); }
+        public DemarrageTests() { Doublures.Prepare(); }
 
         [Fact]
         public void Le_ruban_demarre_avec_les_parametres_enregistres()
@@ -31,35 +29,25 @@ namespace Tests.BrideVio
             string classeur = Path.Combine(TestEnv.NewFolder("demarrage"), "envois.csv");
             File.WriteAllText(classeur, "Nom,Ville\nDUPONT,PARIS\n");
 
-            var host = Host.Start(typeof(global::BrideVio.ThisAddIn).Assembly.Location, classeur);
-            try
+            using (var excel = new Complement<global::BrideVio.BelveVikRubban>().Ouvre(classeur))
             {
-                RibbonBase ruban = host.Ribbons.Single();
-                RibbonTab Onglet(string nom) => ruban.Tabs.Single(t => t.Name == nom);
-                RibbonGroup Groupe(string nom) => ruban.Tabs.SelectMany(t => t.Groups).Single(g => g.Name == nom);
-                T Controle<T>(string nom) where T : RibbonControl => ruban.Tabs.SelectMany(t => t.Groups).SelectMany(g => g.Items).OfType<T>().Single(c => c.Name == nom);
+                Assert.Equal("envois.csv", excel.Host.Excel.ActiveWorkbook.Name);
+                Assert.True(excel.Onglet("tabDigiposte").Visible);
+                Assert.False(excel.Onglet("tabSMS").Visible);
+                Assert.False(excel.Onglet("tabContralia").Visible);
+                Assert.True(excel.Groupe("grpZenrevio").Visible);
+                Assert.True(excel.Groupe("grpImportPdf").Visible);
+                Assert.True(excel.Groupe("grpOptionZenrevio").Visible);
+                Assert.False(excel.Groupe("grpOptionDigiposte").Visible);
+                Assert.StartsWith("Version actuelle V", excel.Groupe("grpVersion").Label);
 
-                Assert.Equal("envois.csv", host.Excel.ActiveWorkbook.Name);
-                Assert.True(Onglet("tabDigiposte").Visible);
-                Assert.False(Onglet("tabSMS").Visible);
-                Assert.False(Onglet("tabContralia").Visible);
-                Assert.True(Groupe("grpZenrevio").Visible);
-                Assert.True(Groupe("grpImportPdf").Visible);
-                Assert.True(Groupe("grpOptionZenrevio").Visible);
-                Assert.False(Groupe("grpOptionDigiposte").Visible);
-                Assert.StartsWith("Version actuelle V", Groupe("grpVersion").Label);
-
-                Assert.Equal("Recommandé AR (J+3)", Controle<RibbonComboBox>("cboTypeLettre").Text);
-                Assert.True(Controle<RibbonCheckBox>("chkCouleur").Checked);
+                Assert.Equal("Recommandé AR (J+3)", excel.Controle<RibbonComboBox>("cboTypeLettre").Text);
+                Assert.True(excel.Controle<RibbonCheckBox>("chkCouleur").Checked);
                 // A registered letter has no double-window envelope: the list and the choice follow.
-                var enveloppe = Controle<RibbonComboBox>("cboTypeEnveloppe");
+                var enveloppe = excel.Controle<RibbonComboBox>("cboTypeEnveloppe");
                 Assert.Equal("Petit format (DL) - Simple fenêtre", enveloppe.Text);
                 Assert.DoesNotContain(enveloppe.Items, i => i.Label.Contains("Double"));
-                Assert.Equal("Digiposte - Bulletins de paie", Controle<RibbonComboBox>("cboModeEnvoiDigiposte").Text);
-            }
-            finally
-            {
-                host.Shutdown();
+                Assert.Equal("Digiposte - Bulletins de paie", excel.Controle<RibbonComboBox>("cboModeEnvoiDigiposte").Text);
             }
         }
     }

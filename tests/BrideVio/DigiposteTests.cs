@@ -1,6 +1,5 @@
 using System.IO;
 using System.Linq;
-using System.Windows.Forms;
 using Microsoft.Office.Tools.Ribbon;
 using Telerik.WinControls.UI;
 using Xunit;
@@ -13,12 +12,10 @@ namespace Tests.BrideVio
     public class DigiposteTests
     {
         private readonly Parametres digiposte;
-        private readonly string aEnvoyer, envoyes;
 
         public DigiposteTests()
         {
-            Excel002.Connecte();
-            digiposte = Excel002.Dossiers(@"Excel\Digiposte", out aEnvoyer, out envoyes);
+            digiposte = Classeur.Connecte("Digiposte");
             digiposte.SetParametre(ParamName.DigiposteBulletin, "true");
             digiposte.SetParametre(ParamName.DigiposteAutre, "false");
             digiposte.SetParametre(ParamName.ArchivageDigiposte, "30 ans");
@@ -30,71 +27,64 @@ namespace Tests.BrideVio
             digiposte.SetParametre(ParamName.RuptureType, "ADRESSEMOF");
         }
 
-        private static string Classeur(string contenu = "Nom\nDUPONT\n")
-        {
-            string classeur = Path.Combine(TestEnv.NewFolder("digiposte"), "paie.csv");
-            File.WriteAllText(classeur, contenu);
-            return classeur;
-        }
-
         /// <summary>A pay slip: the employee's address in the window, the number under "Matricule :".</summary>
         private static string[] Bulletin(string nom, string rue, string cpVille, string matricule)
             => new[] { "110;50;" + nom, "110;55;" + rue, "110;60;" + cpVille, "20;100;Matricule : " + matricule, "20;120;Bulletin de paie" };
 
         /// <summary>The sheet an import leaves: titles on row 2, one pay slip ready on row 3.</summary>
-        private string Envoi(string matricule)
+        private Classeur Envoi(string matricule)
         {
-            Pdf.Ecrit(Path.Combine(aEnvoyer, "paie-1.pdf"), Bulletin("M. Jean DUPONT", "12 rue des Lilas", "75011 PARIS", matricule));
+            Pdf.Ecrit(Path.Combine(Classeur.AEnvoyer, "paie-1.pdf"), Bulletin("M. Jean DUPONT", "12 rue des Lilas", "75011 PARIS", matricule));
             digiposte.SetParametre(ParamName.ZenrevioLigneTitre, "2");
-            return Classeur("Nom de l'envoi : paie;\nA envoyer;Nb Pages;Matricule;Adresse Ligne 1;Adresse Ligne 2;Adresse Ligne 3;Adresse Ligne 4;Adresse Ligne 5;CP;Ville;Pays;Resultat;Affranchissement;Fichier\n"
-                + "O;1;" + matricule + ";M. Jean DUPONT;12 rue des Lilas;;;;75011;PARIS;;Zenrevio : votre envoi est prêt à partir.;;" + aEnvoyer + "\\paie-1.pdf\n");
+            return new Classeur("Nom de l'envoi : paie;", "A envoyer;Nb Pages;Matricule;Adresse Ligne 1;Adresse Ligne 2;Adresse Ligne 3;Adresse Ligne 4;Adresse Ligne 5;CP;Ville;Pays;Resultat;Affranchissement;Fichier",
+                "O;1;" + matricule + ";M. Jean DUPONT;12 rue des Lilas;;;;75011;PARIS;;Zenrevio : votre envoi est prêt à partir.;;" + Classeur.AEnvoyer + "\\paie-1.pdf");
         }
 
         [Fact]
         public void Le_mode_autres_documents_prend_l_archivage_choisi_dans_les_autres_options()
         {
-            using (var excel = new Excel002(Classeur()))
+            using (var excel = new Classeur("Nom", "DUPONT"))
             {
                 // The tab follows the Zenrevio service alone: no "Digiposte" in the options.
-                Assert.True(excel.Ruban.Tabs.Single(t => t.Name == "tabDigiposte").Visible);
-                excel.Host.Enter(excel.Controle<RibbonComboBox>("cboModeEnvoiDigiposte"), "Digiposte - Autres");
+                Assert.True(excel.Onglet("tabDigiposte").Visible);
+                excel.Saisit("cboModeEnvoiDigiposte", "Digiposte - Autres");
                 bool archivageLibre = false;
-                using (var r = new Reponses())
+                using (var d = new Dialogues())
                 {
-                    r.Puis(Reponses.Fenetre<global::BrideVio.AutresOptions>(f =>
+                    d.Fenetre<global::BrideVio.AutresOptions>(f =>
                     {
-                        var archivage = Reponses.Champ<RadDropDownList>(f, "cboArchivageDigiposte");
+                        var archivage = Prive.Champ<RadDropDownList>(f, "cboArchivageDigiposte");
                         archivageLibre = archivage.Enabled;
                         archivage.Text = "10 ans";
-                        Reponses.Clique(f, "btnClose");
-                    }));
-                    excel.Host.Click(excel.Controle<RibbonButton>("btnOtherOptionDigiposte"));
-                    Assert.Equal(0, r.Restantes);
+                        Dialogues.Clique(f, "btnClose");
+                    });
+                    excel.Clic("btnOtherOptionDigiposte");
+                    Assert.Equal(0, d.Restants);
                 }
                 Assert.True(archivageLibre);
-                var options = excel.Rubban._RibbonParametersDigiposte;
+                var options = excel.Ruban._RibbonParametersDigiposte;
                 Assert.True(options.DigiposteOther);
                 Assert.False(options.DigipostePayList);
                 Assert.Equal("10 ans", options.DigiposteArchivage);
 
                 // Pay slips are always archived 50 years.
-                excel.Host.Enter(excel.Controle<RibbonComboBox>("cboModeEnvoiDigiposte"), "Digiposte - Bulletins de paie");
-                Assert.True(excel.Rubban._RibbonParametersDigiposte.DigipostePayList);
-                Assert.Equal("50 ans", excel.Rubban._RibbonParametersDigiposte.DigiposteArchivage);
+                excel.Saisit("cboModeEnvoiDigiposte", "Digiposte - Bulletins de paie");
+                Assert.True(excel.Ruban._RibbonParametersDigiposte.DigipostePayList);
+                Assert.Equal("50 ans", excel.Ruban._RibbonParametersDigiposte.DigiposteArchivage);
             }
         }
 
         [Fact]
         public void Le_recto_verso_Digiposte_avertit_quand_un_fond_de_page_est_associe()
         {
-            using (var excel = new Excel002(Classeur()))
+            using (var excel = new Classeur("Nom", "DUPONT"))
             {
-                excel.Rubban._RibbonParameters.BackgroundPage = "Papier à en-tête";
-                using (var r = new Reponses())
+                excel.Ruban._RibbonParameters.BackgroundPage = "Papier à en-tête";
+                using (var d = new Dialogues())
                 {
-                    r.Puis(r.Boite("fond de page"));
-                    excel.Host.Click(excel.Controle<RibbonCheckBox>("chkRectoVersoDigiposte"));
-                    Assert.Equal(0, r.Restantes);
+                    d.Boite("fond de page");
+                    excel.Clic("chkRectoVersoDigiposte");
+                    Assert.Equal(0, d.Restants);
                 }
                 Assert.False(excel.Controle<RibbonCheckBox>("chkRectoVerso").Checked);
             }
@@ -107,22 +97,22 @@ namespace Tests.BrideVio
                 Bulletin("M. Jean DUPONT", "12 rue des Lilas", "75011 PARIS", "M001"),
                 new[] { "20;40;suite du bulletin" },
                 Bulletin("Mme Anne MARTIN", "3 place Bellecour", "69002 LYON", "M002"));
-            using (var excel = new Excel002(Classeur()))
+            using (var excel = new Classeur("Nom", "DUPONT"))
             {
-                using (var r = new Reponses())
+                using (var d = new Dialogues())
                 {
-                    r.Puis(Reponses.Fenetre<global::BrideVio.dglParamPdf>(f =>
+                    d.Fenetre<global::BrideVio.dglParamPdf>(f =>
                     {
-                        Reponses.Champ<RadTextBox>(f, "txtRefInterne").Text = "Matricule :";
-                        Reponses.Champ<RadTextBox>(f, "txtLngRefInterne").Text = "4";
-                        Reponses.Champ<RadTextBox>(f, "txtPdfMarginTop").Text = "40";
-                        Reponses.Champ<RadTextBox>(f, "txtPdfMarginLeft").Text = "100";
-                        Reponses.Champ<RadTextBox>(f, "txtPdfMarginWidth").Text = "100";
-                        Reponses.Champ<RadTextBox>(f, "txtPdfMarginHeight").Text = "50";
-                        Reponses.Clique(f, "btnOk");
-                    })).Puis(Reponses.Fichier(lot));
-                    excel.Host.Click(excel.Controle<RibbonButton>("btnDocPrincDigiposte"));
-                    Assert.Equal(0, r.Restantes);
+                        Prive.Champ<RadTextBox>(f, "txtRefInterne").Text = "Matricule :";
+                        Prive.Champ<RadTextBox>(f, "txtLngRefInterne").Text = "4";
+                        Prive.Champ<RadTextBox>(f, "txtPdfMarginTop").Text = "40";
+                        Prive.Champ<RadTextBox>(f, "txtPdfMarginLeft").Text = "100";
+                        Prive.Champ<RadTextBox>(f, "txtPdfMarginWidth").Text = "100";
+                        Prive.Champ<RadTextBox>(f, "txtPdfMarginHeight").Text = "50";
+                        Dialogues.Clique(f, "btnOk");
+                    }).Fichier(lot);
+                    excel.Clic("btnDocPrincDigiposte");
+                    Assert.Equal(0, d.Restants);
                 }
                 Assert.StartsWith("Envoi ", (string)excel.Feuille.Name);
                 Assert.Equal("Matricule", excel.Texte(2, 3));
@@ -137,12 +127,11 @@ namespace Tests.BrideVio
         [Fact]
         public void L_apercu_montre_le_bulletin_de_la_ligne_choisie()
         {
-            string journal = Excel002.Navigateur();
-            using (var excel = new Excel002(Envoi("M001")))
+            using (var excel = Envoi("M001"))
             {
                 excel.Feuille.Cells[3, 2].Select();
-                excel.Host.Click(excel.Controle<RibbonButton>("btnViewDigiposte"));
-                string apercu = Excel002.Ouvert(journal).Split('#')[0];
+                excel.Clic("btnViewDigiposte");
+                string apercu = Doublures.Ouverts().Single().Split('#')[0];
                 Assert.Contains("Matricule : M001", Pdf.Textes(apercu)[0]);
                 Assert.True(excel.Controle<RibbonButton>("btnBAT").Enabled);
             }
@@ -151,55 +140,48 @@ namespace Tests.BrideVio
         [Fact]
         public void Les_bulletins_sont_deposes_dans_le_coffre_Digiposte_de_chaque_salarie()
         {
-            using (var excel = new Excel002(Envoi("M001")))
+            using (var excel = Envoi("M001"))
             {
-                using (var r = new Reponses())
+                using (var d = new Dialogues())
                 {
-                    r.Puis(Reponses.Fenetre<LanceEnvoi>(f => Reponses.Clique(f, "btnEnvoyer")))
-                     .Puis(r.Boite("Traitement d'envoi Zenrevio terminé"));
-                    excel.Host.Click(excel.Controle<RibbonButton>("btnSendDigiposte"));
-                    Assert.Equal(0, r.Restantes);
-                    Assert.Contains("courriers envoyés : 1", r.Messages[0]);
+                    d.Fenetre<LanceEnvoi>(f => Dialogues.Clique(f, "btnEnvoyer")).Boite("Traitement d'envoi Zenrevio terminé");
+                    excel.Clic("btnSendDigiposte");
+                    Assert.Equal(0, d.Restants);
+                    Assert.Contains("courriers envoyés : 1", d.Messages[0]);
                 }
                 Assert.Contains("Dépôt Digiposte pris en compte (1 page(s))", excel.Texte(3, 12));
                 Assert.Equal("Digiposte", excel.Texte(3, 13));
                 Assert.Equal("N", excel.Texte(3, 1));
-                string depot = excel.Envois("EnvoiCourrierSansRetourFichierV3").Single();
-                string requete = File.ReadAllText(Path.Combine(depot, "request.xml"));
+                string requete = Doublures.Requetes("EnvoiCourrierSansRetourFichierV3").Single();
                 Assert.Contains("<TypeCourrier>digiposte</TypeCourrier>", requete);
                 Assert.Contains("<DepositType>PAYSLIP</DepositType>", requete);
                 Assert.Contains("<ExternalID>M001</ExternalID>", requete);
                 Assert.Contains("<ArchivageDigiposte>600</ArchivageDigiposte>", requete);
-                Assert.True(File.Exists(Path.Combine(envoyes, "paie-1.pdf")));
+                Assert.True(File.Exists(Path.Combine(Classeur.Envoyes, "paie-1.pdf")));
             }
         }
 
         [Fact]
         public void Le_suivi_liste_les_depots_du_compte()
         {
-            using (var excel = new Excel002(Classeur("Nom de l'envoi : paie;\n")))
+            using (var excel = new Classeur("Nom de l'envoi : paie;"))
             {
                 var co = new Authentification { Login = "client1", UserName = "Paul Martin" };
                 var depot = new ParametresEnvoi
                 {
                     TypeCourrier = ComMediaType.digiposte, CodeVentilation = "paie",
                     Destinataire = new DestinataireCourrier { DestAdrsLine1 = "M. Jean DUPONT", ExternalID = "M001" },
-                    AttachedFiles = new[] { new EsycomFile { FileName = "paie-1.pdf", FileData = File.ReadAllBytes(Pdf.Ecrit(Path.Combine(aEnvoyer, "paie-1.pdf"), new[] { "20;20;Bulletin" })) } }
+                    AttachedFiles = new[] { new EsycomFile { FileName = "paie-1.pdf", FileData = File.ReadAllBytes(Pdf.Ecrit(Path.Combine(Classeur.AEnvoyer, "paie-1.pdf"), new[] { "20;20;Bulletin" })) } }
                 };
                 using (var service = ToolsService.Create())
                     Assert.DoesNotContain("Erreur", service.EnvoiCourrierSansRetourFichierV3(co, depot, null).Message);
 
                 string[] lignes = null;
-                using (var r = new Reponses())
+                using (var d = new Dialogues())
                 {
-                    r.Puis(Reponses.Fenetre<frmEnvois>(f =>
-                    {
-                        var grille = Reponses.Tous(f).OfType<DataGridView>().Single();
-                        lignes = grille.Rows.Cast<DataGridViewRow>().Select(l => string.Join("|", l.Cells.Cast<DataGridViewCell>().Select(c => c.Value))).ToArray();
-                        f.Close();
-                    }));
-                    excel.Host.Click(excel.Controle<RibbonButton>("btnSuiviDigiposte"));
-                    Assert.Equal(0, r.Restantes);
+                    d.Fenetre<frmEnvois>(f => { lignes = Dialogues.Lignes(f, "grdEnvois"); f.Close(); });
+                    excel.Clic("btnSuiviDigiposte");
+                    Assert.Equal(0, d.Restants);
                 }
                 Assert.Single(lignes);
                 Assert.Contains("M. Jean DUPONT", lignes[0]);
@@ -214,16 +196,16 @@ namespace Tests.BrideVio
             digiposte.SetParametre(ParamName.AfficheOption, "true");
             digiposte.ExtractToFile(fichier);
             digiposte.SetParametre(ParamName.AfficheOption, "false");
-            using (var excel = new Excel002(Classeur()))
+            using (var excel = new Classeur("Nom", "DUPONT"))
             {
-                Assert.False(excel.Ruban.Tabs.SelectMany(t => t.Groups).Single(g => g.Name == "grpOptionDigiposte").Visible);
-                using (var r = new Reponses())
+                Assert.False(excel.Groupe("grpOptionDigiposte").Visible);
+                using (var d = new Dialogues())
                 {
-                    r.Puis(Reponses.Fichier(fichier));
-                    excel.Host.Click(excel.Controle<RibbonButton>("btnGlobalParametersDigiposte"));
-                    Assert.Equal(0, r.Restantes);
+                    d.Fichier(fichier);
+                    excel.Clic("btnGlobalParametersDigiposte");
+                    Assert.Equal(0, d.Restants);
                 }
-                Assert.True(excel.Ruban.Tabs.SelectMany(t => t.Groups).Single(g => g.Name == "grpOptionDigiposte").Visible);
+                Assert.True(excel.Groupe("grpOptionDigiposte").Visible);
                 Assert.True(digiposte.GetBooleanParametre(ParamName.AfficheOption));
             }
         }

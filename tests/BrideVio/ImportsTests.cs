@@ -12,38 +12,24 @@ namespace Tests.BrideVio
     public class ImportsTests
     {
         private readonly Parametres courrier;
-        private readonly string aEnvoyer, envoyes;
 
         public ImportsTests()
         {
-            Excel002.Connecte();
-            courrier = Excel002.Dossiers(@"Excel\Courrier", out aEnvoyer, out envoyes);
+            courrier = Classeur.Connecte("Courrier");
             // These imports look for the chosen background page in its folder, none chosen.
             courrier.SetParametre(ParamName.DossierFondDePage, TestEnv.NewFolder("fonds"));
-        }
-
-        private static string Classeur()
-        {
-            string classeur = Path.Combine(TestEnv.NewFolder("imports"), "imports.csv");
-            File.WriteAllText(classeur, "Nom\n");
-            return classeur;
         }
 
         private static string Lot(string nom, params string[][] pages) => Pdf.Ecrit(Path.Combine(TestEnv.NewFolder("lot"), nom), pages);
 
         /// <summary>The rows written from row 3: "Réf du courrier|Adresse Ligne 1|Adresse Ligne 2|CP|Resultat".</summary>
-        private static string[] Lignes(Excel002 excel)
+        private static string[] Lignes(Classeur excel)
             => Enumerable.Range(3, 10).TakeWhile(l => excel.Texte(l, 1) != "")
                 .Select(l => string.Join("|", new[] { 3, 4, 5, 9, 12 }.Select(c => excel.Texte(l, c)))).ToArray();
 
-        private static Reponses Parametres_puis_fichier(string fichier)
-        {
-            var r = new Reponses();
-            r.Puis(Reponses.Fenetre<global::BrideVio.dglParamPdf>(f => Reponses.Clique(f, "btnOk")))
-             .Puis(Reponses.Fichier(fichier))
-             .Puis(r.Boite("Voulez-vous importer d'autres fichiers PDF", "No"));
-            return r;
-        }
+        private static Dialogues Parametres_puis_fichier(string fichier)
+            => new Dialogues().Fenetre<global::BrideVio.dglParamPdf>(f => Dialogues.Clique(f, "btnOk")).Fichier(fichier)
+                .Boite("Voulez-vous importer d'autres fichiers PDF", "No");
 
         [Fact]
         public void IXROLIX_les_bulletins_sont_regroupes_par_le_matricule_ecrit_au_dessus_de_son_libelle()
@@ -53,12 +39,12 @@ namespace Tests.BrideVio
                 new[] { "20;40;Suite du bulletin" },
                 new[] { "110;50;Mme Anne MARTIN", "110;55;3 place Bellecour", "110;60;69002 LYON", "20;100;E0077", "20;105;MATRICULE :" },
                 new[] { "110;50;M. Jean DUPONT", "110;55;12 rue des Lilas", "110;60;75011 PARIS", "20;100;E0042", "20;105;MATRICULE :", "20;120;Bulletin de février" });
-            using (var excel = new Excel002(Classeur()))
-            using (var r = Parametres_puis_fichier(lot))
+            using (var excel = new Classeur("Nom"))
+            using (var d = Parametres_puis_fichier(lot))
             {
-                excel.Appelle("ImportBulletinsIXROLIX");
-                Assert.Empty(r.Inattendus);
-                Assert.Equal(0, r.Restantes);
+                Prive.Appelle(excel.Ruban, "ImportBulletinsIXROLIX");
+                Assert.Empty(d.Inattendus);
+                Assert.Equal(0, d.Restants);
                 var lignes = Lignes(excel);
                 Assert.Equal(2, lignes.Length);
                 Assert.Contains("E0042|M. Jean DUPONT|12 rue des Lilas|75011|Zenrevio : Votre envoi est prêt à partir!", lignes);
@@ -72,12 +58,12 @@ namespace Tests.BrideVio
         {
             string lot = Lot("factures.pdf",
                 new[] { "110;50;SOCIETE ALPHA", "110;55;5 avenue Foch", "110;60;75016 PARIS", "110;85;A L'ATTENTION DE:", "110;90;M. Paul DURAND", "20;120;Facture F1" });
-            using (var excel = new Excel002(Classeur()))
-            using (var r = Parametres_puis_fichier(lot))
+            using (var excel = new Classeur("Nom"))
+            using (var d = Parametres_puis_fichier(lot))
             {
-                excel.Appelle("ImportFacturesZalbera");
-                Assert.Empty(r.Inattendus);
-                Assert.Equal(0, r.Restantes);
+                Prive.Appelle(excel.Ruban, "ImportFacturesZalbera");
+                Assert.Empty(d.Inattendus);
+                Assert.Equal(0, d.Restants);
                 Assert.Equal(new[] { "|SOCIETE ALPHA|M. Paul DURAND|75016|Zenrevio : Votre envoi est prêt à partir!" }, Lignes(excel));
                 Assert.Equal("5 avenue Foch", excel.Texte(3, 6));
             }
@@ -91,14 +77,13 @@ namespace Tests.BrideVio
                 new[] { "102;8;Matricule", "102;14;0012345", "110;50;M. Jean DUPONT", "110;55;12 rue des Lilas", "110;60;75011 PARIS", "20;120;Bulletin" },
                 new[] { "102;8;Matricule", "102;14;0067890", "110;50;Mme Anne MARTIN", "110;55;3 place Bellecour", "110;60;69002 LYON", "20;120;Bulletin" });
             string releves = Lot("releves.pdf", new[] { "185;10;0012345", "20;60;Relevé cadre" });
-            using (var excel = new Excel002(Classeur()))
-            using (var r = new Reponses())
+            using (var excel = new Classeur("Nom"))
+            using (var d = new Dialogues())
             {
-                r.Puis(Reponses.Fichier(bulletins)).Puis(Reponses.Fichier(releves))
-                 .Puis(Reponses.Annule()).Puis(Reponses.Annule()).Puis(Reponses.Annule()).Puis(Reponses.Annule());
-                excel.Appelle("ImportPDFDorroZa");
-                Assert.Empty(r.Inattendus);
-                Assert.Equal(0, r.Restantes);
+                d.Fichier(bulletins).Fichier(releves).Fichier(null).Fichier(null).Fichier(null).Fichier(null);
+                Prive.Appelle(excel.Ruban, "ImportPDFDorroZa");
+                Assert.Empty(d.Inattendus);
+                Assert.Equal(0, d.Restants);
                 var lignes = Lignes(excel);
                 Assert.Equal(2, lignes.Length);
                 Assert.Contains("0012345|M. Jean DUPONT|12 rue des Lilas|75011|Zenrevio : Votre envoi est prêt à partir!", lignes);
@@ -123,13 +108,13 @@ namespace Tests.BrideVio
             // The customers' workbook: number, then the new address (E) and an e-mail copy (H).
             string clients = Path.Combine(TestEnv.NewFolder("clients"), "clients.xlsx");
             File.WriteAllText(clients, "Client;B;C;D;Adresse;Adresse 2;Adresse 3;Email;I;Statut\n123;;;;SARL BETA|Service compta|8 rue Neuve|33000 BORDEAUX;;;compta@beta.example;;O\n");
-            using (var excel = new Excel002(Classeur()))
-            using (var r = new Reponses())
+            using (var excel = new Classeur("Nom"))
+            using (var d = new Dialogues())
             {
-                r.Puis(Reponses.Fichier(factures)).Puis(Reponses.Fichier(traites)).Puis(Reponses.Fichier(clients));
-                excel.Appelle("ImportPDFPrirodex");
-                Assert.Empty(r.Inattendus);
-                Assert.Equal(0, r.Restantes);
+                d.Fichier(factures).Fichier(traites).Fichier(clients);
+                Prive.Appelle(excel.Ruban, "ImportPDFPrirodex");
+                Assert.Empty(d.Inattendus);
+                Assert.Equal(0, d.Restants);
                 var lignes = Lignes(excel);
                 Assert.Equal(3, lignes.Length);
                 Assert.Contains("123|456|SARL BETA|Service compta|33000|Zenrevio : Votre envoi est prêt à partir!", lignes);

@@ -18,32 +18,20 @@ namespace Tests.BrideVio
     public class SignatureTests
     {
         private readonly Parametres signature;
-        private readonly string aEnvoyer, envoyes;
 
-        public SignatureTests()
-        {
-            Excel002.Connecte();
-            signature = Excel002.Dossiers(@"Excel\Signature", out aEnvoyer, out envoyes);
-        }
-
-        private static string Classeur(string contenu)
-        {
-            string classeur = Path.Combine(TestEnv.NewFolder("signature"), "contrats.csv");
-            File.WriteAllText(classeur, contenu);
-            return classeur;
-        }
+        public SignatureTests() { signature = Classeur.Connecte("Signature"); }
 
         /// <summary>A contract: the recipient's name in the window, then his e-mail and mobile.</summary>
         private static string[] Contrat(string nom, string email, string mobile)
             => new[] { "150;50;" + nom, "20;100;Email : " + email, "20;105;Mobile : " + mobile, "20;120;Contrat de prestation" };
 
         /// <summary>The sheet the import leaves: titles on row 2, a two-page contract ready on row 3 (active).</summary>
-        private string Envoi()
+        private Classeur Envoi()
         {
-            Pdf.Ecrit(Path.Combine(aEnvoyer, "contrat-1.pdf"), Contrat("Jean DUPONT", "jean.dupont@client.example", "0612345678"), new[] { "20;40;Conditions générales" });
+            Pdf.Ecrit(Path.Combine(Classeur.AEnvoyer, "contrat-1.pdf"), Contrat("Jean DUPONT", "jean.dupont@client.example", "0612345678"), new[] { "20;40;Conditions générales" });
             signature.SetParametre(ParamName.ZenrevioLigneTitre, "2");
-            return Classeur("Nom de l'envoi : contrats;\nA envoyer;Nom du destinataire;Email;Mobile;Resultat;Nb Pages;Fichier\n"
-                + "O;Jean DUPONT;jean.dupont@client.example;0612345678;Zenrevio : Votre envoi est prêt à partir!;2;" + aEnvoyer + "\\contrat-1.pdf\n");
+            return new Classeur("Nom de l'envoi : contrats;", "A envoyer;Nom du destinataire;Email;Mobile;Resultat;Nb Pages;Fichier",
+                "O;Jean DUPONT;jean.dupont@client.example;0612345678;Zenrevio : Votre envoi est prêt à partir!;2;" + Classeur.AEnvoyer + "\\contrat-1.pdf");
         }
 
         /// <summary>The user's signature image, named in the signature settings.</summary>
@@ -60,57 +48,52 @@ namespace Tests.BrideVio
         }
 
         /// <summary>"Gérer les signatures visuelles" on the active row: the page, then the zones drawn (mm).</summary>
-        private static void PlaceZones(Excel002 excel, string page, string expediteur, string destinataire1 = "")
+        private static void PlaceZones(Classeur excel, string page, string expediteur, string destinataire1 = "")
         {
-            using (var r = new Reponses())
+            using (var d = new Dialogues())
             {
-                r.Puis(Reponses.Fenetre<global::BrideVio.dlgNumPage>(f => { f.txtNumPage.Text = page; Reponses.Clique(f, "btnOk"); }))
-                 .Puis(Reponses.Fenetre<global::DalleTro.frmZoneSignature>(f =>
+                d.Fenetre<global::BrideVio.dlgNumPage>(f => { f.txtNumPage.Text = page; Dialogues.Clique(f, "btnOk"); })
+                 .Fenetre<global::DalleTro.frmZoneSignature>(f =>
                  {
                      f.txtSignatureExpediteur.Text = expediteur == "" ? "" : "Zone expéditeur (" + expediteur + ")";
                      f.txtSignatureDestinataire1.Text = destinataire1 == "" ? "" : "Zone destinataire 1 (" + destinataire1 + ")";
-                     Reponses.Clique(f, "btnValider");
-                 }));
-                excel.Host.Click(excel.Controle<RibbonButton>("btnAddFournisseur"));
-                Assert.Equal(0, r.Restantes);
+                     Dialogues.Clique(f, "btnValider");
+                 });
+                excel.Clic("btnAddFournisseur");
+                Assert.Equal(0, d.Restants);
             }
         }
 
         private static double Points(float mm) => iTextSharp.text.Utilities.MillimetersToPoints(mm);
 
-        private static string Propriete(Excel002 excel, string nom)
-            => ((Microsoft.Office.Core.DocumentProperties)excel.Host.Excel.ActiveWorkbook.CustomDocumentProperties)
-                .Cast<Microsoft.Office.Core.DocumentProperty>().Where(p => p.Name == nom).Select(p => (string)p.Value).SingleOrDefault();
-
         /// <summary>"Lancer le circuit": confirmed, then the summary box (its text).</summary>
-        private static string Lance(Excel002 excel)
+        private static string Lance(Classeur excel)
         {
-            using (var r = new Reponses())
+            using (var d = new Dialogues())
             {
-                r.Puis(Reponses.Fenetre<LanceEnvoi>(f => Reponses.Clique(f, "btnEnvoyer")))
-                 .Puis(r.Boite("Traitement d'envoi Zenrevio terminé"));
-                excel.Host.Click(excel.Controle<RibbonButton>("btnBeginTransaction"));
-                Assert.Equal(0, r.Restantes);
-                return r.Messages.Single();
+                d.Fenetre<LanceEnvoi>(f => Dialogues.Clique(f, "btnEnvoyer")).Boite("Traitement d'envoi Zenrevio terminé");
+                excel.Clic("btnBeginTransaction");
+                Assert.Equal(0, d.Restants);
+                return d.Messages.Single();
             }
         }
 
         [Fact]
         public void L_action_choisie_fixe_ou_libere_le_moyen_d_identification()
         {
-            using (var excel = new Excel002(Classeur("Nom\n")))
+            using (var excel = new Classeur("Nom"))
             {
-                Assert.True(excel.Ruban.Tabs.Single(t => t.Name == "tabContralia").Visible);
+                Assert.True(excel.Onglet("tabContralia").Visible);
                 var identification = excel.Controle<RibbonComboBox>("cboIdentification");
-                excel.Host.Enter(excel.Controle<RibbonComboBox>("cboAction"), "Face à face");
+                excel.Saisit("cboAction", "Face à face");
                 Assert.Equal("Signature manuscrite", identification.Text);
                 Assert.False(identification.Enabled);
-                excel.Host.Enter(excel.Controle<RibbonComboBox>("cboAction"), "Signer et envoyer");
+                excel.Saisit("cboAction", "Signer et envoyer");
                 Assert.Equal("Aucun", identification.Text);
                 Assert.False(identification.Enabled);
-                excel.Host.Enter(excel.Controle<RibbonComboBox>("cboAction"), "Signer et envoyer pour signature");
+                excel.Saisit("cboAction", "Signer et envoyer pour signature");
                 Assert.True(identification.Enabled);
-                excel.Host.Enter(identification, "Code SMS");
+                excel.Saisit("cboIdentification", "Code SMS");
                 Assert.Equal("Code SMS", identification.Text);
             }
         }
@@ -122,23 +105,21 @@ namespace Tests.BrideVio
                 Contrat("Jean DUPONT", "jean.dupont@client.example", "0612345678"),
                 new[] { "20;40;Conditions générales" },
                 Contrat("Anne MARTIN", "anne.martin@client.example", "0698765432"));
-            using (var excel = new Excel002(Classeur("Nom\n")))
+            using (var excel = new Classeur("Nom"))
             {
-                excel.Host.Enter(excel.Controle<RibbonComboBox>("cboAction"), "Signer et envoyer pour signature");
-                using (var r = new Reponses())
+                excel.Saisit("cboAction", "Signer et envoyer pour signature");
+                using (var d = new Dialogues())
                 {
                     // The zone is left at its defaults: the name is read in the address window.
-                    r.Puis(Reponses.Fenetre<global::BrideVio.dglParamPdfSignature>(f =>
+                    d.Fenetre<global::BrideVio.dglParamPdfSignature>(f =>
                     {
-                        Reponses.Champ<RadTextBox>(f, "txtMail").Text = "Email :";
-                        Reponses.Champ<RadTextBox>(f, "txtMobile").Text = "Mobile :";
-                        Reponses.Champ<RadTextBox>(f, "txtLngMobile").Text = "10";
-                        Reponses.Clique(f, "btnOk");
-                    }))
-                     .Puis(Reponses.Fichier(lot))
-                     .Puis(r.Boite("Voulez-vous importer d'autres fichiers PDF", "No"));
-                    excel.Host.Click(excel.Controle<RibbonButton>("btnImportPDFSignature"));
-                    Assert.Equal(0, r.Restantes);
+                        Prive.Champ<RadTextBox>(f, "txtMail").Text = "Email :";
+                        Prive.Champ<RadTextBox>(f, "txtMobile").Text = "Mobile :";
+                        Prive.Champ<RadTextBox>(f, "txtLngMobile").Text = "10";
+                        Dialogues.Clique(f, "btnOk");
+                    }).Fichier(lot).Boite("Voulez-vous importer d'autres fichiers PDF", "No");
+                    excel.Clic("btnImportPDFSignature");
+                    Assert.Equal(0, d.Restants);
                 }
                 Assert.Equal("Nom du destinataire", excel.Texte(2, 2));
                 // The PDF is read from its end: one row per contract, the last one first.
@@ -154,21 +135,21 @@ namespace Tests.BrideVio
         [Fact]
         public void Une_zone_videe_reprend_sa_largeur_et_sa_hauteur_par_defaut()
         {
-            using (var excel = new Excel002(Classeur("Nom\n")))
+            using (var excel = new Classeur("Nom"))
             {
-                excel.Rubban._RibbonParametersSignature.PdfAdressZoneWidth = "";
-                excel.Rubban._RibbonParametersSignature.PdfAdressZoneHeight = "";
+                excel.Ruban._RibbonParametersSignature.PdfAdressZoneWidth = "";
+                excel.Ruban._RibbonParametersSignature.PdfAdressZoneHeight = "";
                 string largeur = null, hauteur = null;
-                using (var r = new Reponses())
+                using (var d = new Dialogues())
                 {
-                    r.Puis(Reponses.Fenetre<global::BrideVio.dglParamPdfSignature>(f =>
+                    d.Fenetre<global::BrideVio.dglParamPdfSignature>(f =>
                     {
-                        largeur = Reponses.Champ<RadTextBox>(f, "txtPdfMarginWidth").Text;
-                        hauteur = Reponses.Champ<RadTextBox>(f, "txtPdfMarginHeight").Text;
-                        Reponses.Clique(f, "btnCancel");
-                    }));
-                    excel.Host.Click(excel.Controle<RibbonButton>("btnImportPDFSignature"));
-                    Assert.Equal(0, r.Restantes);
+                        largeur = Prive.Champ<RadTextBox>(f, "txtPdfMarginWidth").Text;
+                        hauteur = Prive.Champ<RadTextBox>(f, "txtPdfMarginHeight").Text;
+                        Dialogues.Clique(f, "btnCancel");
+                    });
+                    excel.Clic("btnImportPDFSignature");
+                    Assert.Equal(0, d.Restants);
                 }
                 Assert.Equal(new[] { "106", "45" }, new[] { largeur, hauteur });
             }
@@ -177,18 +158,18 @@ namespace Tests.BrideVio
         [Fact]
         public void La_feuille_exportee_en_PDF_est_importee_pour_signature()
         {
-            using (var excel = new Excel002(Classeur("Devis n° 12;\nEmail : client@exemple.fr;\nMontant : 1200 euros;\n")))
+            using (var excel = new Classeur("Devis n° 12;", "Email : client@exemple.fr;", "Montant : 1200 euros;"))
             {
-                excel.Host.Enter(excel.Controle<RibbonComboBox>("cboAction"), "Signer et envoyer pour signature");
-                using (var r = new Reponses())
+                excel.Saisit("cboAction", "Signer et envoyer pour signature");
+                using (var d = new Dialogues())
                 {
-                    r.Puis(Reponses.Fenetre<global::BrideVio.dglParamPdfSignature>(f =>
+                    d.Fenetre<global::BrideVio.dglParamPdfSignature>(f =>
                     {
-                        Reponses.Champ<RadTextBox>(f, "txtMail").Text = "Email :";
-                        Reponses.Clique(f, "btnOk");
-                    }));
-                    excel.Host.Click(excel.Controle<RibbonButton>("btnExportPDFSignature"));
-                    Assert.Equal(0, r.Restantes);
+                        Prive.Champ<RadTextBox>(f, "txtMail").Text = "Email :";
+                        Dialogues.Clique(f, "btnOk");
+                    });
+                    excel.Clic("btnExportPDFSignature");
+                    Assert.Equal(0, d.Restants);
                 }
                 Assert.StartsWith("Envoi ", (string)excel.Feuille.Name);
                 Assert.Equal("client@exemple.fr", excel.Texte(3, 3));
@@ -200,13 +181,13 @@ namespace Tests.BrideVio
         [Fact]
         public void Les_zones_tracees_sont_enregistrees_sous_les_types_que_lit_le_circuit()
         {
-            using (var excel = new Excel002(Envoi()))
+            using (var excel = Envoi())
             {
                 excel.Feuille.Cells[3, 2].Select();
                 PlaceZones(excel, "2", "20:230:30:60", "110:230:30:60");
 
-                Assert.Equal("organizationSignature;2", Propriete(excel, "SignF01"));
-                Assert.Equal("signatorySignature;2", Propriete(excel, "SignD12"));
+                Assert.Equal("organizationSignature;2", excel.Propriete("SignF01"));
+                Assert.Equal("signatorySignature;2", excel.Propriete("SignD12"));
                 dynamic onglet = excel.Host.Excel.ActiveWorkbook.Worksheets["Signatures Visuelles"];
                 var zones = ((System.Collections.IEnumerable)onglet.Shapes).Cast<Microsoft.Office.Interop.Excel.Shape>().ToList();
                 Assert.Equal(new[] { "SignF01", "SignD12" }, zones.Select(z => z.Name));
@@ -218,18 +199,18 @@ namespace Tests.BrideVio
         public void Le_circuit_part_avec_l_image_de_signature_sur_chaque_zone_placee()
         {
             ImageSignature();
-            using (var excel = new Excel002(Envoi()))
+            using (var excel = Envoi())
             {
                 excel.Feuille.Cells[3, 2].Select();
                 PlaceZones(excel, "1", "20:230:30:60", "110:230:30:60");
                 PlaceZones(excel, "2", "20:100:30:60");
-                excel.Host.Enter(excel.Controle<RibbonComboBox>("cboAction"), "Signer et envoyer pour signature");
-                excel.Host.Enter(excel.Controle<RibbonComboBox>("cboIdentification"), "Code e-mail");
+                excel.Saisit("cboAction", "Signer et envoyer pour signature");
+                excel.Saisit("cboIdentification", "Code e-mail");
 
                 Assert.Contains("courriers envoyés : 1", Lance(excel));
                 Assert.Contains("Cycle de signature lancé (2 étape(s), 2 page(s))", excel.Texte(3, 5));
-                string cycle = excel.Envois("LanceScenarioV2").Single();
-                string requete = File.ReadAllText(Path.Combine(cycle, "request.xml"));
+                string cycle = Doublures.Envois("LanceScenarioV2").Single();
+                string requete = Doublures.Requetes("LanceScenarioV2").Single();
                 Assert.Contains("<TypeSignature>OTP par Mail</TypeSignature>", requete);
                 Assert.Contains("<DestEmail>jean.dupont@client.example</DestEmail>", requete);
                 Assert.Contains("<TypeSignature>signatorySignaturePoint1</TypeSignature>", requete);
@@ -251,17 +232,16 @@ namespace Tests.BrideVio
         public void L_apercu_de_signature_montre_l_image_sur_la_zone_placee()
         {
             ImageSignature();
-            string journal = Excel002.Navigateur();
-            using (var excel = new Excel002(Envoi()))
+                        using (var excel = Envoi())
             {
                 excel.Feuille.Cells[3, 2].Select();
                 PlaceZones(excel, "1", "20:230:30:60");
-                using (var r = new Reponses())
+                using (var d = new Dialogues())
                 {
-                    excel.Host.Click(excel.Controle<RibbonButton>("btnPrevisuSignature"));
-                    Assert.Empty(r.Inattendus);
+                    excel.Clic("btnPrevisuSignature");
+                    Assert.Empty(d.Inattendus);
                 }
-                string apercu = Excel002.Ouvert(journal).Split('#')[0];
+                string apercu = Doublures.Ouverts().Single().Split('#')[0];
                 using (var doc = UglyToad.PdfPig.PdfDocument.Open(apercu))
                     Assert.InRange(doc.GetPage(1).GetImages().Single().Bounds.Left, Points(20) - 1, Points(20) + 1);
             }
@@ -271,30 +251,29 @@ namespace Tests.BrideVio
         public void Une_zone_supprimee_ne_bloque_plus_le_lancement()
         {
             ImageSignature();
-            using (var excel = new Excel002(Envoi()))
+            using (var excel = Envoi())
             {
                 excel.Feuille.Cells[3, 2].Select();
                 PlaceZones(excel, "1", "20:230:30:60");
                 PlaceZones(excel, "2", "20:100:30:60");
-                using (var r = new Reponses())
+                using (var d = new Dialogues())
                 {
-                    r.Puis(Reponses.Fenetre<global::BrideVio.dlgDeleteSignature>(f =>
+                    d.Fenetre<global::BrideVio.dlgDeleteSignature>(f =>
                     {
-                        var liste = Reponses.Champ<ComboBox>(f, "cboSignature");
+                        var liste = Prive.Champ<ComboBox>(f, "cboSignature");
                         liste.SelectedIndex = liste.Items.Cast<string>().ToList().FindIndex(i => i.StartsWith("SignF02"));
-                        Reponses.Clique(f, "btnDelete");
-                    }))
-                     .Puis(r.Boite("Souhaitez-vous supprimer la signature SignF02", "Yes"))
-                     .Puis(Reponses.Fenetre<global::BrideVio.dlgDeleteSignature>(f => Reponses.Clique(f, "btnFermer")));
-                    excel.Host.Click(excel.Controle<RibbonButton>("btnDelSignature"));
-                    Assert.Equal(0, r.Restantes);
+                        Dialogues.Clique(f, "btnDelete");
+                        Dialogues.Clique(f, "btnFermer");
+                    }).Boite("Souhaitez-vous supprimer la signature SignF02", "Yes");
+                    excel.Clic("btnDelSignature");
+                    Assert.Equal(0, d.Restants);
                 }
-                Assert.Null(Propriete(excel, "SignF02"));
-                excel.Host.Enter(excel.Controle<RibbonComboBox>("cboAction"), "Signer et envoyer pour signature");
-                excel.Host.Enter(excel.Controle<RibbonComboBox>("cboIdentification"), "Code SMS");
+                Assert.Null(excel.Propriete("SignF02"));
+                excel.Saisit("cboAction", "Signer et envoyer pour signature");
+                excel.Saisit("cboIdentification", "Code SMS");
 
                 Assert.Contains("courriers envoyés : 1", Lance(excel));
-                string cycle = excel.Envois("LanceScenarioV2").Single();
+                string cycle = Doublures.Envois("LanceScenarioV2").Single();
                 using (var doc = UglyToad.PdfPig.PdfDocument.Open(Path.Combine(cycle, "contrat-1.pdf")))
                 {
                     Assert.Single(doc.GetPage(1).GetImages());
@@ -306,25 +285,20 @@ namespace Tests.BrideVio
         [Fact]
         public void Le_statut_liste_les_circuits_du_compte_enregistre()
         {
-            using (var excel = new Excel002(Classeur("Nom\n")))
+            using (var excel = new Classeur("Nom"))
             {
                 var co = new Authentification { Login = "client1", UserName = "Paul Martin" };
                 var etapes = new[] { new ScenarioContralia { Designation = "Signer et envoyer pour signature", Ordre = 1, Destinataire = new DestinataireCourrier { DestAdrsLine1 = "Jean DUPONT", DestEmail = "jean.dupont@client.example" } } };
-                var contrat = new EsycomFile { FileName = "contrat-1.pdf", FileData = File.ReadAllBytes(Pdf.Ecrit(Path.Combine(aEnvoyer, "contrat-1.pdf"), new[] { "20;20;Contrat" })) };
+                var contrat = new EsycomFile { FileName = "contrat-1.pdf", FileData = File.ReadAllBytes(Pdf.Ecrit(Path.Combine(Classeur.AEnvoyer, "contrat-1.pdf"), new[] { "20;20;Contrat" })) };
                 using (var service = ToolsService.Create())
                     Assert.DoesNotContain("Erreur", service.LanceScenarioV2(co, etapes, contrat, new Signature[0], "contrats", "", null).Message);
 
                 string[] lignes = null;
-                using (var r = new Reponses())
+                using (var d = new Dialogues())
                 {
-                    r.Puis(Reponses.Fenetre<frmDocumentsContralia>(f =>
-                    {
-                        lignes = Reponses.Tous(f).OfType<DataGridView>().Single().Rows.Cast<DataGridViewRow>()
-                            .Select(l => string.Join("|", l.Cells.Cast<DataGridViewCell>().Select(c => c.Value))).ToArray();
-                        f.Close();
-                    }));
-                    excel.Host.Click(excel.Controle<RibbonButton>("btnStatutTrans"));
-                    Assert.Equal(0, r.Restantes);
+                    d.Fenetre<frmDocumentsContralia>(f => { lignes = Dialogues.Lignes(f, "grdDocuments"); f.Close(); });
+                    excel.Clic("btnStatutTrans");
+                    Assert.Equal(0, d.Restants);
                 }
                 Assert.Single(lignes);
                 Assert.Contains("contrat-1.pdf", lignes[0]);

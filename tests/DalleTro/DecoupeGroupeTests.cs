@@ -16,10 +16,10 @@ namespace Tests.DalleTro
         public void Un_lot_est_decoupe_en_courriers_a_chaque_nouvelle_adresse()
         {
             var dir = TestEnv.NewFolder("decoupe");
-            var lot = PdfTest.Ecrit(Path.Combine(dir, "lot.pdf"),
-                PdfTest.Lettre("M. Jean DUPONT", "12 rue des Lilas", "75011 PARIS"),
+            var lot = Pdf.Ecrit(Path.Combine(dir, "lot.pdf"),
+                Pdf.Lettre(Pdf.Dupont),
                 new[] { "20;40;suite du courrier" },
-                PdfTest.Lettre("Mme Anne MARTIN", "3 place Bellecour", "69002 LYON"));
+                Pdf.Lettre(Pdf.Martin));
             var p = new ParametresPdfAEnvoyer
             {
                 Pdfs = new[] { lot }, DossierAEnvoyer = TestEnv.NewFolder("envoi") + Path.DirectorySeparatorChar,
@@ -35,8 +35,8 @@ namespace Tests.DalleTro
                 Assert.Equal(new[] { "75011", "69002" }, envois.Select(e => e.Destinataire.DestCP));
                 Assert.Equal("M. Jean DUPONT", envois[0].Destinataire.DestAdrsLine1);
                 Assert.Equal("LYON", envois[1].Destinataire.DestCity);
-                Assert.All(envois, e => Assert.Equal(e.NbPages, PdfTest.Pages(e.FullPathPdf)));
-                Assert.Contains("suite du courrier", PdfTest.Textes(envois[0].FullPathPdf)[1]);
+                Assert.All(envois, e => Assert.Equal(e.NbPages, Pdf.Pages(e.FullPathPdf)));
+                Assert.Contains("suite du courrier", Pdf.Textes(envois[0].FullPathPdf)[1]);
             }
         }
 
@@ -44,10 +44,10 @@ namespace Tests.DalleTro
         public void En_facture_le_dernier_courrier_sans_email_garde_son_propre_regroupement()
         {
             var dir = TestEnv.NewFolder("facture");
-            var lot = PdfTest.Ecrit(Path.Combine(dir, "factures.pdf"),
-                PdfTest.Lettre("M. Jean DUPONT", "12 rue des Lilas", "75011 PARIS", "20;100;Email : jean@dupont.example", "20;110;Facture : F1"),
+            var lot = Pdf.Ecrit(Path.Combine(dir, "factures.pdf"),
+                Pdf.Lettre(Pdf.Dupont, "20;100;Email : jean@dupont.example", "20;110;Facture : F1"),
                 new[] { "20;40;suite" },
-                PdfTest.Lettre("Mme Anne MARTIN", "3 place Bellecour", "69002 LYON", "20;110;Facture : F2"));
+                Pdf.Lettre(Pdf.Martin, "20;110;Facture : F2"));
             var p = new ParametresPdfAEnvoyer
             {
                 Pdfs = new[] { lot }, DossierAEnvoyer = TestEnv.NewFolder("envoi") + Path.DirectorySeparatorChar,
@@ -70,9 +70,9 @@ namespace Tests.DalleTro
         public void Les_courriers_de_meme_code_sont_fusionnes_en_un_pli_qui_commence_au_recto()
         {
             var dir = TestEnv.NewFolder("grouper");
-            var a = PdfTest.Ecrit(Path.Combine(dir, "a.pdf"), new[] { "20;20;A1" });
-            var b = PdfTest.Ecrit(Path.Combine(dir, "b.pdf"), new[] { "20;20;B1" }, new[] { "20;20;B2" }, new[] { "20;20;B3" });
-            var c = PdfTest.Ecrit(Path.Combine(dir, "c.pdf"), new[] { "20;20;C1" });
+            var a = Pdf.Ecrit(Path.Combine(dir, "a.pdf"), new[] { "20;20;A1" });
+            var b = Pdf.Ecrit(Path.Combine(dir, "b.pdf"), new[] { "20;20;B1" }, new[] { "20;20;B2" }, new[] { "20;20;B3" });
+            var c = Pdf.Ecrit(Path.Combine(dir, "c.pdf"), new[] { "20;20;C1" });
             var p = new ParametresPdfAEnvoyer
             {
                 RectoVerso = true,
@@ -93,7 +93,7 @@ namespace Tests.DalleTro
                 Assert.EndsWith("a.pdf ! 2 fichiers groupés.pdf", pli.FullPathPdf);
                 // a (1 page) gets a blank back page, b (3 pages) one too: 2 + 4.
                 Assert.Equal(6, pli.NbPages);
-                var textes = PdfTest.Textes(pli.FullPathPdf);
+                var textes = Pdf.Textes(pli.FullPathPdf);
                 Assert.Equal(6, textes.Length);
                 Assert.Contains("A1", textes[0]);
                 Assert.Contains("B1", textes[2]);
@@ -105,9 +105,9 @@ namespace Tests.DalleTro
         public void Le_pli_recoit_la_page_inseree_le_fond_et_ses_pieces_jointes_sans_page_blanche_finale()
         {
             var dir = TestEnv.NewFolder("pli");
-            var lettre = PdfTest.Ecrit(Path.Combine(dir, "lettre.pdf"), new[] { "20;20;LETTRE" });
-            var insert = PdfTest.Ecrit(Path.Combine(dir, "insert.pdf"), new[] { "20;20;INSERT" });
-            var pj = PdfTest.Ecrit(Path.Combine(dir, "pj.pdf"), new[] { "20;20;PIECE" });
+            var lettre = Pdf.Ecrit(Path.Combine(dir, "lettre.pdf"), new[] { "20;20;LETTRE" });
+            var insert = Pdf.Ecrit(Path.Combine(dir, "insert.pdf"), new[] { "20;20;INSERT" });
+            var pj = Pdf.Ecrit(Path.Combine(dir, "pj.pdf"), new[] { "20;20;PIECE" });
             var fond = Path.Combine(dir, "fond.png");
             using (var bmp = new System.Drawing.Bitmap(20, 20)) bmp.Save(fond, System.Drawing.Imaging.ImageFormat.Png);
             var envoi = new InfoEnvoi
@@ -120,7 +120,7 @@ namespace Tests.DalleTro
             {
                 dll.ConstruitPliAEnvoyer(envoi, true, 1);
 
-                var textes = PdfTest.Textes(lettre);
+                var textes = Pdf.Textes(lettre);
                 Assert.Equal(3, envoi.NbPages);
                 Assert.Equal(3, textes.Length);
                 Assert.Contains("LETTRE", textes[0]);
@@ -137,19 +137,19 @@ namespace Tests.DalleTro
         public void Les_pages_blanches_marquees_sont_retirees_sauf_en_recto_verso_hors_derniere()
         {
             var dir = TestEnv.NewFolder("blanche");
-            var f = PdfTest.Ecrit(Path.Combine(dir, "f.pdf"), new[] { "20;20;P1" });
+            var f = Pdf.Ecrit(Path.Combine(dir, "f.pdf"), new[] { "20;20;P1" });
             using (var dll = new Dll())
             {
                 dll.InsertBlankPageToPDF(f, false);
                 dll.InsertBlankPageToPDF(f, true);
-                Assert.Equal(3, PdfTest.Pages(f));
-                Assert.False(PdfTest.Repare(f));
+                Assert.Equal(3, Pdf.Pages(f));
+                Assert.False(Pdf.Repare(f));
 
                 dll.DeleteBlankPage(f, true);
-                Assert.Equal(2, PdfTest.Pages(f));
-                Assert.False(PdfTest.Repare(f));
+                Assert.Equal(2, Pdf.Pages(f));
+                Assert.False(Pdf.Repare(f));
                 dll.DeleteBlankPage(f, false);
-                Assert.Equal(new[] { "P1" }, PdfTest.Textes(f).Select(t => t.Trim()));
+                Assert.Equal(new[] { "P1" }, Pdf.Textes(f).Select(t => t.Trim()));
             }
         }
     }

@@ -1,8 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -11,17 +9,12 @@ namespace Tests.DalleTro
     /// <summary>frmZone, frmZoneSignature and frmBAT, created and driven as the add-ins drive them.</summary>
     public class FormulairesTests
     {
-        public FormulairesTests() { TestEnv.Init(); }
+        public FormulairesTests() { Doublures.Prepare(); }
 
         static string Courrier(string nom)
         {
-            return PdfTest.Ecrit(Path.Combine(TestEnv.NewFolder(nom), "courrier.pdf"),
-                PdfTest.Lettre("M. Jean DUPONT", "12 rue des Lilas", "75011 PARIS", "20;100;Client : C001", "20;105;Portable : 0601020304"));
-        }
-
-        static void Appelle(object cible, string methode, params object[] args)
-        {
-            cible.GetType().GetMethod(methode, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(cible, args);
+            return Pdf.Ecrit(Path.Combine(TestEnv.NewFolder(nom), "courrier.pdf"),
+                Pdf.Lettre(Pdf.Dupont, "20;100;Client : C001", "20;105;Portable : 0601020304"));
         }
 
         [Fact]
@@ -43,7 +36,7 @@ namespace Tests.DalleTro
                 Assert.Contains("75011 PARIS", frm.Controls.Find("txtResultAdresse", true)[0].Text);
 
                 frm.txtRegroupement.Text = "Adresse";
-                Appelle(frm, "btnValider_Click", frm, EventArgs.Empty);
+                Prive.Appelle(frm, "btnValider_Click", frm, EventArgs.Empty);
                 Assert.Equal("Adresse", frm.txtRegroupement.Text);
             }
         }
@@ -57,19 +50,14 @@ namespace Tests.DalleTro
                 frm.Show();
                 Application.DoEvents();
                 // The advanced reader's licence is refused (the Pdfium stand-in accepts no key): the
-                // form reports it in a message box, which the timer closes.
-                int messages = 0;
-                var minuterie = new System.Windows.Forms.Timer { Interval = 200 };
-                minuterie.Tick += (s, e) =>
+                // form reports it in a message box.
+                using (var d = new Dialogues())
                 {
-                    foreach (var f in Application.OpenForms.Cast<Form>().Where(f => f != frm).ToList()) { messages++; f.Close(); }
-                };
-                minuterie.Start();
-                frm.chkMethode.Checked = true;
-                Appelle(frm, "chkMethode_Click", frm.chkMethode, EventArgs.Empty);
-                minuterie.Dispose();
-                Assert.Equal("IUM", frm.Methode);
-                Assert.True(messages > 0);
+                    frm.chkMethode.Checked = true;
+                    Prive.Appelle(frm, "chkMethode_Click", frm.chkMethode, EventArgs.Empty);
+                    Assert.Equal("IUM", frm.Methode);
+                    Assert.NotEmpty(d.Messages);
+                }
                 frm.Close();
             }
         }
@@ -86,15 +74,15 @@ namespace Tests.DalleTro
                 Assert.Single(frm.rectangles);
 
                 var bouton = frm.Controls.Find("btnSignatureExpediteur", true)[0];
-                Appelle(frm, "btnTracer_Click", bouton, EventArgs.Empty);
-                Appelle(frm, "PdfViewer_MouseDown", null, new MouseEventArgs(MouseButtons.Left, 1, 100, 150, 0));
-                Appelle(frm, "PdfViewer_MouseUp", null, new MouseEventArgs(MouseButtons.Left, 1, 300, 200, 0));
+                Prive.Appelle(frm, "btnTracer_Click", bouton, EventArgs.Empty);
+                Prive.Appelle(frm, "PdfViewer_MouseDown", null, new MouseEventArgs(MouseButtons.Left, 1, 100, 150, 0));
+                Prive.Appelle(frm, "PdfViewer_MouseUp", null, new MouseEventArgs(MouseButtons.Left, 1, 300, 200, 0));
 
                 Assert.StartsWith("Zone expéditeur (", frm.txtSignatureExpediteur.Text);
                 var r = frm.rectangles.Last();
                 Assert.Equal(new[] { 100, 150, 200, 50 }, new[] { r.X, r.Y, r.Width, r.Height });
 
-                Appelle(frm, "btnValider_Click", frm, EventArgs.Empty);
+                Prive.Appelle(frm, "btnValider_Click", frm, EventArgs.Empty);
                 Assert.True(frm.Save);
                 Assert.StartsWith("Zone expéditeur (", frm.txtSignatureExpediteur.Text);
             }
@@ -104,11 +92,6 @@ namespace Tests.DalleTro
         public void frmBAT_ajoute_le_pave_adresse_et_ouvre_le_bat_dans_le_navigateur()
         {
             var pdf = Courrier("bat");
-            var journal = Path.Combine(TestEnv.NewFolder("navigateur"), "iexplore.log");
-            // The browser stand-in (stubs/browser/iexplore) goes on PATH, as the README's start command puts it.
-            var navigateur = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "stubs", "browser"));
-            Environment.SetEnvironmentVariable("PATH", navigateur + Path.PathSeparator + Environment.GetEnvironmentVariable("PATH"));
-            Environment.SetEnvironmentVariable("IEXPLORE_LOG", journal);
             using (var frm = new global::DalleTro.frmBAT())
             {
                 frm.PdfPath = pdf;
@@ -116,13 +99,12 @@ namespace Tests.DalleTro
                 frm.AjouteMarge = true;
                 frm.AfficheBAT();
             }
-            for (int i = 0; i < 100 && !File.Exists(journal); i++) Thread.Sleep(50);
-            Assert.StartsWith(pdf + "#toolbar=1", File.ReadAllText(journal));
-            var textes = PdfTest.Textes(pdf);
+            Assert.StartsWith(pdf + "#toolbar=1", Doublures.Ouverts()[0]);
+            var textes = Pdf.Textes(pdf);
             Assert.Single(textes);
             Assert.Contains("Anne MARTIN", textes[0]);
             Assert.Contains("Jean DUPONT", textes[0]);
-            Assert.False(PdfTest.Repare(pdf));
+            Assert.False(Pdf.Repare(pdf));
         }
     }
 }

@@ -17,8 +17,8 @@ namespace Tests.DalleTro
         public void La_fusion_recto_verso_ajoute_une_page_blanche_apres_un_fichier_impair()
         {
             var dir = TestEnv.NewFolder("fusion");
-            var un = PdfTest.Ecrit(Path.Combine(dir, "un.pdf"), new[] { "20;20;UN" });
-            var deux = PdfTest.Ecrit(Path.Combine(dir, "deux.pdf"), new[] { "20;20;DEUX-A" }, new[] { "20;20;DEUX-B" });
+            var un = Pdf.Ecrit(Path.Combine(dir, "un.pdf"), new[] { "20;20;UN" });
+            var deux = Pdf.Ecrit(Path.Combine(dir, "deux.pdf"), new[] { "20;20;DEUX-A" }, new[] { "20;20;DEUX-B" });
             var fichiers = new[] { un, deux }.Select(f => new EsycomFile { FileName = Path.GetFileName(f), FileData = File.ReadAllBytes(f) }).ToArray();
             using (var dll = new Dll())
             {
@@ -27,8 +27,8 @@ namespace Tests.DalleTro
 
                 Assert.Equal("simple.pdf", simple.FileName);
                 Assert.Equal(File.ReadAllBytes(Path.Combine(dir, "simple.pdf")), simple.FileData);
-                Assert.Equal(3, PdfTest.Textes(Path.Combine(dir, "simple.pdf")).Length);
-                var textes = PdfTest.Textes(Path.Combine(dir, "rv.pdf"));
+                Assert.Equal(3, Pdf.Textes(Path.Combine(dir, "simple.pdf")).Length);
+                var textes = Pdf.Textes(Path.Combine(dir, "rv.pdf"));
                 Assert.Equal(4, textes.Length);
                 Assert.Contains("UN", textes[0]);
                 Assert.Contains("DEUX-A", textes[2]);
@@ -39,21 +39,21 @@ namespace Tests.DalleTro
         public void Les_pages_demandees_sont_extraites_dans_un_fichier_lisible()
         {
             var dir = TestEnv.NewFolder("extraire");
-            var src = PdfTest.Ecrit(Path.Combine(dir, "src.pdf"), new[] { "20;20;P1" }, new[] { "20;20;P2" }, new[] { "20;20;P3" });
+            var src = Pdf.Ecrit(Path.Combine(dir, "src.pdf"), new[] { "20;20;P1" }, new[] { "20;20;P2" }, new[] { "20;20;P3" });
             var reader = new PdfReader(src);
             using (var dll = new Dll())
             {
                 dll.ExtractPages(ref reader, Path.Combine(dir, "out.pdf"), 2, 3);
             }
             reader.Close();
-            Assert.Equal(new[] { "P2", "P3" }, PdfTest.Textes(Path.Combine(dir, "out.pdf")).Select(t => t.Trim()));
+            Assert.Equal(new[] { "P2", "P3" }, Pdf.Textes(Path.Combine(dir, "out.pdf")).Select(t => t.Trim()));
         }
 
         [Fact]
         public void Le_texte_lu_est_celui_de_la_zone_seulement()
         {
             var dir = TestEnv.NewFolder("zone");
-            var src = PdfTest.Ecrit(Path.Combine(dir, "z.pdf"), new[] { "110;50;DANS", "180;50;HORS", "110;150;DESSOUS" });
+            var src = Pdf.Ecrit(Path.Combine(dir, "z.pdf"), new[] { "110;50;DANS", "180;50;HORS", "110;150;DESSOUS" });
             var reader = new PdfReader(src);
             using (var dll = new Dll())
             {
@@ -74,7 +74,7 @@ namespace Tests.DalleTro
         public void La_valeur_est_lue_apres_son_libelle_selon_la_longueur_demandee()
         {
             var dir = TestEnv.NewFolder("code");
-            var src = PdfTest.Ecrit(Path.Combine(dir, "c.pdf"), new[] { "20;30;Client : C001 suite", "20;40;Dossier : AB-12 XY Z", "20;50;Numéro :", "20;55;N789 reste" });
+            var src = Pdf.Ecrit(Path.Combine(dir, "c.pdf"), new[] { "20;30;Client : C001 suite", "20;40;Dossier : AB-12 XY Z", "20;50;Numéro :", "20;55;N789 reste" });
             var reader = new PdfReader(src);
             using (var dll = new Dll())
             {
@@ -92,8 +92,8 @@ namespace Tests.DalleTro
         public void L_adresse_du_destinataire_et_son_email_du_carnet_sont_lus()
         {
             var dir = TestEnv.NewFolder("adresse");
-            var src = PdfTest.Ecrit(Path.Combine(dir, "a.pdf"),
-                PdfTest.Lettre("SARL DURAND", "Service comptable", "33000 BORDEAUX", "20;100;Client : C001", "20;105;Tel : 0601020304"));
+            var src = Pdf.Ecrit(Path.Combine(dir, "a.pdf"),
+                Pdf.Lettre(new[] { "SARL DURAND", "Service comptable", "33000 BORDEAUX" }, "20;100;Client : C001", "20;105;Tel : 0601020304"));
             var reader = new PdfReader(src);
             var dest = new DestinataireCourrier();
             using (var dll = new Dll())
@@ -113,7 +113,7 @@ namespace Tests.DalleTro
         public void Une_adresse_etrangere_prend_le_code_du_pays_de_sa_derniere_ligne()
         {
             var dir = TestEnv.NewFolder("etranger");
-            var src = PdfTest.Ecrit(Path.Combine(dir, "a.pdf"), new[] { "110;50;Mme Eva MEIER", "110;55;Hauptstrasse 5", "110;60;8001 ZURICH", "110;65;SUISSE" });
+            var src = Pdf.Ecrit(Path.Combine(dir, "a.pdf"), new[] { "110;50;Mme Eva MEIER", "110;55;Hauptstrasse 5", "110;60;8001 ZURICH", "110;65;SUISSE" });
             var reader = new PdfReader(src);
             var dest = new DestinataireCourrier();
             using (var dll = new Dll())
@@ -128,7 +128,7 @@ namespace Tests.DalleTro
         public void La_signature_est_apposee_sur_la_page_demandee()
         {
             var dir = TestEnv.NewFolder("signature");
-            var src = PdfTest.Ecrit(Path.Combine(dir, "s.pdf"), new[] { "20;20;P1" }, new[] { "20;20;P2" });
+            var src = Pdf.Ecrit(Path.Combine(dir, "s.pdf"), new[] { "20;20;P1" }, new[] { "20;20;P2" });
             var image = Path.Combine(dir, "sig.png");
             using (var bmp = new System.Drawing.Bitmap(40, 20)) bmp.Save(image, System.Drawing.Imaging.ImageFormat.Png);
             var sortie = Path.Combine(dir, "signe.pdf");
@@ -164,8 +164,8 @@ namespace Tests.DalleTro
             Assert.Equal(PageSize.A4.Width, reader.GetPageSize(1).Width, 0);
             Assert.Equal(PageSize.A4.Height, reader.GetPageSize(1).Height, 0);
             reader.Close();
-            Assert.Contains("LETTRE US", PdfTest.Textes(src)[0]);
-            Assert.False(PdfTest.Repare(src));
+            Assert.Contains("LETTRE US", Pdf.Textes(src)[0]);
+            Assert.False(Pdf.Repare(src));
         }
     }
 }

@@ -1,10 +1,7 @@
 using System;
 using System.Data;
 using System.IO;
-using System.Linq;
 using System.Net;
-using System.Reflection;
-using System.Windows.Forms;
 using System.Xml.Serialization;
 using Xunit;
 using ZALLELOR.MOFDll;
@@ -16,11 +13,7 @@ namespace Tests.DalleTro
     /// <summary>Labels and zone strings, settings, proxy, version notice, wait window, circuits.</summary>
     public class ServicesTests
     {
-        public ServicesTests()
-        {
-            TestEnv.Init();
-            Environment.SetEnvironmentVariable("ZENREVIO_SERVICE_DIR", TestEnv.NewFolder("service"));
-        }
+        public ServicesTests() { Doublures.Prepare(); }
 
         [Fact]
         public void Les_libelles_et_regles_de_nommage_sont_traduits()
@@ -102,7 +95,7 @@ namespace Tests.DalleTro
         [Fact]
         public void La_version_enregistree_par_le_service_est_annoncee_et_la_mise_a_jour_programmee()
         {
-            var dossier = Path.Combine(Environment.GetEnvironmentVariable("ZENREVIO_SERVICE_DIR"), "versions", "Office");
+            var dossier = Path.Combine(Doublures.Service, "versions", "Office");
             Directory.CreateDirectory(dossier);
             using (var f = File.Create(Path.Combine(dossier, "2.0.0.0.xml")))
             {
@@ -127,18 +120,8 @@ namespace Tests.DalleTro
                     p.SetParametre(ParamName.VersionMajProgrammee, "false");
                 }
                 string message = null;
-                var minuterie = new Timer { Interval = 200 };
-                minuterie.Tick += (s, e) =>
-                {
-                    var dlg = Application.OpenForms.OfType<global::DalleTro.dlgVersion>().FirstOrDefault();
-                    if (dlg == null) return;
-                    minuterie.Stop();
-                    message = dlg.lblMessage.Text;
-                    dlg.Controls.OfType<Button>().First(b => b.Text == "Mettre à jour").PerformClick();
-                };
-                minuterie.Start();
-                dll.AffichePopupVersion("Excel");
-                minuterie.Dispose();
+                using (var d = new Dialogues().Fenetre<global::DalleTro.dlgVersion>(f => { message = f.lblMessage.Text; Dialogues.Bouton(f, "Mettre à jour"); }))
+                    dll.AffichePopupVersion("Excel");
 
                 Assert.Equal("Version 2 disponible", message);
                 using (var p = new Parametres("Versions"))
@@ -148,19 +131,8 @@ namespace Tests.DalleTro
                 }
 
                 // Accepting the update runs the installer, then forgets the pending version.
-                minuterie = new Timer { Interval = 200 };
-                minuterie.Tick += (s, e) =>
-                {
-                    var boite = Application.OpenForms.Cast<Form>().FirstOrDefault();
-                    // The message box's first button is "Yes".
-                    var oui = boite?.Controls.OfType<Button>().FirstOrDefault();
-                    if (oui == null) return;
-                    minuterie.Stop();
-                    oui.PerformClick();
-                };
-                minuterie.Start();
-                dll.TelechargeVersion("Excel");
-                minuterie.Dispose();
+                using (new Dialogues().Boite("Version 2 disponible", "Yes"))
+                    dll.TelechargeVersion("Excel");
                 Assert.True(File.Exists(marque));
                 using (var p = new Parametres("Versions"))
                 {
@@ -196,30 +168,24 @@ namespace Tests.DalleTro
             var type = typeof(Dll).Assembly.GetType("DalleTro.CircuitsValidation");
             var cv = Activator.CreateInstance(type, true);
             type.GetField("XmlPath").SetValue(cv, xml);
-            var circuit = (global::DalleTro.Circuits)type.GetField("c").GetValue(cv);
-            circuit.NomCircuit = "Direction";
-            Invoke(type, cv, "AddCircuit", ds);
+            Prive.Champ<global::DalleTro.Circuits>(cv, "c").NomCircuit = "Direction";
+            Prive.Appelle(cv, "AddCircuit", ds);
             string id = (string)ds.Tables["Circuits"].Rows[0]["guid"];
-            var etape = (global::DalleTro.Etapes)type.GetField("e").GetValue(cv);
+            var etape = Prive.Champ<global::DalleTro.Etapes>(cv, "e");
             etape.CircuitId = Guid.Parse(id);
             etape.Validateur = "M. Dupont";
-            Invoke(type, cv, "AddEtape", ds);
+            Prive.Appelle(cv, "AddEtape", ds);
 
             var relu = new DataSet();
             relu.ReadXml(xml);
             Assert.Equal("Direction", relu.Tables["Circuits"].Rows[0]["NomCircuit"]);
             Assert.Equal(id, ds.Tables["Etapes"].Rows[0]["CircuitId"]);
 
-            Invoke(type, cv, "DeleteCircuit", ds, id);
+            Prive.Appelle(cv, "DeleteCircuit", ds, id);
             relu = new DataSet();
             relu.ReadXml(xml);
             Assert.Equal(0, relu.Tables.Contains("Circuits") ? relu.Tables["Circuits"].Rows.Count : 0);
             Assert.Equal(0, relu.Tables.Contains("Etapes") ? relu.Tables["Etapes"].Rows.Count : 0);
-        }
-
-        static void Invoke(Type type, object cible, string methode, params object[] args)
-        {
-            type.GetMethod(methode).Invoke(cible, args);
         }
     }
 }

@@ -23,13 +23,13 @@ namespace Tests.LorveVio
                 var roux = new DestinataireCourrier { DestAdrsLine1 = "M. Paul ROUX", DestAdrsLine2 = "5 rue Haute", DestCity = "PARIS" };
                 var lettre = new EsycomFile { FileName = "Roux.pdf", FileData = File.ReadAllBytes(t.Page("Roux.pdf", "Monsieur,")) };
 
-                var retour = (RetourEnvoiCourrier)CourrierTest.Appelle(t.Ruban, "SendZenrevio", roux, lettre, "R003", "campagne");
+                var retour = (RetourEnvoiCourrier)Prive.Appelle(t.Ruban, "SendZenrevio", roux, lettre, "R003", "campagne");
 
                 Assert.Equal("Erreur : les informations d'adresse du destinataire sont incomplètes!", retour.Message);
-                Assert.Equal(2, CourrierTest.Champ(t.Ruban, "Erreur"));
+                Assert.Equal(2, Prive.Champ<int>(t.Ruban, "Erreur"));
                 // Une adresse à l'étranger n'a pas toujours de code postal.
                 roux.DestPays = "CH";
-                Assert.DoesNotContain("adresse", ((RetourEnvoiCourrier)CourrierTest.Appelle(t.Ruban, "SendZenrevio", roux, lettre, "R003", "campagne")).Message);
+                Assert.DoesNotContain("adresse", ((RetourEnvoiCourrier)Prive.Appelle(t.Ruban, "SendZenrevio", roux, lettre, "R003", "campagne")).Message);
             }
         }
 
@@ -50,7 +50,7 @@ namespace Tests.LorveVio
                 t.Clic("btnSimulEnvoi");
 
                 Assert.True(coche);
-                var textes = CourrierTest.Textes(Directory.GetFiles(t.AEnvoyer, "*.pdf").Single());
+                var textes = Pdf.Textes(Directory.GetFiles(t.AEnvoyer, "*.pdf").Single());
                 Assert.Equal(2, textes.Length);
                 Assert.Contains("DUPONT", textes[0]);
                 Assert.Contains("CONDITIONS AU VERSO", textes[1]);
@@ -67,7 +67,7 @@ namespace Tests.LorveVio
                 t.Courrier.SetParametre(ParamName.TypeCourrier, "Recommandé (J+3)");
                 t.Demarre(t.Lot("Relance.pdf", CourrierTests.Dupont));
 
-                t.Host.Enter(t.Controle<RibbonComboBox>("cboCircuits"), "Validation direction");
+                t.Saisit("cboCircuits", "Validation direction");
 
                 Assert.Equal("Recommandé (J+3)", t.Ruban._RibbonParameters.SendMode);
                 Assert.DoesNotContain("Petit format (DL) - Double fenêtre", t.Controle<RibbonComboBox>("cboTypeEnveloppe").Items.Select(i => i.Label));

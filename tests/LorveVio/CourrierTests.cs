@@ -2,7 +2,6 @@ using System;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using System.Windows.Forms;
 using Microsoft.Office.Tools.Ribbon;
 using Xunit;
@@ -36,7 +35,7 @@ namespace Tests.LorveVio
                 t.Demarre(t.Lot("Relance.pdf", Dupont));
                 var enveloppe = t.Controle<RibbonComboBox>("cboTypeEnveloppe");
 
-                t.Host.Enter(t.Controle<RibbonComboBox>("cboTypeLettre"), "Courrier electronique recommandé");
+                t.Saisit("cboTypeLettre", "Courrier electronique recommandé");
 
                 Assert.Equal("Courrier electronique recommandé", t.Ruban._RibbonParameters.SendMode);
                 Assert.Equal("Petit format (DL) - Simple fenêtre", enveloppe.Text);
@@ -60,13 +59,13 @@ namespace Tests.LorveVio
                 t.Courrier.SetParametre(ParamName.DossierFondDePage, fonds);
                 t.Demarre(t.Lot("Relance.pdf", Dupont));
 
-                t.Host.Enter(t.Controle<RibbonComboBox>("cboFondDePage"), "Papier");
+                t.Saisit("cboFondDePage", "Papier");
                 Assert.True(t.Controle<RibbonCheckBox>("chkFondPageOu").Visible);
                 t.Clic("btnSimulEnvoi");
 
                 var lettre = Directory.GetFiles(t.AEnvoyer, "*.pdf").Single();
-                Assert.Contains("DUPONT", CourrierTest.Textes(lettre)[0]);
-                Assert.True(CourrierTest.Images(lettre)[0] > 0);
+                Assert.Contains("DUPONT", Pdf.Textes(lettre)[0]);
+                Assert.True(Pdf.Images(lettre)[0] > 0);
             }
         }
 
@@ -81,7 +80,7 @@ namespace Tests.LorveVio
                 d.Formulaire = f =>
                 {
                     var zone = (global::DalleTro.frmZone)f;
-                    pages = CourrierTest.Textes(zone.PdfPath).Length;
+                    pages = Pdf.Textes(zone.PdfPath).Length;
                     zone.txtRefInterne.Text = "Dossier :";
                     zone.txtAdresse.Text = "Zone adresse(100:40:50:100)";
                     Dialogues.Clique(zone, "btnValider");
@@ -134,11 +133,10 @@ namespace Tests.LorveVio
             {
                 string annexe = t.Page("Conditions.pdf", "CONDITIONS GENERALES");
                 t.Demarre(t.Lot("Relance.pdf", Dupont));
-                var selecteur = (FileDialog)CourrierTest.Champ(t.Ruban, "dlgFindFile");
                 d.Formulaire = f =>
                 {
                     if (f is global::LorveVio.dlgListeGlobalFiles) Dialogues.Clique(f, "btnEnreg");
-                    else Dialogues.Choisit(selecteur, annexe);
+                    else Dialogues.Choisit(f, annexe);
                 };
 
                 t.Clic("btnAddGlobalFile");
@@ -149,7 +147,7 @@ namespace Tests.LorveVio
                 Assert.Equal("Gérer les annexes (1)", t.Controle<RibbonButton>("btnAnnexDigiposte").Label);
 
                 t.Clic("btnSimulEnvoi");
-                var textes = CourrierTest.Textes(Directory.GetFiles(t.AEnvoyer, "*.pdf").Single());
+                var textes = Pdf.Textes(Directory.GetFiles(t.AEnvoyer, "*.pdf").Single());
                 Assert.Contains("DUPONT", textes[0]);
                 Assert.Contains("CONDITIONS GENERALES", textes.Last());
             }
@@ -161,18 +159,13 @@ namespace Tests.LorveVio
             using (var t = new CourrierTest("word-apercu"))
             using (var d = new Dialogues())
             {
-                string journal = Path.Combine(t.Dossier, "iexplore.log");
-                string navigateur = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "stubs", "browser"));
-                Environment.SetEnvironmentVariable("PATH", navigateur + Path.PathSeparator + Environment.GetEnvironmentVariable("PATH"));
-                Environment.SetEnvironmentVariable("IEXPLORE_LOG", journal);
                 t.Demarre(t.Lot("Relance.pdf", Dupont, Martin));
 
                 t.Clic("btnBAT");
 
-                for (int i = 0; i < 100 && !File.Exists(journal); i++) Thread.Sleep(50);
                 string apercu = Path.Combine(Parametres.GetParametrePath(), "Apercu", "AperçuWordPdf.pdf");
-                Assert.StartsWith(apercu + "#toolbar=1", File.ReadAllText(journal).Replace('\\', '/'));
-                var textes = CourrierTest.Textes(apercu);
+                Assert.StartsWith(apercu + "#toolbar=1", Doublures.Ouverts()[0].Replace('\\', '/'));
+                var textes = Pdf.Textes(apercu);
                 Assert.Contains("JEAN DUPONT", textes[0]);
                 Assert.DoesNotContain(textes, p => p.Contains("MARTIN"));
                 Assert.True(t.Host.Word.Visible);
@@ -192,13 +185,13 @@ namespace Tests.LorveVio
 
                 Assert.Contains(d.Messages, m => m.StartsWith("Les envois ont été préparés avec succès"));
                 Assert.Equal(2, Directory.GetFiles(t.AEnvoyer, "*.pdf").Length);
-                Assert.Empty(t.Enregistres("EnvoiCourrierSansRetourFichierV3"));
+                Assert.Empty(Doublures.Requetes("EnvoiCourrierSansRetourFichierV3"));
                 string suivi = Path.Combine(t.AEnvoyer, "Envoi de Relance.pdf.xlsx");
                 var lignes = File.ReadAllLines(suivi);
                 Assert.Contains(lignes, l => l.Contains("R001") && l.Contains("PARIS") && l.Contains("votre envoi est prêt à partir"));
                 Assert.Contains(lignes, l => l.Contains("R002") && l.Contains("LYON"));
                 Assert.True(File.Exists(suivi + ".cou"));
-                Assert.Equal(suivi, CourrierTest.Propriete(t, "Suivi").Replace('\\', '/'));
+                Assert.Equal(suivi, t.Propriete("Suivi").Replace('\\', '/'));
             }
         }
 
@@ -215,7 +208,7 @@ namespace Tests.LorveVio
 
                 Assert.Equal(new[] { "LanceEnvoi" }, d.Formulaires);
                 Assert.Contains(d.Messages, m => m.StartsWith("Les envois ont été pris en compte avec succès"));
-                var envois = t.Enregistres("EnvoiCourrierSansRetourFichierV3");
+                var envois = Doublures.Requetes("EnvoiCourrierSansRetourFichierV3");
                 Assert.Equal(2, envois.Length);
                 Assert.Contains(envois, e => e.Contains("<RefInterne>R001</RefInterne>") && e.Contains("<DestCity>PARIS</DestCity>"));
                 Assert.Contains(envois, e => e.Contains("<RefInterne>R002</RefInterne>") && e.Contains("<CodeVentilation>Relances</CodeVentilation>"));
@@ -230,7 +223,7 @@ namespace Tests.LorveVio
             using (var t = new CourrierTest("word-version"))
             using (var d = new Dialogues { Formulaire = Confirme })
             {
-                string versions = Directory.CreateDirectory(Path.Combine(t.Service, "versions", "Office")).FullName;
+                string versions = Directory.CreateDirectory(Path.Combine(Doublures.Service, "versions", "Office")).FullName;
                 File.WriteAllText(Path.Combine(versions, "99.0.xml"),
                     "<Versions><Message>Cette version n'est plus acceptée : mettez à jour Zenrevio Office.</Message><NiveauAlerte>0</NiveauAlerte>"
                     + "<LienTelechargement>http://localhost/maj</LienTelechargement></Versions>");
@@ -240,7 +233,7 @@ namespace Tests.LorveVio
 
                 Assert.Equal(new[] { "Cette version n'est plus acceptée : mettez à jour Zenrevio Office." }, d.Messages);
                 Assert.False(t.Controle<RibbonButton>("btnCourrier").Enabled);
-                Assert.Empty(t.Enregistres("EnvoiCourrierSansRetourFichierV3"));
+                Assert.Empty(Doublures.Requetes("EnvoiCourrierSansRetourFichierV3"));
                 var stock = new Parametres("Versions");
                 Assert.Equal("http://localhost/maj", stock.GetParametre(ParamName.VersionNew));
                 string semaine = CultureInfo.CurrentUICulture.Calendar.GetWeekOfYear(DateTime.Today, CalendarWeekRule.FirstFourDayWeek, DayOfWeek.Monday).ToString();
@@ -271,11 +264,11 @@ namespace Tests.LorveVio
                 t.Clic("btnCourrier");
 
                 Assert.Equal(new[] { "LanceEnvoi", "dlgSaisieMailetMobile" }, d.Formulaires);
-                var lre = t.Enregistres("EnvoiLRTE");
+                var lre = Doublures.Requetes("EnvoiLRTE");
                 Assert.Single(lre);
                 Assert.Contains("jean.dupont@example.fr", lre[0]);
                 Assert.Contains("0611223344", lre[0]);
-                Assert.Empty(t.Enregistres("EnvoiCourrierSansRetourFichierV3"));
+                Assert.Empty(Doublures.Requetes("EnvoiCourrierSansRetourFichierV3"));
                 Assert.Contains(d.Messages, m => m.StartsWith("Les envois ont été pris en compte avec succès"));
             }
         }
@@ -302,7 +295,7 @@ namespace Tests.LorveVio
         internal static void LanceCircuit(CourrierTest t, Dialogues d)
         {
             t.Demarre(t.Lot("Relance.pdf", Dupont));
-            t.Host.Enter(t.Controle<RibbonComboBox>("cboCircuits"), "Validation direction");
+            t.Saisit("cboCircuits", "Validation direction");
             d.Formulaire = Confirme;
             t.Clic("btnCourrier");
         }
@@ -319,10 +312,10 @@ namespace Tests.LorveVio
 
                 Assert.Equal("Economique (J+4)", t.Ruban._RibbonParametersCourrier.SendMode);
                 Assert.Contains(d.Messages, m => m.StartsWith("Le circuit de validation a été lancé avec succès"));
-                var circuits = t.Enregistres("LanceCircuit");
+                var circuits = Doublures.Requetes("LanceCircuit");
                 Assert.Single(circuits);
                 Assert.Contains("paul.durand@societe.example", circuits[0]);
-                Assert.Empty(t.Enregistres("EnvoiCourrierSansRetourFichierV3"));
+                Assert.Empty(Doublures.Requetes("EnvoiCourrierSansRetourFichierV3"));
                 // La lettre attend dans le dossier des circuits, où le circuit la prend.
                 var lettre = Directory.GetFiles(dossier, "*.pdf").Single();
                 Assert.Contains(Path.GetFileName(lettre), circuits[0]);
@@ -385,7 +378,8 @@ namespace Tests.LorveVio
                 string resultat = null;
                 d.Formulaire = f =>
                 {
-                    ((DataGridView)f.Controls.Find("grdCircuits", true)[0]).CurrentCell = ((DataGridView)f.Controls.Find("grdCircuits", true)[0]).Rows[0].Cells[0];
+                    var grille = Prive.Champ<DataGridView>(f, "grdCircuits");
+                    grille.CurrentCell = grille.Rows[0].Cells[0];
                     Dialogues.Clique(f, "btnValider");
                     resultat = f.Controls.Find("lblResultat", true)[0].Text;
                     f.Close();
@@ -395,7 +389,7 @@ namespace Tests.LorveVio
 
                 Assert.Equal("frmValiderCircuit", d.Formulaires.Last());
                 Assert.False(string.IsNullOrEmpty(resultat));
-                string etape = Directory.GetDirectories(Path.Combine(t.Service, "LanceCircuit")).Single();
+                string etape = Directory.GetDirectories(Path.Combine(Doublures.Service, "LanceCircuit")).Single();
                 Assert.Equal("1", File.ReadAllText(Path.Combine(etape, "etape.txt")).Trim());
             }
         }
@@ -411,8 +405,7 @@ namespace Tests.LorveVio
                 string[] ligne = null;
                 d.Formulaire = f =>
                 {
-                    var grille = (DataGridView)f.Controls.Find("grdEnvois", true)[0];
-                    ligne = grille.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => string.Join("|", r.Cells.Cast<DataGridViewCell>().Select(c => c.Value))).ToArray();
+                    ligne = Dialogues.Lignes(f, "grdEnvois");
                     f.Close();
                 };
 
@@ -433,14 +426,13 @@ namespace Tests.LorveVio
             {
                 t.Demarre(t.Lot("Relance.pdf", Dupont));
                 string modele = Path.Combine(t.Dossier, "Modele relance.pdf");
-                var selecteur = (FileDialog)CourrierTest.Champ(t.Ruban, "dlgSaveFile");
-                d.Formulaire = f => Dialogues.Choisit(selecteur, modele);
-                t.Host.Enter(t.Controle<RibbonComboBox>("cboTypeLettre"), "Courant (J+3)");
+                d.Formulaire = f => Dialogues.Choisit(f, modele);
+                t.Saisit("cboTypeLettre", "Courant (J+3)");
 
                 t.Clic("btnCreerModel");
 
                 Assert.Contains(d.Messages, m => m.Contains("a été correctement enregistrer comme modèle"));
-                Assert.Equal(modele + ".mof", CourrierTest.Propriete(t, "Courriers"));
+                Assert.Equal(modele + ".mof", t.Propriete("Courriers"));
                 Assert.Contains("\"SendMode\":\"Courant (J+3)\"", File.ReadAllText(modele + ".mof"));
                 Assert.Equal(modele, t.Host.Word.ActiveDocument.FullName);
                 Assert.True(File.Exists(modele));
@@ -455,7 +447,7 @@ namespace Tests.LorveVio
             {
                 t.Demarre(t.Lot("Relance.pdf", Dupont));
                 object onglet = null;
-                d.Formulaire = f => { onglet = CourrierTest.Champ(f, "OngletParametre"); f.Close(); };
+                d.Formulaire = f => { onglet = Prive.Champ<object>(f, "OngletParametre"); f.Close(); };
 
                 t.Clic("btnParamGlobal");
 
@@ -475,7 +467,7 @@ namespace Tests.LorveVio
                 t.Clic("btnHelp");
 
                 string guide = Path.Combine(Parametres.GetParametrePath(), "Documentation Zenrevio Office.pdf");
-                Assert.NotEmpty(CourrierTest.Textes(guide));
+                Assert.NotEmpty(Pdf.Textes(guide));
             }
         }
 

@@ -1,9 +1,6 @@
 using System.IO;
 using System.Linq;
-using iTextSharp.text;
-using iTextSharp.text.pdf;
 using Microsoft.Office.Tools.Ribbon;
-using OfficeHost;
 using Xunit;
 using ZALLELOR.MOFDll;
 
@@ -15,15 +12,10 @@ namespace Tests.LorveVio
     /// </summary>
     public class DemarrageTests
     {
-        private static T Controle<T>(RibbonBase ruban, string nom) where T : RibbonControl
-            => ruban.Tabs.SelectMany(t => t.Groups).SelectMany(g => g.Items).OfType<T>().Single(c => c.Name == nom);
-
-        private static RibbonTab Onglet(RibbonBase ruban, string nom) => ruban.Tabs.Single(t => t.Name == nom);
-
         [Fact]
         public void Le_ruban_Word_demarre_avec_les_parametres_enregistres()
         {
-            TestEnv.Init();
+            Doublures.Prepare();
             string dossier = TestEnv.NewFolder("word-demarrage");
 
             // Ce qu'une authentification réussie a enregistré : le service Zenrevio, ses options et
@@ -48,45 +40,31 @@ namespace Tests.LorveVio
             courrier.SetParametre(ParamName.FondDePage, "Entete");
             new Parametres(@"Word\Digiposte").SetParametre(ParamName.DigiposteBulletin, "false");
 
-            string pdf = Path.Combine(dossier, "Lettre.pdf");
-            using (var fs = new FileStream(pdf, FileMode.Create))
-            {
-                var doc = new Document(PageSize.A4);
-                PdfWriter.GetInstance(doc, fs);
-                doc.Open();
-                doc.Add(new Paragraph("Madame, Monsieur,"));
-                doc.Close();
-            }
+            string pdf = Pdf.Ecrit(Path.Combine(dossier, "Lettre.pdf"), new[] { "20;20;Madame, Monsieur," });
 
-            Host host = Host.Start(typeof(global::LorveVio.ThisAddIn).Assembly.Location, pdf);
-            try
+            using (var word = new Complement<global::LorveVio.BelveVikRubban>().Ouvre(pdf))
             {
-                var ruban = (global::LorveVio.BelveVikRubban)host.Ribbons.Single();
-                Assert.Equal("Lettre.pdf", host.Word.ActiveDocument.Name);
+                Assert.Equal("Lettre.pdf", word.Host.Word.ActiveDocument.Name);
 
-                Assert.Equal("Economique (J+4)", Controle<RibbonComboBox>(ruban, "cboTypeLettre").Text);
-                Assert.Equal("Economique (J+4)", ruban._RibbonParametersCourrier.SendMode);
-                Assert.True(Controle<RibbonCheckBox>(ruban, "chkCouleur").Checked);
-                Assert.Equal(new[] { "Aucun", "Entete" }, Controle<RibbonComboBox>(ruban, "cboFondDePage").Items.Select(i => i.Label));
-                Assert.Equal("Entete", Controle<RibbonComboBox>(ruban, "cboFondDePage").Text);
-                Assert.Equal("Digiposte - Autres", Controle<RibbonComboBox>(ruban, "cboModeEnvoiDigiposte").Text);
-                Assert.Equal(new[] { "Aucun", "Validation direction" }, Controle<RibbonComboBox>(ruban, "cboCircuits").Items.Select(i => i.Label));
+                Assert.Equal("Economique (J+4)", word.Controle<RibbonComboBox>("cboTypeLettre").Text);
+                Assert.Equal("Economique (J+4)", word.Ruban._RibbonParametersCourrier.SendMode);
+                Assert.True(word.Controle<RibbonCheckBox>("chkCouleur").Checked);
+                Assert.Equal(new[] { "Aucun", "Entete" }, word.Controle<RibbonComboBox>("cboFondDePage").Items.Select(i => i.Label));
+                Assert.Equal("Entete", word.Controle<RibbonComboBox>("cboFondDePage").Text);
+                Assert.Equal("Digiposte - Autres", word.Controle<RibbonComboBox>("cboModeEnvoiDigiposte").Text);
+                Assert.Equal(new[] { "Aucun", "Validation direction" }, word.Controle<RibbonComboBox>("cboCircuits").Items.Select(i => i.Label));
 
                 // Les onglets que les services permettent.
-                Assert.True(Onglet(ruban, "tabDigiposte").Visible);
-                Assert.False(Onglet(ruban, "tabContralia").Visible);
+                Assert.True(word.Onglet("tabDigiposte").Visible);
+                Assert.False(word.Onglet("tabContralia").Visible);
 
                 // Les droits : pas de recto verso, et sans archivage numérique la lettre suivie
                 // quitte la liste des modes d'envoi.
-                Assert.False(Controle<RibbonCheckBox>(ruban, "chkRectoVerso").Enabled);
-                Assert.DoesNotContain("Lettre suivie (J+3)", Controle<RibbonComboBox>(ruban, "cboTypeLettre").Items.Select(i => i.Label));
+                Assert.False(word.Controle<RibbonCheckBox>("chkRectoVerso").Enabled);
+                Assert.DoesNotContain("Lettre suivie (J+3)", word.Controle<RibbonComboBox>("cboTypeLettre").Items.Select(i => i.Label));
 
                 // Rien au démarrage ne se connecte : seule l'authentification remplit co.
-                Assert.True(string.IsNullOrEmpty(ruban.co.Login));
-            }
-            finally
-            {
-                host.Shutdown();
+                Assert.True(string.IsNullOrEmpty(word.Ruban.co.Login));
             }
         }
     }

@@ -34,11 +34,10 @@ namespace Tests.LorveVio
                 t.Clic("btnOtherOptionDigiposte");
                 Assert.Equal("Archivage employeur (€) :", libelle);
 
-                var mode = t.Controle<RibbonComboBox>("cboModeEnvoiDigiposte");
-                t.Host.Enter(mode, "Digiposte - Autres");
+                t.Saisit("cboModeEnvoiDigiposte", "Digiposte - Autres");
                 Assert.True(t.Ruban._RibbonParametersDigiposte.DigiposteOther);
                 Assert.Equal("10 ans", t.Ruban._RibbonParametersDigiposte.DigiposteArchivage);
-                t.Host.Enter(mode, "Digiposte - Bulletins de paie");
+                t.Saisit("cboModeEnvoiDigiposte", "Digiposte - Bulletins de paie");
                 Assert.True(t.Ruban._RibbonParametersDigiposte.DigipostePayList);
                 Assert.Equal("50 ans", t.Ruban._RibbonParametersDigiposte.DigiposteArchivage);
             }
@@ -81,7 +80,7 @@ namespace Tests.LorveVio
                 t.Clic("btnSendDigiposte");
 
                 Assert.Contains(d.Messages, m => m.StartsWith("Les envois ont été pris en compte avec succès"));
-                var depot = t.Enregistres("EnvoiCourrierSansRetourFichierV3").Single();
+                var depot = Doublures.Requetes("EnvoiCourrierSansRetourFichierV3").Single();
                 Assert.Contains("<TypeCourrier>Digiposte</TypeCourrier>", depot);
                 Assert.Contains("<ExternalID>R001</ExternalID>", depot);
                 Assert.Contains("<DepositType>PAYSLIP</DepositType>", depot);
@@ -102,7 +101,7 @@ namespace Tests.LorveVio
                 t.Clic("btnSendDigiposte");
 
                 Assert.Contains(d.Messages, m => m.StartsWith("Zenrevio vous informe que certains plis ne sont pas conformes"));
-                Assert.Contains("<ExternalID>R001</ExternalID>", t.Enregistres("EnvoiCourrierSansRetourFichierV3").Single());
+                Assert.Contains("<ExternalID>R001</ExternalID>", Doublures.Requetes("EnvoiCourrierSansRetourFichierV3").Single());
                 var suivi = File.ReadAllLines(Directory.GetFiles(t.Envoyes, "Relances_*.xlsx").Single());
                 Assert.Contains(suivi, l => l.StartsWith("A envoyer,Nb Pages,Matricule,"));
                 Assert.Contains(suivi, l => l.Contains("MARTIN") && l.Contains("La clé unique du destinataire est obligatoire pour Digiposte."));
@@ -121,11 +120,11 @@ namespace Tests.LorveVio
                 t.Demarre(t.Lot("Paie.pdf", CourrierTests.Dupont));
 
                 t.Clic("btnOtherOptionDigiposte");
-                t.Host.Enter(t.Controle<RibbonComboBox>("cboFondDePageDigiposte"), "Logo");
+                t.Saisit("cboFondDePageDigiposte", "Logo");
                 t.Clic("btnPreparDigiposte");
 
                 var bulletin = Directory.GetFiles(t.AEnvoyer, "*.pdf").Single();
-                Assert.True(CourrierTest.Images(bulletin)[0] > 0);
+                Assert.True(Pdf.Images(bulletin)[0] > 0);
                 Assert.Equal("Aucun", t.Controle<RibbonComboBox>("cboFondDePage").Text);
             }
         }
@@ -138,7 +137,7 @@ namespace Tests.LorveVio
             {
                 t.Demarre(t.Lot("Paie.pdf", CourrierTests.Dupont));
                 object onglet = null;
-                d.Formulaire = f => { onglet = CourrierTest.Champ(f, "OngletParametre"); f.Close(); };
+                d.Formulaire = f => { onglet = Prive.Champ<object>(f, "OngletParametre"); f.Close(); };
 
                 t.Clic("btnParamsDigiposte");
 

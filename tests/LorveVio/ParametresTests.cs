@@ -1,14 +1,11 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
-using OfficeHost;
 using Telerik.WinControls.UI;
 using Xunit;
 using ZALLELOR.Helpers;
 using ZALLELOR.MOFDll;
-using Tests.DalleTro;
 using Onglet = LorveVio.ThisAddIn.ParametersType;
 
 namespace Tests.LorveVio
@@ -30,44 +27,41 @@ namespace Tests.LorveVio
             return d;
         }
 
-        private static T Champ<T>(object d, string nom) => Word003.Champ<T>(d, nom);
-
         private static bool Page(global::LorveVio.dlgParamEsyCom d, string page)
-            => Champ<RadPageView>(d, "PwvParam").Controls.Contains(Champ<Control>(d, page));
+            => Prive.Champ<RadPageView>(d, "PwvParam").Controls.Contains(Prive.Champ<Control>(d, page));
 
-        private static void Clic(Control c) => typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, new object[] { EventArgs.Empty });
-
-        private static void Valide(Form zone) => ((Button)zone.Controls.Find("btnValider", true)[0]).PerformClick();
+        /// <summary>Un gestionnaire de la fenêtre, appelé comme son contrôle l'appelle.</summary>
+        private static void Declenche(Form f, string gestionnaire) => Prive.Appelle(f, gestionnaire, null, EventArgs.Empty);
 
         [Fact]
         public void S_authentifier_montre_le_refus_du_service_de_licence()
         {
-            Host host = Word003.Demarre("param-authentification", (g, s) => g.SetParametre(ParamName.IsConnected, "false"));
+            var word = Contrat.Demarre("param-authentification", (g, s) => g.SetParametre(ParamName.IsConnected, "false"));
             var d = Ouvre(Onglet.Courriers);
             try
             {
                 Assert.False(Page(d, "PvpUtilisateurs"));
-                Assert.False(Champ<Button>(d, "btnSave").Enabled);
-                using (var f = new Fenetres())
+                Assert.False(Prive.Champ<Button>(d, "btnSave").Enabled);
+                using (var f = new Dialogues())
                 {
-                    Word003.Appelle(d, "btnAuthentification_Click");
-                    Champ<RadTextBox>(d, "txtCodeExterne").Text = "C123";
-                    Word003.Appelle(d, "btnAuthentification_Click");
+                    Declenche(d, "btnAuthentification_Click");
+                    Prive.Champ<RadTextBox>(d, "txtCodeExterne").Text = "C123";
+                    Declenche(d, "btnAuthentification_Click");
                     Assert.Equal(new[] {
                         "Des information sont manquantes pour vous authentifier !" + Environment.NewLine + " - Code client Zenrevio",
                         "Erreur d'authentification : Vérifier vos identifiants." }, f.Messages);
                 }
                 Assert.False(Global.GetBooleanParametre(ParamName.IsConnected));
-                Assert.True(string.IsNullOrEmpty(((global::LorveVio.BelveVikRubban)host.Ribbons.Single()).co.Login));
-                Assert.Equal("S'authentifier", Champ<Button>(d, "btnAuthentification").Text);
+                Assert.True(string.IsNullOrEmpty(word.Ruban.co.Login));
+                Assert.Equal("S'authentifier", Prive.Champ<Button>(d, "btnAuthentification").Text);
             }
-            finally { d.Close(); host.Shutdown(); }
+            finally { d.Close(); word.Dispose(); }
         }
 
         [Fact]
         public void Changer_d_utilisateur_reprend_le_compte_choisi_et_son_mot_de_passe_chiffre()
         {
-            Host host = Word003.Demarre("param-utilisateur", (g, s) =>
+            var word = Contrat.Demarre("param-utilisateur", (g, s) =>
             {
                 g.SetParametre(ParamName.ListeUserName, "Jean Dupont;Marie Curie");
                 g.SetParametre(ParamName.ListeUserId, "jdupont;mcurie");
@@ -77,8 +71,8 @@ namespace Tests.LorveVio
             var d = Ouvre(Onglet.Courriers);
             try
             {
-                Word003.Appelle(d, "RefreshCboUser");
-                var cbo = Champ<RadDropDownList>(d, "cboUtilisateur");
+                Prive.Appelle(d, "RefreshCboUser");
+                var cbo = Prive.Champ<RadDropDownList>(d, "cboUtilisateur");
                 cbo.SelectedIndex = 1;
                 Assert.Equal("mcurie", Global.GetParametre(ParamName.User));
                 Assert.Equal("Marie Curie", Global.GetParametre(ParamName.UserName));
@@ -87,27 +81,27 @@ namespace Tests.LorveVio
                 Assert.True(Page(d, "PvpUtilisateurs"));
 
                 // Connecté, le bouton « Changer d'utilisateur » déconnecte et rend la saisie.
-                Assert.Equal("Changer d'utilisateur", Champ<Button>(d, "btnAuthentification").Text);
-                Word003.Appelle(d, "btnAuthentification_Click");
+                Assert.Equal("Changer d'utilisateur", Prive.Champ<Button>(d, "btnAuthentification").Text);
+                Declenche(d, "btnAuthentification_Click");
                 Assert.False(Global.GetBooleanParametre(ParamName.IsConnected));
                 Assert.Equal("", Global.GetParametre(ParamName.User));
-                Assert.Equal("S'authentifier", Champ<Button>(d, "btnAuthentification").Text);
+                Assert.Equal("S'authentifier", Prive.Champ<Button>(d, "btnAuthentification").Text);
             }
-            finally { d.Close(); host.Shutdown(); }
+            finally { d.Close(); word.Dispose(); }
         }
 
         [Fact]
         public void Passer_en_recette_change_d_environnement_puis_revient_en_production()
         {
-            Host host = Word003.Demarre("param-environnement");
+            var word = Contrat.Demarre("param-environnement");
             var d = Ouvre(Onglet.Courriers);
-            var groupe = host.Ribbons.Single().Tabs.SelectMany(t => t.Groups).Single(g => g.Name == "grpZenrevio");
+            var groupe = word.Groupe("grpZenrevio");
             try
             {
-                var case_ = Champ<CheckBox>(d, "chkChangeEnvironnement");
-                using (var f = new Fenetres())
+                var case_ = Prive.Champ<CheckBox>(d, "chkChangeEnvironnement");
+                using (var f = new Dialogues())
                 {
-                    Clic(case_);
+                    Prive.Appelle(case_, "OnClick", EventArgs.Empty);
                     Assert.StartsWith("ATTENTION ! Souhaitez-vous réellement passer en environnement de RECETTE", Assert.Single(f.Messages));
                 }
                 Assert.Equal(EnvironmentWs.RECETTE, EnvironmentHelper.Current);
@@ -115,7 +109,7 @@ namespace Tests.LorveVio
                 Assert.Equal("Zenrevio-test", Global.GetParametre(ParamName.User));
                 Assert.Equal("jdupont", Global.GetParametre(ParamName.PreviousUser));
 
-                Clic(case_);
+                Prive.Appelle(case_, "OnClick", EventArgs.Empty);
                 Assert.Equal(EnvironmentWs.PRODUCTION, EnvironmentHelper.Current);
                 Assert.Equal("Courrier Zenrevio", groupe.Label);
                 Assert.Equal("jdupont", Global.GetParametre(ParamName.User));
@@ -127,81 +121,81 @@ namespace Tests.LorveVio
             {
                 EnvironmentHelper.BasculeEnvironement(EnvironmentWs.PRODUCTION);
                 d.Close();
-                host.Shutdown();
+                word.Dispose();
             }
         }
 
         [Fact]
         public void L_expediteur_les_dossiers_et_les_choix_par_defaut_enregistres_se_relisent()
         {
-            Host host = Word003.Demarre("param-enregistrement");
+            var word = Contrat.Demarre("param-enregistrement");
             string dossier = TestEnv.NewFolder("param-a-envoyer");
             var d = Ouvre(Onglet.Courriers);
             try
             {
-                Champ<RadTextBox>(d, "txtSociete").Text = "Martin & Fils";
-                Champ<RadTextBox>(d, "txtCP").Text = "69002";
-                Champ<RadTextBox>(d, "txtVille").Text = "Lyon";
-                using (new Fenetres(b => Word003.Fichier(b, dossier)))
-                    Word003.Appelle(d, "btnPrepareFilePath_Click");
-                Champ<RadDropDownList>(d, "cboTypeLettre").Text = "Economique (J+4)";
-                Champ<RadCheckBox>(d, "chkCouleur").Checked = true;
-                using (var f = new Fenetres())
+                Prive.Champ<RadTextBox>(d, "txtSociete").Text = "Martin & Fils";
+                Prive.Champ<RadTextBox>(d, "txtCP").Text = "69002";
+                Prive.Champ<RadTextBox>(d, "txtVille").Text = "Lyon";
+                using (new Dialogues { Formulaire = b => Dialogues.Choisit(b, dossier) })
+                    Declenche(d, "btnPrepareFilePath_Click");
+                Prive.Champ<RadDropDownList>(d, "cboTypeLettre").Text = "Economique (J+4)";
+                Prive.Champ<RadCheckBox>(d, "chkCouleur").Checked = true;
+                using (var f = new Dialogues())
                 {
-                    Word003.Appelle(d, "btnSave_Click");
+                    Declenche(d, "btnSave_Click");
                     Assert.Empty(f.Messages);
                 }
                 d.Close();
 
                 d = Ouvre(Onglet.Courriers);
-                Assert.Equal("Martin & Fils", Champ<RadTextBox>(d, "txtSociete").Text);
-                Assert.Equal("69002", Champ<RadTextBox>(d, "txtCP").Text);
-                Assert.Equal(dossier, Champ<RadTextBox>(d, "txtPrepareFilePath").Text);
-                Assert.Equal("Economique (J+4)", Champ<RadDropDownList>(d, "cboTypeLettre").Text);
-                Assert.True(Champ<RadCheckBox>(d, "chkCouleur").Checked);
+                Assert.Equal("Martin & Fils", Prive.Champ<RadTextBox>(d, "txtSociete").Text);
+                Assert.Equal("69002", Prive.Champ<RadTextBox>(d, "txtCP").Text);
+                Assert.Equal(dossier, Prive.Champ<RadTextBox>(d, "txtPrepareFilePath").Text);
+                Assert.Equal("Economique (J+4)", Prive.Champ<RadDropDownList>(d, "cboTypeLettre").Text);
+                Assert.True(Prive.Champ<RadCheckBox>(d, "chkCouleur").Checked);
                 // Le ruban reprend les choix enregistrés.
-                Assert.Equal("Economique (J+4)", Word003.Controle<Microsoft.Office.Tools.Ribbon.RibbonComboBox>(host.Ribbons.Single(), "cboTypeLettre").Text);
+                Assert.Equal("Economique (J+4)", word.Controle<Microsoft.Office.Tools.Ribbon.RibbonComboBox>("cboTypeLettre").Text);
             }
-            finally { d.Close(); host.Shutdown(); }
+            finally { d.Close(); word.Dispose(); }
         }
 
         [Fact]
         public void Les_zones_de_recherche_reviennent_dans_les_parametres_de_la_signature()
         {
-            Host host = Word003.Demarre("param-zones", (g, s) => s.SetParametre(ParamName.RuptureType, "ADRESSE"));
+            var word = Contrat.Demarre("param-zones", (g, s) => s.SetParametre(ParamName.RuptureType, "ADRESSE"));
             var d = Ouvre(Onglet.Signature);
             try
             {
-                Assert.Equal("Email :", Champ<RadTextBox>(d, "txtIdDestEmailSE").Text);
-                using (new Fenetres(z =>
+                Assert.Equal("Email :", Prive.Champ<RadTextBox>(d, "txtIdDestEmailSE").Text);
+                using (new Dialogues { Formulaire = z =>
                 {
                     var zone = (global::DalleTro.frmZone)z;
                     Assert.True(zone.IsSignature);
                     zone.txtEmail.Text = "Courriel :";
-                    Valide(zone);
-                }))
-                    Word003.Appelle(d, "btnZoneSignature_Click");
-                using (new Fenetres(z =>
+                    Dialogues.Clique(zone, "btnValider");
+                } })
+                    Declenche(d, "btnZoneSignature_Click");
+                using (new Dialogues { Formulaire = z =>
                 {
                     var zone = (global::DalleTro.frmZone)z;
                     Assert.False(zone.IsSignature);
                     zone.txtAdresse.Text = "Zone adresse (10:20:30:40)";
-                    Valide(zone);
-                }))
-                    Word003.Appelle(d, "btnTestParam_Click");
-                Assert.Equal("Courriel :", Champ<RadTextBox>(d, "txtIdDestEmailSE").Text);
+                    Dialogues.Clique(zone, "btnValider");
+                } })
+                    Declenche(d, "btnTestParam_Click");
+                Assert.Equal("Courriel :", Prive.Champ<RadTextBox>(d, "txtIdDestEmailSE").Text);
                 Assert.Equal(new[] { "10", "20", "30", "40" }, new[] { "txtPdfMarginLeft", "txtPdfMarginTop", "txtPdfMarginHeight", "txtPdfMarginWidth" }
-                    .Select(t => Champ<RadTextBox>(d, t).Text));
-                Word003.Appelle(d, "btnSave_Click");
+                    .Select(t => Prive.Champ<RadTextBox>(d, t).Text));
+                Declenche(d, "btnSave_Click");
                 Assert.Equal("Courriel :", new Parametres(@"Word\Signature").GetParametre(ParamName.CodeEmail));
             }
-            finally { d.Close(); host.Shutdown(); }
+            finally { d.Close(); word.Dispose(); }
         }
 
         [Fact]
         public void L_image_de_signature_et_le_carnet_d_adresses_choisis_sont_enregistres()
         {
-            Host host = Word003.Demarre("param-fichiers");
+            var word = Contrat.Demarre("param-fichiers");
             string dossier = TestEnv.NewFolder("param-fichiers");
             string image = Path.Combine(dossier, "signature.png");
             string carnet = Path.Combine(dossier, "carnet.xlsx");
@@ -210,16 +204,16 @@ namespace Tests.LorveVio
             var d = Ouvre(Onglet.Signature);
             try
             {
-                using (new Fenetres(b => Word003.Fichier(b, image)))
-                    Word003.Appelle(d, "btnImageSignature_Click");
-                using (new Fenetres(b => Word003.Fichier(b, carnet)))
-                    Word003.Appelle(d, "btnCarnetAdresse_Click");
-                Word003.Appelle(d, "btnSave_Click");
+                using (new Dialogues { Formulaire = b => Dialogues.Choisit(b, image) })
+                    Declenche(d, "btnImageSignature_Click");
+                using (new Dialogues { Formulaire = b => Dialogues.Choisit(b, carnet) })
+                    Declenche(d, "btnCarnetAdresse_Click");
+                Declenche(d, "btnSave_Click");
                 var signature = new Parametres(@"Word\Signature");
                 Assert.Equal(image, signature.GetParametre(ParamName.ImageSignature));
                 Assert.Equal(carnet, signature.GetParametre(ParamName.CarnetAdresse));
             }
-            finally { d.Close(); host.Shutdown(); }
+            finally { d.Close(); word.Dispose(); }
         }
 
         [Fact]
@@ -229,63 +223,63 @@ namespace Tests.LorveVio
             Directory.CreateDirectory(Path.Combine(dossier, "Modeles"));
             File.WriteAllText(Path.Combine(dossier, "Modeles", "CircuitsSignature.xml"),
                 "<NewDataSet><Circuits><guid>c1</guid><NomCircuit>Agence</NomCircuit></Circuits></NewDataSet>");
-            Host host = Word003.Demarre("param-circuits", (g, s) => s.SetParametre(ParamName.DossierScenario, dossier));
+            var word = Contrat.Demarre("param-circuits", (g, s) => s.SetParametre(ParamName.DossierScenario, dossier));
             var d = Ouvre(Onglet.Signature);
             try
             {
                 ZALLELOR.MOFDll.frmGererCircuits circuits = null;
-                using (new Fenetres(c => { circuits = (ZALLELOR.MOFDll.frmGererCircuits)c; c.Close(); }))
-                    Word003.Appelle(d, "btnSaisiScenario_Click");
+                using (new Dialogues { Formulaire = c => { circuits = (ZALLELOR.MOFDll.frmGererCircuits)c; c.Close(); } })
+                    Declenche(d, "btnSaisiScenario_Click");
                 Assert.True(circuits.IsSignature);
                 Assert.Equal("Agence", circuits.xmlData.Tables["Circuits"].Rows[0]["NomCircuit"]);
             }
-            finally { d.Close(); host.Shutdown(); }
+            finally { d.Close(); word.Dispose(); }
         }
 
         [Fact]
         public void Les_parametres_exportes_en_XML_se_reimportent()
         {
-            Host host = Word003.Demarre("param-xml");
+            var word = Contrat.Demarre("param-xml");
             string fichier = Path.Combine(TestEnv.NewFolder("param-xml"), "parametres.xml");
             var courrier = new Parametres(@"Word\Courrier");
             courrier.SetParametre(ParamName.NomEnvoi, "Relances");
             var d = Ouvre(Onglet.Courriers);
             try
             {
-                using (new Fenetres(b => Word003.Fichier(b, fichier)))
-                    Word003.Appelle(d, "btnExport_Click");
+                using (new Dialogues { Formulaire = b => Dialogues.Choisit(b, fichier) })
+                    Declenche(d, "btnExport_Click");
                 courrier.SetParametre(ParamName.NomEnvoi, "Autre envoi");
-                using (var f = new Fenetres(b => Word003.Fichier(b, fichier)))
+                using (var f = new Dialogues { Formulaire = b => Dialogues.Choisit(b, fichier) })
                 {
-                    Word003.Appelle(d, "btnFindParametre_Click");
+                    Declenche(d, "btnFindParametre_Click");
                     Assert.Empty(f.Messages);
                 }
                 Assert.Equal("Relances", courrier.GetParametre(ParamName.NomEnvoi));
-                Assert.Equal("Relances", Champ<RadTextBox>(d, "txtCodeVentilation").Text);
+                Assert.Equal("Relances", Prive.Champ<RadTextBox>(d, "txtCodeVentilation").Text);
             }
-            finally { d.Close(); host.Shutdown(); }
+            finally { d.Close(); word.Dispose(); }
         }
 
         [Fact]
         public void Un_administrateur_ajoute_ou_modifie_un_utilisateur_et_voit_le_refus_du_service()
         {
-            Host host = Word003.Demarre("param-utilisateurs", (g, s) => g.SetParametre(ParamName.IsAdmin, "True"));
+            var word = Contrat.Demarre("param-utilisateurs", (g, s) => g.SetParametre(ParamName.IsAdmin, "True"));
             var d = Ouvre(Onglet.Courriers);
             try
             {
                 Assert.True(Page(d, "PvpUtilisateurs"));
-                using (var f = new Fenetres(c =>
+                using (var f = new Dialogues { Formulaire = c =>
                 {
                     var u = (global::LorveVio.dlgCreateUser)c;
-                    Word003.Appelle(u, "btnSave_Click");
+                    Declenche(u, "btnSave_Click");
                     u.txtNom.Text = "Marie Curie";
                     u.txtZenrevioUser.Text = "mcurie";
                     u.txtZenrevioPwd.Text = "radium";
-                    Word003.Appelle(u, "btnSave_Click");
+                    Declenche(u, "btnSave_Click");
                     u.Close();
-                }))
+                } })
                 {
-                    Word003.Appelle(d, "btnAddUser_Click");
+                    Declenche(d, "btnAddUser_Click");
                     Assert.Equal(2, f.Messages.Count);
                     Assert.Equal("Toutes les zones marquées d'une * sont obligatoires!", f.Messages[0]);
                     Assert.StartsWith("Erreur : Le service de licence refuse la demande", f.Messages[1]);
@@ -297,16 +291,16 @@ namespace Tests.LorveVio
                 Assert.Equal("mcurie", modif.txtZenrevioUser.Text);
                 Assert.False(modif.txtZenrevioPwd.Enabled);
                 modif.txtNom.Text = "Marie Sklodowska-Curie";
-                using (var f = new Fenetres())
+                using (var f = new Dialogues())
                 {
-                    Word003.Appelle(modif, "btnSave_Click");
+                    Declenche(modif, "btnSave_Click");
                     Assert.StartsWith("Erreur : Le service de licence refuse la demande", Assert.Single(f.Messages));
                 }
                 // Refusée, la modification laisse la fenêtre ouverte pour la corriger.
                 Assert.True(modif.Visible);
                 modif.Close();
             }
-            finally { d.Close(); host.Shutdown(); }
+            finally { d.Close(); word.Dispose(); }
         }
     }
 }

@@ -2,52 +2,26 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using Microsoft.Office.Tools.Ribbon;
-using OfficeHost;
 using Xunit;
 using ZALLELOR.MOFDll;
-using Tests.DalleTro;
-using Timer = System.Windows.Forms.Timer;
+using Word = Tests.Complement<LorveVio.BelveVikRubban>;
 
 namespace Tests.LorveVio
 {
-    /// <summary>
-    /// Ce qu'il faut aux tests du complément Word : le démarrer dans le lanceur sur une lettre
-    /// connectée (ce qu'une authentification réussie enregistre), et répondre à ses fenêtres.
-    /// </summary>
-    internal static class Word003
+    /// <summary>Le complément Word démarré sur une lettre, connecté (ce qu'une authentification réussie enregistre).</summary>
+    internal static class Contrat
     {
-        public static T Controle<T>(RibbonBase ruban, string nom) where T : RibbonControl
-            => ruban.Tabs.SelectMany(t => t.Groups).SelectMany(g => g.Items).OfType<T>().Single(c => c.Name == nom);
-
-        public static void Clique(Host host, string bouton)
-            => host.Click(Controle<RibbonButton>(host.Ribbons.Single(), bouton));
-
-        /// <summary>Le journal du navigateur de test et le dossier du service de test.</summary>
-        public static string Navigateur;
-        public static string Service;
-
         /// <summary>
         /// Une lettre d'une page (nom, e-mail et mobile du destinataire derrière leurs codes),
         /// ouverte dans Word après les réglages d'un compte connecté aux services Zenrevio et
         /// signature ; `prepare` complète les réglages avant le démarrage.
         /// </summary>
-        public static Host Demarre(string nom, Action<Parametres, Parametres> prepare = null, params string[][] autresLettres)
+        public static Word Demarre(string nom, Action<Parametres, Parametres> prepare = null, params string[][] autresLettres)
         {
-            TestEnv.Init();
-            File.Delete(Path.Combine(Parametres.GetParametrePath(), "Parametres.dll"));
+            Doublures.Prepare();
             string dossier = TestEnv.NewFolder(nom);
-            Service = TestEnv.NewFolder(nom + "-service");
-            Environment.SetEnvironmentVariable("ZENREVIO_SERVICE_DIR", Service);
-            Navigateur = Path.Combine(dossier, "iexplore.log");
-            Environment.SetEnvironmentVariable("IEXPLORE_LOG", Navigateur);
-            string stub = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", "..", "stubs", "browser"));
-            if (!Environment.GetEnvironmentVariable("PATH").Contains(stub))
-                Environment.SetEnvironmentVariable("PATH", stub + Path.PathSeparator + Environment.GetEnvironmentVariable("PATH"));
-
             var global = new Parametres("Word");
             foreach (var v in new Dictionary<string, string> {
                 { ParamName.IsConnected, "true" }, { ParamName.ServiceZenrevio, "true" }, { ParamName.ServiceContralia, "true" },
@@ -76,152 +50,51 @@ namespace Tests.LorveVio
             courrier.SetParametre(ParamName.DossierEnvoyer, TestEnv.NewFolder(nom + "-courrier-envoye"));
             prepare?.Invoke(global, signature);
 
-            string pdf = PdfTest.Ecrit(Path.Combine(dossier, "Contrat.pdf"), new[] { new[] {
+            string pdf = Pdf.Ecrit(Path.Combine(dossier, "Contrat.pdf"), new[] { new[] {
                 "20;40;Nom : Anne Martin", "20;45;Email : anne.martin@exemple.fr", "20;50;Mobile : 0601020304", "20;120;Madame," } }
                 .Concat(autresLettres).ToArray());
-            Host host = Host.Start(typeof(global::LorveVio.ThisAddIn).Assembly.Location, pdf);
-            // Ce que l'authentification donne au ruban.
+            var word = new Word().Ouvre(pdf);
             if (global.GetBooleanParametre(ParamName.IsConnected))
-            {
-                var ruban = (global::LorveVio.BelveVikRubban)host.Ribbons.Single();
-                ruban.co.Login = "jdupont";
-                ruban.co.Password = "secret";
-                ruban.co.UserName = "Jean Dupont";
-            }
-            return host;
+                CourrierTest.Connecte(word.Ruban);
+            return word;
         }
-
-        /// <summary>Le texte d'une boîte de message de Mono, null pour une autre fenêtre.</summary>
-        public static string Message(Form f)
-            => f.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic)?.GetValue(f) as string;
-
-        public static void Bouton(Form f, string texte)
-            => f.Controls.OfType<Button>().First(b => b.Text.Replace("&", "") == texte).PerformClick();
-
-        /// <summary>Choisit un fichier ou un dossier dans la boîte de Mono ouverte par le code.</summary>
-        public static void Fichier(Form boite, string chemin)
-        {
-            const BindingFlags prive = BindingFlags.Instance | BindingFlags.NonPublic;
-            object dialogue = boite.GetType().GetField("owner", prive).GetValue(boite);
-            if (dialogue is FolderBrowserDialog dossier)
-            {
-                dossier.SelectedPath = chemin;
-                boite.DialogResult = DialogResult.OK;
-                return;
-            }
-            ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", prive).GetValue(dialogue)).Text = chemin;
-            typeof(FileDialog).GetMethod("OnClickOpenSaveButton", prive).Invoke(dialogue, new object[] { null, EventArgs.Empty });
-        }
-
-        /// <summary>Ce que le navigateur de test a reçu, une fois qu'il l'a écrit.</summary>
-        public static string Attend(string journal)
-        {
-            for (int i = 0; i < 100 && !File.Exists(journal); i++) Thread.Sleep(50);
-            return File.ReadAllText(journal);
-        }
-
-        /// <summary>Appelle un gestionnaire privé d'un formulaire, comme son contrôle le ferait.</summary>
-        public static void Appelle(object objet, string methode)
-            => objet.GetType().GetMethod(methode, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(objet, methode.EndsWith("_Click") ? new object[] { null, EventArgs.Empty } : new object[0]);
-
-        /// <summary>Un champ privé d'un formulaire.</summary>
-        public static T Champ<T>(object objet, string nom)
-            => (T)objet.GetType().GetField(nom, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(objet);
-
-        /// <summary>Les enregistrements du service pour une opération.</summary>
-        public static string[] Envois(string operation)
-        {
-            string d = Path.Combine(Service, operation);
-            return Directory.Exists(d) ? Directory.GetDirectories(d) : new string[0];
-        }
-    }
-
-    /// <summary>
-    /// Répond aux fenêtres modales que le code ouvre : un minuteur de l'interface passe chaque
-    /// nouvelle fenêtre au test (les boîtes de message reçoivent la réponse donnée, "OK" à défaut)
-    /// et relève le texte des messages.
-    /// </summary>
-    internal sealed class Fenetres : IDisposable
-    {
-        private readonly Timer minuterie = new Timer { Interval = 100 };
-        private readonly HashSet<Form> vues = new HashSet<Form>();
-        public readonly List<string> Messages = new List<string>();
-
-        public Fenetres(Action<Form> dialogue = null, string reponse = "Yes")
-        {
-            // Les fenêtres déjà ouvertes (celle que le test a ouverte) ne sont pas les siennes.
-            vues.UnionWith(Application.OpenForms.Cast<Form>());
-            minuterie.Tick += (s, e) =>
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => !(f is dlgWait) && f.Visible && !vues.Contains(f)).ToList())
-                {
-                    vues.Add(f);
-                    // Hors du minuteur : une réponse qui ouvre une autre fenêtre modale ne le bloque pas.
-                    f.BeginInvoke((Action)(() => Repond(f, dialogue, reponse)));
-                }
-            };
-            minuterie.Start();
-        }
-
-        private void Repond(Form f, Action<Form> dialogue, string reponse)
-        {
-            string texte = Word003.Message(f);
-            if (texte != null)
-            {
-                Messages.Add(texte);
-                Word003.Bouton(f, f.Controls.OfType<Button>().Any(b => b.Text.Replace("&", "") == reponse) ? reponse : "OK");
-                return;
-            }
-            try { if (dialogue != null) dialogue(f); else f.Close(); }
-            catch (Exception ex) { Messages.Add(f.GetType().Name + " : " + ex.Message); f.Close(); }
-        }
-
-        public void Dispose() => minuterie.Dispose();
     }
 
     /// <summary>L'onglet Signature électronique du complément Word, lancé depuis ses contrôles.</summary>
     public class SignatureTests
     {
-        private static global::LorveVio.BelveVikRubban Ruban(Host host) => (global::LorveVio.BelveVikRubban)host.Ribbons.Single();
-
         /// <summary>Répond à la demande de page d'une zone (InputBox) et confirme le lancement.</summary>
         private static void Repond(Form d, string page = "1")
         {
-            if (d is LanceEnvoi) Word003.Bouton(d, "Lancer la signature");
-            else { d.Controls.OfType<TextBox>().Single().Text = page; Word003.Bouton(d, "OK"); }
+            if (d is LanceEnvoi) Dialogues.Bouton(d, "Lancer la signature");
+            else { d.Controls.OfType<TextBox>().Single().Text = page; Dialogues.Bouton(d, "OK"); }
         }
-
-        private static string Propriete(Host host, string nom)
-            => ((System.Collections.IEnumerable)host.Word.ActiveDocument.CustomDocumentProperties).Cast<dynamic>().Where(p => p.Name == nom).Select(p => (string)p.Value).SingleOrDefault();
 
         [Fact]
         public void L_action_choisie_fixe_le_moyen_d_identification()
         {
-            Host host = Word003.Demarre("signature-action");
-            try
+            using (var word = Contrat.Demarre("signature-action"))
             {
-                var identification = Word003.Controle<RibbonComboBox>(Ruban(host), "cboIdentification");
-                host.Enter(Word003.Controle<RibbonComboBox>(Ruban(host), "cboAction"), "Face à face");
+                var identification = word.Controle<RibbonComboBox>("cboIdentification");
+                word.Saisit("cboAction", "Face à face");
                 Assert.Equal("Signature manuscrite", identification.Text);
                 Assert.False(identification.Enabled);
-                host.Enter(Word003.Controle<RibbonComboBox>(Ruban(host), "cboAction"), "Signer et envoyer");
+                word.Saisit("cboAction", "Signer et envoyer");
                 Assert.Equal("Aucun", identification.Text);
-                host.Enter(Word003.Controle<RibbonComboBox>(Ruban(host), "cboAction"), "Signer et envoyer pour signature");
+                word.Saisit("cboAction", "Signer et envoyer pour signature");
                 Assert.True(identification.Enabled);
             }
-            finally { host.Shutdown(); }
         }
 
         [Fact]
         public void La_zone_du_destinataire_va_dans_les_reglages_de_la_signature()
         {
-            Host host = Word003.Demarre("signature-zone");
-            try
+            using (var word = Contrat.Demarre("signature-zone"))
             {
-                var zone = host.Word.ActiveDocument.Shapes.AddShape(1, 20, 600, 150, 75);
+                var zone = word.Host.Word.ActiveDocument.Shapes.AddShape(1, 20, 600, 150, 75);
                 zone.Name = "SignF1";
                 bool cadreCache = false;
-                using (new Fenetres(d =>
+                using (new Dialogues { Formulaire = d =>
                 {
                     var frm = (global::DalleTro.frmZone)d;
                     Assert.True(frm.IsSignature);
@@ -229,120 +102,110 @@ namespace Tests.LorveVio
                     cadreCache = zone.Line.Visible == Microsoft.Office.Core.MsoTriState.msoFalse;
                     Assert.Equal("Email :", frm.txtEmail.Text);
                     frm.txtEmail.Text = "Courriel :";
-                    ((Button)frm.Controls.Find("btnValider", true)[0]).PerformClick();
-                }))
-                    Word003.Clique(host, "btnDefineZoneAdrContralia");
+                    Dialogues.Clique(frm, "btnValider");
+                } })
+                    word.Clic("btnDefineZoneAdrContralia");
                 Assert.True(cadreCache);
-                Assert.Equal("Courriel :", Ruban(host)._RibbonParametersSignature.EmailCode);
-                Assert.NotEqual("Courriel :", Ruban(host)._RibbonParametersCourrier.EmailCode);
+                Assert.Equal("Courriel :", word.Ruban._RibbonParametersSignature.EmailCode);
+                Assert.NotEqual("Courriel :", word.Ruban._RibbonParametersCourrier.EmailCode);
             }
-            finally { host.Shutdown(); }
         }
 
         [Fact]
         public void Ajouter_une_signature_place_une_zone_Sign_et_sa_propriete_type_page()
         {
-            Host host = Word003.Demarre("signature-ajout");
-            try
+            using (var word = Contrat.Demarre("signature-ajout"))
             {
-                using (new Fenetres(d => Repond(d, "1")))
+                using (new Dialogues { Formulaire = d => Repond(d, "1") })
                 {
-                    Word003.Clique(host, "btnAddFournisseur");
-                    Word003.Clique(host, "btnAddContractant");
+                    word.Clic("btnAddFournisseur");
+                    word.Clic("btnAddContractant");
                 }
-                var zones = host.Word.ActiveDocument.Shapes.Cast<Microsoft.Office.Interop.Word.Shape>().Select(z => z.Name).ToArray();
+                var zones = word.Host.Word.ActiveDocument.Shapes.Cast<Microsoft.Office.Interop.Word.Shape>().Select(z => z.Name).ToArray();
                 Assert.Equal(new[] { "SignF1", "Sign_1" }, zones);
-                Assert.Equal("organizationSignature;1", Propriete(host, "SignF1"));
-                Assert.Equal("signatorySignature;1", Propriete(host, "Sign_1"));
+                Assert.Equal("organizationSignature;1", word.Propriete("SignF1"));
+                Assert.Equal("signatorySignature;1", word.Propriete("Sign_1"));
             }
-            finally { host.Shutdown(); }
         }
 
         [Fact]
         public void Supprimer_une_signature_retire_sa_propriete()
         {
-            Host host = Word003.Demarre("signature-suppression");
-            try
+            using (var word = Contrat.Demarre("signature-suppression"))
             {
-                using (new Fenetres(d => Repond(d, "1")))
-                    Word003.Clique(host, "btnAddFournisseur");
+                using (new Dialogues { Formulaire = d => Repond(d, "1") })
+                    word.Clic("btnAddFournisseur");
                 string[] liste = null;
-                using (var f = new Fenetres(d =>
+                using (var f = new Dialogues { Formulaire = d =>
                 {
                     var choix = d.Controls.OfType<ComboBox>().Single();
                     liste = choix.Items.Cast<string>().ToArray();
-                    Word003.Bouton(d, "Supprimer");
-                    Word003.Bouton(d, "Fermer");
-                }))
+                    Dialogues.Bouton(d, "Supprimer");
+                    Dialogues.Bouton(d, "Fermer");
+                } })
                 {
-                    Word003.Clique(host, "btnDeleteSignature");
+                    word.Clic("btnDeleteSignature");
                     Assert.Equal(new[] { "Souhaitez-vous supprimer la signature SignF1: Votre signature en page 1" }, f.Messages);
                 }
                 Assert.Equal(new[] { "SignF1: Votre signature en page 1" }, liste);
-                Assert.Null(Propriete(host, "SignF1"));
+                Assert.Null(word.Propriete("SignF1"));
             }
-            finally { host.Shutdown(); }
         }
 
         [Fact]
         public void Une_annexe_jointe_depuis_l_onglet_signature_part_devant_la_lettre()
         {
-            Host host = Word003.Demarre("signature-annexe");
-            try
+            using (var word = Contrat.Demarre("signature-annexe"))
             {
-                string annexe = PdfTest.Ecrit(Path.Combine(TestEnv.NewFolder("annexe"), "CGV.pdf"), new[] { "20;40;Conditions generales" });
-                using (var f = new Fenetres(d =>
+                string annexe = Pdf.Ecrit(Path.Combine(TestEnv.NewFolder("annexe"), "CGV.pdf"), new[] { "20;40;Conditions generales" });
+                using (var f = new Dialogues { Formulaire = d =>
                 {
                     if (d is global::LorveVio.dlgListeGlobalFiles liste)
                     {
-                        typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(liste.chkAnnexeDevant, new object[] { EventArgs.Empty });
+                        Prive.Appelle(liste.chkAnnexeDevant, "OnClick", EventArgs.Empty);
                         liste.Close();
                     }
                     else if (d is LanceEnvoi) Repond(d);
-                    else Word003.Fichier(d, annexe);
-                }))
+                    else Dialogues.Choisit(d, annexe);
+                } })
                 {
-                    Word003.Clique(host, "btnAnnexe");
-                    Assert.Equal("Gérer les annexes (1)", Word003.Controle<RibbonButton>(Ruban(host), "btnAnnexe").Label);
-                    Word003.Clique(host, "btnBeginTransaction");
+                    word.Clic("btnAnnexe");
+                    Assert.Equal("Gérer les annexes (1)", word.Controle<RibbonButton>("btnAnnexe").Label);
+                    word.Clic("btnBeginTransaction");
                 }
-                string envoi = Assert.Single(Word003.Envois("LanceScenarioV2"));
-                var pages = PdfTest.Textes(Path.Combine(envoi, "Contrat"));
+                string envoi = Assert.Single(Doublures.Envois("LanceScenarioV2"));
+                var pages = Pdf.Textes(Path.Combine(envoi, "Contrat"));
                 Assert.Equal(2, pages.Length);
                 Assert.Contains("Conditions generales", pages[0]);
                 Assert.Contains("Anne Martin", pages[1]);
             }
-            finally { host.Shutdown(); }
         }
 
         [Fact]
         public void L_apercu_de_signature_montre_la_lettre_telle_quelle_sans_changer_l_action()
         {
-            Host host = Word003.Demarre("signature-apercu");
-            try
+            using (var word = Contrat.Demarre("signature-apercu"))
             {
-                host.Enter(Word003.Controle<RibbonComboBox>(Ruban(host), "cboAction"), "Signer et envoyer");
-                using (var f = new Fenetres())
-                    Word003.Clique(host, "btnPrevisuSignature");
-                string apercu = Word003.Attend(Word003.Navigateur).Split('#')[0];
-                Assert.Equal(PdfTest.Textes(host.Word.ActiveDocument.FullName), PdfTest.Textes(apercu));
-                Assert.Equal("Signer et envoyer", Word003.Controle<RibbonComboBox>(Ruban(host), "cboAction").Text);
+                word.Saisit("cboAction", "Signer et envoyer");
+                using (new Dialogues())
+                    word.Clic("btnPrevisuSignature");
+                string apercu = Doublures.Ouverts()[0].Split('#')[0];
+                Assert.Equal(Pdf.Textes(word.Host.Word.ActiveDocument.FullName), Pdf.Textes(apercu));
+                Assert.Equal("Signer et envoyer", word.Controle<RibbonComboBox>("cboAction").Text);
             }
-            finally { host.Shutdown(); }
         }
 
         [Fact]
         public void Lancer_le_circuit_envoie_la_lettre_pour_signature_avec_les_reglages_de_la_signature()
         {
-            Host host = Word003.Demarre("signature-circuit");
-            try
+            using (var word = Contrat.Demarre("signature-circuit"))
             {
-                using (var f = new Fenetres(d => Repond(d)))
+                using (var f = new Dialogues { Formulaire = d => Repond(d) })
                 {
-                    Word003.Clique(host, "btnBeginTransaction");
+                    word.Clic("btnBeginTransaction");
                     Assert.Equal(new[] { "Les envois ont été pris en compte avec succès. Vous pouvez visualiser les résultats en cliquant sur le bouton «\u00A0Statut de vos circuits\u00A0»." }, f.Messages);
                 }
-                string envoi = Assert.Single(Word003.Envois("LanceScenarioV2"));
+                string envoi = Assert.Single(Doublures.Envois("LanceScenarioV2"));
                 var requete = System.Xml.Linq.XDocument.Load(Path.Combine(envoi, "request.xml"));
                 var etapes = requete.Descendants("ScenarioContralia").ToArray();
                 Assert.Equal(2, etapes.Length);
@@ -353,25 +216,22 @@ namespace Tests.LorveVio
                 string envoyes = new Parametres(@"Word\Signature").GetParametre(ParamName.DossierEnvoyer);
                 Assert.Single(Directory.GetFiles(envoyes, "*.pdf"));
             }
-            finally { host.Shutdown(); }
         }
 
         [Fact]
         public void Le_face_a_face_ouvre_la_page_de_signature_de_ce_poste()
         {
-            Host host = Word003.Demarre("signature-face", (g, s) =>
+            using (var word = Contrat.Demarre("signature-face", (g, s) =>
             {
                 s.SetParametre(ParamName.Action, "Face à face");
                 s.SetParametre(ParamName.ModeIdentification, "Signature manuscrite");
-            });
-            try
+            }))
             {
-                using (new Fenetres(d => Repond(d)))
-                    Word003.Clique(host, "btnBeginTransaction");
-                string id = Path.GetFileName(Assert.Single(Word003.Envois("LanceScenarioV2")));
-                Assert.Equal("http://localhost/pages/Signatures.aspx?TransactionId=" + id + "&NumPhase=2&Reponse=1", Word003.Attend(Word003.Navigateur).Trim());
+                using (new Dialogues { Formulaire = d => Repond(d) })
+                    word.Clic("btnBeginTransaction");
+                string id = Path.GetFileName(Assert.Single(Doublures.Envois("LanceScenarioV2")));
+                Assert.Equal("http://localhost/pages/Signatures.aspx?TransactionId=" + id + "&NumPhase=2&Reponse=1", Doublures.Ouverts().Single());
             }
-            finally { host.Shutdown(); }
         }
 
         [Fact]
@@ -379,15 +239,14 @@ namespace Tests.LorveVio
         {
             string image = Path.Combine(TestEnv.NewFolder("image"), "signature.png");
             using (var bmp = new System.Drawing.Bitmap(60, 20)) bmp.Save(image, System.Drawing.Imaging.ImageFormat.Png);
-            Host host = Word003.Demarre("signature-image", (g, s) => s.SetParametre(ParamName.ImageSignature, image));
-            try
+            using (var word = Contrat.Demarre("signature-image", (g, s) => s.SetParametre(ParamName.ImageSignature, image)))
             {
-                using (new Fenetres(d => Repond(d, "1")))
+                using (new Dialogues { Formulaire = d => Repond(d, "1") })
                 {
-                    Word003.Clique(host, "btnAddFournisseur");
-                    Word003.Clique(host, "btnBeginTransaction");
+                    word.Clic("btnAddFournisseur");
+                    word.Clic("btnBeginTransaction");
                 }
-                string envoi = Assert.Single(Word003.Envois("LanceScenarioV2"));
+                string envoi = Assert.Single(Doublures.Envois("LanceScenarioV2"));
                 // La zone : 150 x 75 points, à 20 points du bord gauche et 75 points du pied de page ;
                 // l'image la remplit sous la bande de 10 mm de la signature électronique.
                 using (var pdf = UglyToad.PdfPig.PdfDocument.Open(Path.Combine(envoi, "Contrat")))
@@ -399,13 +258,12 @@ namespace Tests.LorveVio
                     Assert.InRange(b.Top, 120, 123);
                 }
             }
-            finally { host.Shutdown(); }
         }
 
         [Fact]
         public void Un_circuit_personnalise_en_face_a_face_sert_a_chaque_lettre()
         {
-            Host host = Word003.Demarre("signature-perso", (g, s) =>
+            using (var word = Contrat.Demarre("signature-perso", (g, s) =>
             {
                 string dossier = TestEnv.NewFolder("circuits-signature");
                 Directory.CreateDirectory(Path.Combine(dossier, "Modeles"));
@@ -417,12 +275,11 @@ namespace Tests.LorveVio
                     + string.Format(etape, 2, "Pour information", "Contact", "Paul Durand", "paul.durand@exemple.fr") + "</NewDataSet>");
                 s.SetParametre(ParamName.DossierScenario, dossier);
                 s.SetParametre(ParamName.Action, "Circuits personnalisés");
-            }, new[] { "20;40;Nom : Marc Petit", "20;45;Email : marc.petit@exemple.fr", "20;120;Monsieur," });
-            try
+            }, new[] { "20;40;Nom : Marc Petit", "20;45;Email : marc.petit@exemple.fr", "20;120;Monsieur," }))
             {
-                using (new Fenetres(d => { if (d is dlgSelectScenario) Word003.Bouton(d, "Valider"); else Repond(d); }))
-                    Word003.Clique(host, "btnBeginTransaction");
-                var envois = Word003.Envois("LanceScenarioV2");
+                using (new Dialogues { Formulaire = d => { if (d is dlgSelectScenario) Dialogues.Bouton(d, "Valider"); else Repond(d); } })
+                    word.Clic("btnBeginTransaction");
+                var envois = Doublures.Envois("LanceScenarioV2");
                 Assert.Equal(2, envois.Length);
                 foreach (string envoi in envois)
                 {
@@ -430,31 +287,28 @@ namespace Tests.LorveVio
                     Assert.Equal(new[] { "Manuscrite", "Pour information" }, etapes.Select(e => (string)e.Element("TypeSignature")));
                 }
                 // Chaque lettre ouvre sa page de signature en face à face.
-                Word003.Attend(Word003.Navigateur);
-                Assert.Equal(2, File.ReadAllLines(Word003.Navigateur).Length);
-                Assert.Equal("Circuits personnalisés", Word003.Controle<RibbonComboBox>(Ruban(host), "cboAction").Text);
+                Assert.Equal(2, Doublures.Ouverts().Length);
+                Assert.Equal("Circuits personnalisés", word.Controle<RibbonComboBox>("cboAction").Text);
             }
-            finally { host.Shutdown(); }
         }
 
         [Fact]
         public void Une_lettre_refusee_va_dans_le_fichier_de_suivi_que_le_statut_ouvre()
         {
-            Host host = Word003.Demarre("signature-suivi");
-            try
+            using (var word = Contrat.Demarre("signature-suivi"))
             {
-                using (var f = new Fenetres(d => Repond(d, "3")))
+                using (var f = new Dialogues { Formulaire = d => Repond(d, "3") })
                 {
-                    Word003.Clique(host, "btnStatutTrans");
+                    word.Clic("btnStatutTrans");
                     Assert.Equal(new[] { "Les courriers de ce fichier n'ont pas été envoyés." }, f.Messages);
                     // Une zone en page 3 d'une lettre d'une page : le service refuse la lettre.
-                    Word003.Clique(host, "btnAddFournisseur");
-                    Word003.Clique(host, "btnBeginTransaction");
-                    Word003.Clique(host, "btnStatutTrans");
+                    word.Clic("btnAddFournisseur");
+                    word.Clic("btnBeginTransaction");
+                    word.Clic("btnStatutTrans");
                     Assert.Equal(2, f.Messages.Count);
                     Assert.StartsWith("Zenrevio vous informe que certains plis ne sont pas conformes", f.Messages[1]);
                 }
-                Assert.Empty(Word003.Envois("LanceScenarioV2"));
+                Assert.Empty(Doublures.Envois("LanceScenarioV2"));
                 string envoyes = new Parametres(@"Word\Signature").GetParametre(ParamName.DossierEnvoyer);
                 string suivi = Assert.Single(Directory.GetFiles(envoyes, "*.xlsx"));
                 var ligne = File.ReadAllLines(suivi).Single(l => l.Contains("anne.martin@exemple.fr"));
@@ -462,96 +316,86 @@ namespace Tests.LorveVio
                 Assert.Contains("Erreur : La zone de signature Fournisseur est placée page 3", ligne);
                 Assert.Contains("Signer et envoyer pour signature", ligne);
             }
-            finally { host.Shutdown(); }
         }
 
         [Fact]
         public void Le_statut_de_vos_circuits_liste_les_signatures_lancees()
         {
-            Host host = Word003.Demarre("signature-statut");
-            try
+            using (var word = Contrat.Demarre("signature-statut"))
             {
-                string[][] lignes = null;
-                using (new Fenetres(d =>
+                string[] lignes = null;
+                using (new Dialogues { Formulaire = d =>
                 {
                     if (d is frmDocumentsContralia liste)
                     {
-                        lignes = Word003.Champ<DataGridView>(liste, "grdDocuments").Rows.Cast<DataGridViewRow>()
-                            .Select(r => r.Cells.Cast<DataGridViewCell>().Select(c => Convert.ToString(c.Value)).ToArray()).ToArray();
+                        lignes = Dialogues.Lignes(liste, "grdDocuments");
                         liste.Close();
                     }
                     else Repond(d);
-                }))
+                } })
                 {
-                    Word003.Clique(host, "btnBeginTransaction");
-                    Word003.Clique(host, "btnListeDocument");
+                    word.Clic("btnBeginTransaction");
+                    word.Clic("btnListeDocument");
                 }
-                var ligne = Assert.Single(lignes);
+                var ligne = Assert.Single(lignes).Split('|');
                 Assert.Equal("Jean Dupont", ligne[1]);
                 Assert.Equal("Contrat", ligne[2]);
                 Assert.StartsWith("Cycle de signature lancé", ligne[5]);
             }
-            finally { host.Shutdown(); }
         }
 
         [Fact]
         public void Enregistrer_comme_modele_garde_les_choix_de_l_onglet_signature()
         {
-            Host host = Word003.Demarre("signature-modele");
-            try
+            using (var word = Contrat.Demarre("signature-modele"))
             {
                 string modele = Path.Combine(TestEnv.NewFolder("modele"), "Contrat type");
-                host.Enter(Word003.Controle<RibbonComboBox>(Ruban(host), "cboAction"), "Signer et envoyer");
-                using (var f = new Fenetres(d => Word003.Fichier(d, modele)))
+                word.Saisit("cboAction", "Signer et envoyer");
+                using (var f = new Dialogues { Formulaire = d => Dialogues.Choisit(d, modele) })
                 {
-                    Word003.Clique(host, "btnCreerModeleSignature");
+                    word.Clic("btnCreerModeleSignature");
                     Assert.Equal(new[] { "Le fichier Contrat type.docx a été correctement enregistrer comme modèle." }, f.Messages);
                 }
-                Assert.Equal(modele + ".docx.mof", Propriete(host, "Signature"));
+                Assert.Equal(modele + ".docx.mof", word.Propriete("Signature"));
                 var mof = Newtonsoft.Json.JsonConvert.DeserializeObject<ZALLELOR.ClassLibrary.RibbonParamsMOF>(File.ReadAllText(modele + ".docx.mof"));
                 Assert.Equal("Signer et envoyer", mof.SignAction);
                 Assert.Equal("Email :", mof.EmailCode);
-                Assert.Equal("Signer et envoyer", Word003.Controle<RibbonComboBox>(Ruban(host), "cboAction").Text);
+                Assert.Equal("Signer et envoyer", word.Controle<RibbonComboBox>("cboAction").Text);
             }
-            finally { host.Shutdown(); }
         }
 
         [Fact]
         public void Les_parametres_de_la_signature_s_ouvrent_sur_la_page_signature()
         {
-            Host host = Word003.Demarre("signature-parametres");
-            try
+            using (var word = Contrat.Demarre("signature-parametres"))
             {
                 string page = null, scenario = null;
-                using (new Fenetres(d =>
+                using (new Dialogues { Formulaire = d =>
                 {
-                    page = Word003.Champ<Telerik.WinControls.UI.RadPageView>(d, "PwvParam").SelectedPage?.Name;
-                    scenario = Word003.Champ<Telerik.WinControls.UI.RadDropDownList>(d, "cboAction").Text;
+                    page = Prive.Champ<Telerik.WinControls.UI.RadPageView>(d, "PwvParam").SelectedPage?.Name;
+                    scenario = Prive.Champ<Telerik.WinControls.UI.RadDropDownList>(d, "cboAction").Text;
                     d.Close();
-                }))
-                    Word003.Clique(host, "btnParamContralia");
+                } })
+                    word.Clic("btnParamContralia");
                 Assert.Equal("PvpContralia", page);
                 Assert.Equal("Signer et envoyer pour signature", scenario);
             }
-            finally { host.Shutdown(); }
         }
 
         [Fact]
         public void L_aide_ouvre_le_guide_dans_le_navigateur()
         {
-            Host host = Word003.Demarre("signature-aide");
-            try
+            using (var word = Contrat.Demarre("signature-aide"))
             {
-                using (var f = new Fenetres())
+                using (var f = new Dialogues())
                 {
-                    Word003.Clique(host, "button5");
+                    word.Clic("button5");
                     Assert.Empty(f.Messages);
                 }
-                string guide = Word003.Attend(Word003.Navigateur).Trim();
+                string guide = Doublures.Ouverts().Single();
                 Assert.Equal(Path.Combine(Parametres.GetParametrePath(), "Documentation Zenrevio Office.pdf"), guide);
-                Assert.True(PdfTest.Pages(guide) > 0);
+                Assert.True(Pdf.Pages(guide) > 0);
             }
-            finally { host.Shutdown(); }
         }
     }
 }

@@ -1,10 +1,7 @@
-using System;
 using System.Data;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using iTextSharp.text;
-using iTextSharp.text.pdf;
 using Xunit;
 using ZALLELOR.MOFDll;
 using ZALLELOR.WebServicesWrapper.ToolsService;
@@ -14,24 +11,7 @@ namespace Tests.Shared
     /// <summary>The shared windows driven as the add-ins open them, on the web-service stand-in's records.</summary>
     public class FormulairesPartagesTests
     {
-        public FormulairesPartagesTests()
-        {
-            TestEnv.Init();
-            Environment.SetEnvironmentVariable("ZENREVIO_SERVICE_DIR", TestEnv.NewFolder("service"));
-        }
-
-        static EsycomFile Pdf(string nom)
-        {
-            using (var ms = new MemoryStream())
-            {
-                var doc = new Document(PageSize.A4);
-                PdfWriter.GetInstance(doc, ms);
-                doc.Open();
-                doc.Add(new Paragraph("Courrier de test"));
-                doc.Close();
-                return new EsycomFile { FileName = nom, FileData = ms.ToArray() };
-            }
-        }
+        public FormulairesPartagesTests() { Doublures.Prepare(); }
 
         static Authentification Compte(string utilisateur)
         {
@@ -42,21 +22,11 @@ namespace Tests.Shared
         {
             return new ParametresEnvoi
             {
-                AttachedFiles = new[] { Pdf("facture-001.pdf") },
+                AttachedFiles = new[] { new EsycomFile { FileName = "facture-001.pdf", FileData = File.ReadAllBytes(Pdf.Ecrit(Path.Combine(TestEnv.NewFolder("courrier"), "facture-001.pdf"), new[] { "20;20;Courrier de test" })) } },
                 Destinataire = new DestinataireCourrier { DestAdrsLine1 = "M. Jean DUPONT", DestCP = "75011", DestCity = "PARIS" },
                 CodeVentilation = nomEnvoi,
                 RefInterne = "F001"
             };
-        }
-
-        static T Controle<T>(Form f, string nom) where T : Control
-        {
-            return (T)f.Controls.Find(nom, true)[0];
-        }
-
-        static string[] Ligne(DataGridView grille, int i)
-        {
-            return grille.Rows[i].Cells.Cast<DataGridViewCell>().Select(c => Convert.ToString(c.Value)).ToArray();
         }
 
         [Fact]
@@ -69,19 +39,18 @@ namespace Tests.Shared
                 ts.EnvoiCourrierSansRetourFichierV3(new Authentification { Login = "autre-compte", UserName = "Paul" }, Courrier("Relances mars"), null);
             }
 
-            string[][] lignes = null;
+            string[] lignes = null;
             using (var f = new frmEnvois())
             {
                 f.Shown += (s, e) =>
                 {
-                    var grille = Controle<DataGridView>(f, "grdEnvois");
-                    lignes = Enumerable.Range(0, grille.Rows.Count).Select(i => Ligne(grille, i)).ToArray();
+                    lignes = Dialogues.Lignes(f, "grdEnvois");
                     f.Close();
                 };
                 f.OuvreRecherche(new[] { "Paul", "Marie" }, new[] { "1", "2" }, TestEnv.NewFolder("envoyes"), "client-test", "secret", "relances", "Paul");
             }
 
-            var ligne = Assert.Single(lignes);
+            var ligne = Assert.Single(lignes).Split('|');
             Assert.Equal("Paul", ligne[1]);
             Assert.Equal("Relances mars", ligne[2]);
             Assert.Equal("M. Jean DUPONT 75011 PARIS", ligne[3]);
@@ -99,18 +68,18 @@ namespace Tests.Shared
                 f.InitialiseGrille();
                 f.Show();
                 Application.DoEvents();
-                Controle<TextBox>(f, "txtNomCircuit").Text = "Direction";
-                Controle<Button>(f, "btnNouveau").PerformClick();
-                Controle<Button>(f, "btnAjouterEtape").PerformClick();
-                Controle<Button>(f, "btnAjouterEtape").PerformClick();
-                var etapes = Controle<DataGridView>(f, "grdEtapes");
+                Prive.Champ<TextBox>(f, "txtNomCircuit").Text = "Direction";
+                Dialogues.Clique(f, "btnNouveau");
+                Dialogues.Clique(f, "btnAjouterEtape");
+                Dialogues.Clique(f, "btnAjouterEtape");
+                var etapes = Prive.Champ<DataGridView>(f, "grdEtapes");
                 Application.DoEvents();
                 Assert.Equal(2, etapes.Rows.Count);
                 etapes.Rows[0].Cells["Validateur"].Value = "Anne Martin";
                 etapes.Rows[0].Cells["MailValidateur"].Value = "anne@exemple.fr";
                 etapes.Rows[1].Cells["Type"].Value = "Pour information";
                 etapes.Rows[1].Cells["AlerteMailValidateur"].Value = "True";
-                Controle<Button>(f, "btnEnregistrer").PerformClick();
+                Dialogues.Clique(f, "btnEnregistrer");
                 f.Close();
             }
 
@@ -142,11 +111,11 @@ namespace Tests.Shared
                 Application.DoEvents();
                 foreach (string nom in new[] { "Contrats", "Avenants" })
                 {
-                    Controle<TextBox>(f, "txtNomCircuit").Text = nom;
-                    Controle<Button>(f, "btnNouveau").PerformClick();
-                    Controle<Button>(f, "btnAjouterEtape").PerformClick();
+                    Prive.Champ<TextBox>(f, "txtNomCircuit").Text = nom;
+                    Dialogues.Clique(f, "btnNouveau");
+                    Dialogues.Clique(f, "btnAjouterEtape");
                 }
-                Controle<Button>(f, "btnEnregistrer").PerformClick();
+                Dialogues.Clique(f, "btnEnregistrer");
 
                 var ds = new DataSet();
                 ds.ReadXml(fichier);
@@ -156,7 +125,7 @@ namespace Tests.Shared
                 Assert.Equal("Définir par les zones de recherche", (string)etape["Destinataire"]);
                 Assert.Equal("", (string)etape["MailSujet"]);
 
-                Controle<Button>(f, "btnSupprimer").PerformClick();
+                Dialogues.Clique(f, "btnSupprimer");
                 f.Close();
             }
 
@@ -185,7 +154,7 @@ namespace Tests.Shared
                 f.co.Login = "client-test";
                 f.Show();
                 Application.DoEvents();
-                Assert.Equal(0, Controle<DataGridView>(f, "grdCircuits").Rows.Count);
+                Assert.Equal(0, Prive.Champ<DataGridView>(f, "grdCircuits").Rows.Count);
                 f.Close();
             }
             using (var f = new frmValiderCircuit { Validateur = "Anne@Exemple.fr" })
@@ -193,10 +162,10 @@ namespace Tests.Shared
                 f.co.Login = "client-test";
                 f.Show();
                 Application.DoEvents();
-                Assert.Equal(1, Controle<DataGridView>(f, "grdCircuits").Rows.Count);
-                Controle<Button>(f, "btnValider").PerformClick();
-                Assert.StartsWith("Étape 1 validée par Anne@Exemple.fr, en attente de paul@exemple.fr (étape 3)", Controle<Label>(f, "lblResultat").Text);
-                Assert.Equal(0, Controle<DataGridView>(f, "grdCircuits").Rows.Count);
+                Assert.Equal(1, Prive.Champ<DataGridView>(f, "grdCircuits").Rows.Count);
+                Dialogues.Clique(f, "btnValider");
+                Assert.StartsWith("Étape 1 validée par Anne@Exemple.fr, en attente de paul@exemple.fr (étape 3)", Prive.Champ<Label>(f, "lblResultat").Text);
+                Assert.Equal(0, Prive.Champ<DataGridView>(f, "grdCircuits").Rows.Count);
                 f.Close();
             }
             using (var f = new frmValiderCircuit { Validateur = "paul@exemple.fr" })
@@ -204,8 +173,8 @@ namespace Tests.Shared
                 f.co.Login = "client-test";
                 f.Show();
                 Application.DoEvents();
-                Controle<Button>(f, "btnRefuser").PerformClick();
-                Assert.StartsWith("Étape 3 refusée par paul@exemple.fr, circuit refusé", Controle<Label>(f, "lblResultat").Text);
+                Dialogues.Clique(f, "btnRefuser");
+                Assert.StartsWith("Étape 3 refusée par paul@exemple.fr, circuit refusé", Prive.Champ<Label>(f, "lblResultat").Text);
                 f.Close();
             }
             using (var f = new frmSuiviCircuit())
@@ -213,7 +182,7 @@ namespace Tests.Shared
                 f.co.Login = "client-test";
                 f.Show();
                 Application.DoEvents();
-                string[] ligne = Ligne(Controle<DataGridView>(f, "grdCircuits"), 0);
+                string[] ligne = Dialogues.Lignes(f, "grdCircuits")[0].Split('|');
                 Assert.Equal("", ligne[5]);
                 Assert.StartsWith("Étape 3 refusée", ligne[6]);
                 f.Close();

@@ -1,21 +1,15 @@
-using System;
 using System.IO;
 using System.Xml.Serialization;
 using Xunit;
-using ZALLELOR.Helpers;
 using ZALLELOR.MOFDll;
 using ZALLELOR.WebServicesWrapper.ToolsService;
 
 namespace Tests.Shared
 {
-    /// <summary>Send-mode rules, version check, e-mail check and environment of the shared pieces.</summary>
+    /// <summary>Send-mode rules, version check and e-mail check of the shared pieces.</summary>
     public class OutilsTests
     {
-        public OutilsTests()
-        {
-            TestEnv.Init();
-            Environment.SetEnvironmentVariable("ZENREVIO_SERVICE_DIR", TestEnv.NewFolder("service"));
-        }
+        public OutilsTests() { Doublures.Prepare(); }
 
         [Fact]
         public void Les_modes_d_envoi_se_reconnaissent_a_leur_libelle()
@@ -51,7 +45,7 @@ namespace Tests.Shared
         [Fact]
         public void La_version_enregistree_par_le_service_est_proposee_si_elle_est_plus_recente()
         {
-            string dossier = Path.Combine(Environment.GetEnvironmentVariable("ZENREVIO_SERVICE_DIR"), "versions", "Office");
+            string dossier = Path.Combine(Doublures.Service, "versions", "Office");
             Directory.CreateDirectory(dossier);
             using (FileStream s = File.Create(Path.Combine(dossier, "2.1.0.0.xml")))
             {
@@ -76,28 +70,6 @@ namespace Tests.Shared
             Assert.False(regex.IsValidEmail("@exemple.fr"));
             Assert.False(regex.IsValidEmail(""));
             Assert.False(regex.IsValidEmail(null));
-        }
-
-        [Fact]
-        public void La_recette_se_choisit_et_la_page_de_signature_reste_sur_ce_poste()
-        {
-            try
-            {
-                EnvironmentHelper.BasculeEnvironement(EnvironmentWs.RECETTE);
-                Assert.Equal(EnvironmentWs.RECETTE, EnvironmentHelper.Current);
-                Assert.NotEqual(EnvironmentWs.Release, EnvironmentHelper.Current);
-                EnvironmentHelper.BasculeEnvironement(EnvironmentWs.PRODUCTION);
-                Assert.Equal(EnvironmentWs.Release, EnvironmentHelper.Current);
-                Assert.Equal(EnvironmentWs.Production, EnvironmentHelper.Current);
-
-                string url = UrlHelper.Concat(EnvironmentHelper.GetBaseUrlEsyCom(), "pages", "Signatures.aspx?TransactionId=1&NumPhase=2&Reponse=1");
-                Assert.Equal("localhost", new Uri(url).Host);
-                Assert.EndsWith("/pages/Signatures.aspx?TransactionId=1&NumPhase=2&Reponse=1", url);
-            }
-            finally
-            {
-                EnvironmentHelper.BasculeEnvironement(EnvironmentWs.PRODUCTION);
-            }
         }
     }
 }

@@ -8,8 +8,6 @@ namespace DalleTro.Properties
     {
         private static global::System.Resources.ResourceManager resourceMan;
 
-        private static global::System.Globalization.CultureInfo resourceCulture;
-
         internal static global::System.Resources.ResourceManager ResourceManager
         {
             get
@@ -22,50 +20,44 @@ namespace DalleTro.Properties
             }
         }
 
-        internal static global::System.Globalization.CultureInfo Culture
-        {
-            get { return resourceCulture; }
-            set { resourceCulture = value; }
-        }
-
         internal static byte[] BlankPage
         {
-            get { return ((byte[])(ResourceManager.GetObject("BlankPage", resourceCulture))); }
+            get { return ((byte[])(ResourceManager.GetObject("BlankPage"))); }
         }
 
         internal static byte[] adobesansmm
         {
-            get { return ((byte[])(ResourceManager.GetObject("adobesansmm", resourceCulture))); }
+            get { return ((byte[])(ResourceManager.GetObject("adobesansmm"))); }
         }
 
         internal static string MailTemplate
         {
-            get { return ResourceManager.GetString("MailTemplate", resourceCulture); }
+            get { return ResourceManager.GetString("MailTemplate"); }
         }
 
         internal static global::System.Drawing.Bitmap ico_info_ok
         {
-            get { return ((global::System.Drawing.Bitmap)(ResourceManager.GetObject("ico_info_ok", resourceCulture))); }
+            get { return ((global::System.Drawing.Bitmap)(ResourceManager.GetObject("ico_info_ok"))); }
         }
 
         internal static global::System.Drawing.Bitmap ico_info_attention
         {
-            get { return ((global::System.Drawing.Bitmap)(ResourceManager.GetObject("ico_info_attention", resourceCulture))); }
+            get { return ((global::System.Drawing.Bitmap)(ResourceManager.GetObject("ico_info_attention"))); }
         }
 
         internal static global::System.Drawing.Bitmap ico_info_alerte
         {
-            get { return ((global::System.Drawing.Bitmap)(ResourceManager.GetObject("ico_info_alerte", resourceCulture))); }
+            get { return ((global::System.Drawing.Bitmap)(ResourceManager.GetObject("ico_info_alerte"))); }
         }
 
         internal static global::System.Drawing.Bitmap DataMatrixFactice
         {
-            get { return ((global::System.Drawing.Bitmap)(ResourceManager.GetObject("DataMatrixFactice", resourceCulture))); }
+            get { return ((global::System.Drawing.Bitmap)(ResourceManager.GetObject("DataMatrixFactice"))); }
         }
 
         internal static global::System.Drawing.Bitmap DataMatrixFactice2
         {
-            get { return ((global::System.Drawing.Bitmap)(ResourceManager.GetObject("DataMatrixFactice2", resourceCulture))); }
+            get { return ((global::System.Drawing.Bitmap)(ResourceManager.GetObject("DataMatrixFactice2"))); }
         }
     }
 }

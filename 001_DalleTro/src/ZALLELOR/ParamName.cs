@@ -70,7 +70,6 @@ namespace ZALLELOR.MOFDll
         public const string LngNewDocument = "LngNewDocument";
         public const string LngRefGroupe = "LngRefGroupe";
         public const string LngRefInterne = "LngRefInterne";
-        public const string MailevaLigneTitre = "MailevaLigneTitre";
         public const string Methode = "Methode";
         public const string ModeEnvoiComplementaire = "ModeEnvoiComplementaire";
         public const string ModeIdentification = "ModeIdentification";

@@ -19,18 +19,10 @@ namespace ZALLELOR.MOFDll
         private readonly string _Section;
         private readonly string _Fichier;
 
-        public Parametres() : this("")
-        {
-        }
-
-        public Parametres(string Section) : this(Section, "")
-        {
-        }
-
         /// <summary>
         /// Fichier vide : le fichier Parametres.dll du dossier des paramètres.
         /// </summary>
-        public Parametres(string Section, string Fichier)
+        public Parametres(string Section = "", string Fichier = "")
         {
             _Section = Section ?? "";
             _Fichier = string.IsNullOrEmpty(Fichier) ? Path.Combine(GetParametrePath(), "Parametres.dll") : Fichier;

@@ -80,7 +80,7 @@ namespace ZALLELOR.MOFDll
                 return;
             string Fichier = Path.Combine(DossierEnvoyer, Convert.ToString(grdEnvois.Rows[e.RowIndex].Cells["colFichier"].Value));
             if (File.Exists(Fichier))
-                Process.Start(Fichier);
+                Process.Start("iexplore", "\"" + Fichier + "\"");
             else
                 MessageBox.Show("Le fichier envoyé n'a pas été conservé dans le dossier des envois.", "Zenrevio Office", MessageBoxButtons.OK, MessageBoxIcon.Information);
         }

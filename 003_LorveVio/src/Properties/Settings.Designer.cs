@@ -13,30 +13,18 @@ namespace LorveVio.Properties
             get { return defaultInstance; }
         }
 
-        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("PDFTOOLS")]
         public string SeachAdvancedMethod
         {
             get { return ((string)(this["SeachAdvancedMethod"])); }
-            set { this["SeachAdvancedMethod"] = value; }
         }
 
-        [global::System.Configuration.UserScopedSettingAttribute()]
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
         [global::System.Configuration.DefaultSettingValueAttribute("Simple")]
         public string SearchSimpleMethod
         {
             get { return ((string)(this["SearchSimpleMethod"])); }
-            set { this["SearchSimpleMethod"] = value; }
-        }
-
-        /// <summary>
-        /// Le fournisseur de Mono enregistre vide un paramètre qui n'a pas été modifié : chacun est
-        /// repris avant l'enregistrement.
-        /// </summary>
-        public override void Save()
-        {
-            foreach (global::System.Configuration.SettingsProperty Parametre in Properties) this[Parametre.Name] = this[Parametre.Name];
-            base.Save();
         }
     }
 }
