@@ -645,8 +645,8 @@ namespace LorveVio
             dlgSaveFile.Filter = "XML|*.xml";
             if (dlgSaveFile.ShowDialog() == DialogResult.OK)
             {
-                // Only the parameter set of the current type is passed to the export, not the
-                // global parameters.
+                // The parameter set of the current type is passed to the export, which writes the
+                // global parameters with it.
                 string FichierParametre = dlgSaveFile.FileName;
                 _ParametersFile.ExtractToFile(FichierParametre);
             }

@@ -339,31 +339,35 @@ namespace Tests.BrideVio
         }
 
         [Fact]
-        public void Les_parametres_repris_du_fichier_exporte_s_affichent_sur_le_ruban()
+        public void Les_parametres_exportes_par_Word_s_affichent_sur_le_ruban_d_Excel()
         {
             courrier.SetParametre(ParamName.AfficheOption, "false");
+            new Parametres("Excel").SetParametre(ParamName.ServiceZenrevio, "false");
+            var word = new Parametres("Word");
+            word.SetParametre(ParamName.ServiceZenrevio, "true");
+            word.SetParametre(ParamName.ExpSociete, "ACME Services");
+            var wordCourrier = new Parametres(@"Word\Courrier");
+            wordCourrier.SetParametre(ParamName.AfficheOption, "true");
+            wordCourrier.SetParametre(ParamName.TypeCourrier, "Recommandé (J+3)");
+            wordCourrier.SetParametre(ParamName.ImpCouleur, "true");
+            // The export of the Word settings dialog's Courrier tab.
             string fichier = Path.Combine(TestEnv.NewFolder("parametres"), "parametres.xml");
-            new System.Xml.Linq.XDocument(new System.Xml.Linq.XElement("Parametres",
-                Section("Excel", ParamName.ExpSociete, "ACME Services"),
-                Section(@"Excel\Courrier", ParamName.AfficheOption, "true", ParamName.TypeCourrier, "Recommandé (J+3)", ParamName.ImpCouleur, "true"))).Save(fichier);
+            wordCourrier.ExtractToFile(fichier);
             using (var excel = new Classeur("Nom"))
             using (var d = new Dialogues())
             {
-                Assert.False(excel.Groupe("grpOptionZenrevio").Visible);
+                Assert.False(excel.Groupe("grpZenrevio").Visible);
                 d.Fichier(fichier);
                 excel.Clic("btnParamGlobal");
                 Assert.Equal(0, d.Restants);
                 Assert.True(d.Inattendus.Count == 0, string.Join("\n", d.Inattendus));
+                Assert.True(excel.Groupe("grpZenrevio").Visible);
                 Assert.True(excel.Groupe("grpOptionZenrevio").Visible);
                 Assert.Equal("Recommandé (J+3)", excel.Controle<RibbonComboBox>("cboTypeLettre").Text);
                 Assert.True(excel.Controle<RibbonCheckBox>("chkCouleur").Checked);
                 Assert.Equal("ACME Services", new Parametres("Excel").GetParametre(ParamName.ExpSociete));
             }
         }
-
-        private static System.Xml.Linq.XElement Section(string nom, params string[] valeurs)
-            => new System.Xml.Linq.XElement("Section", new System.Xml.Linq.XAttribute("Nom", nom),
-                Enumerable.Range(0, valeurs.Length / 2).Select(i => new System.Xml.Linq.XElement("Parametre", new System.Xml.Linq.XAttribute("Nom", valeurs[2 * i]), valeurs[2 * i + 1])));
 
         [Fact]
         public void La_zone_d_adresse_tracee_puis_testee_sert_a_l_import_du_pdf_choisi()

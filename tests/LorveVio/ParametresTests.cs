@@ -242,13 +242,16 @@ namespace Tests.LorveVio
             var word = Contrat.Demarre("param-xml");
             string fichier = Path.Combine(TestEnv.NewFolder("param-xml"), "parametres.xml");
             var courrier = new Parametres(@"Word\Courrier");
+            var general = new Parametres("Word");
             courrier.SetParametre(ParamName.NomEnvoi, "Relances");
+            general.SetParametre(ParamName.ExpVille, "Lyon");
             var d = Ouvre(Onglet.Courriers);
             try
             {
                 using (new Dialogues { Formulaire = b => Dialogues.Choisit(b, fichier) })
                     Declenche(d, "btnExport_Click");
                 courrier.SetParametre(ParamName.NomEnvoi, "Autre envoi");
+                general.SetParametre(ParamName.ExpVille, "Paris");
                 using (var f = new Dialogues { Formulaire = b => Dialogues.Choisit(b, fichier) })
                 {
                     Declenche(d, "btnFindParametre_Click");
@@ -256,6 +259,8 @@ namespace Tests.LorveVio
                 }
                 Assert.Equal("Relances", courrier.GetParametre(ParamName.NomEnvoi));
                 Assert.Equal("Relances", Prive.Champ<RadTextBox>(d, "txtCodeVentilation").Text);
+                Assert.Equal("Lyon", general.GetParametre(ParamName.ExpVille));
+                Assert.Equal("Lyon", Prive.Champ<RadTextBox>(d, "txtVille").Text);
             }
             finally { d.Close(); word.Dispose(); }
         }

@@ -82,21 +82,23 @@ namespace ZALLELOR.MOFDll
         }
 
         /// <summary>
-        /// Reprend les paramètres de cette section depuis un fichier exporté par ExtractToFile. Le
-        /// chemin peut être suivi du nom d'un onglet ("fichier.xml\Courrier") : seul le fichier
-        /// existant en tête du chemin est lu.
+        /// Reprend dans cette section les paramètres d'un fichier exporté par ExtractToFile. Le
+        /// chemin est le fichier, pour ses paramètres généraux, ou le fichier suivi du nom d'un
+        /// onglet ("fichier.xml\Courrier"), pour les paramètres de cet onglet.
         /// </summary>
         public void ExtractAllParamFromFile(string Chemin)
         {
-            while (!string.IsNullOrEmpty(Chemin) && !File.Exists(Chemin))
+            string Fichier = Chemin;
+            while (!string.IsNullOrEmpty(Fichier) && !File.Exists(Fichier))
             {
-                Chemin = Path.GetDirectoryName(Chemin);
+                Fichier = Path.GetDirectoryName(Fichier);
             }
-            if (string.IsNullOrEmpty(Chemin))
+            if (string.IsNullOrEmpty(Fichier))
             {
                 return;
             }
-            XElement Section = Charge(Chemin).Root.Elements("Section").FirstOrDefault(s => (string)s.Attribute("Nom") == _Section);
+            string Partie = Chemin.Substring(Fichier.Length).Trim('\\', '/');
+            XElement Section = Charge(Fichier).Root.Elements("Section").FirstOrDefault(s => (string)s.Attribute("Nom") == Partie);
             if (Section == null)
             {
                 return;
@@ -110,13 +112,26 @@ namespace ZALLELOR.MOFDll
         }
 
         /// <summary>
-        /// Exporte les paramètres de cette section dans un fichier XML.
+        /// Exporte dans un fichier XML les paramètres généraux de l'application de cette section
+        /// ("Word", "Excel"), sous le nom vide, et ceux de son onglet, sous le nom de l'onglet
+        /// ("Courrier"...), pour que le fichier se reprenne dans l'une ou l'autre application.
         /// </summary>
         public void ExtractToFile(string Chemin)
         {
-            XElement Section = Charge(_Fichier).Root.Elements("Section").FirstOrDefault(s => (string)s.Attribute("Nom") == _Section)
-                               ?? new XElement("Section", new XAttribute("Nom", _Section));
-            new XDocument(new XElement("Parametres", Section)).Save(Chemin);
+            XDocument Doc = Charge(_Fichier);
+            int Separateur = _Section.IndexOf('\\');
+            XElement Export = new XElement("Parametres", CopieSection(Doc, Separateur < 0 ? _Section : _Section.Substring(0, Separateur), ""));
+            if (Separateur >= 0)
+            {
+                Export.Add(CopieSection(Doc, _Section, _Section.Substring(Separateur + 1)));
+            }
+            new XDocument(Export).Save(Chemin);
+        }
+
+        private static XElement CopieSection(XDocument Doc, string Section, string Nom)
+        {
+            XElement Sec = Doc.Root.Elements("Section").FirstOrDefault(s => (string)s.Attribute("Nom") == Section);
+            return new XElement("Section", new XAttribute("Nom", Nom), Sec == null ? null : Sec.Elements("Parametre"));
         }
 
         private static XDocument Charge(string Fichier)
