@@ -113,7 +113,6 @@ namespace BrideVio
                         if (param != thisWeek)
                         {
                             Versions newVersion = Outils.GetVersionning(Utils.GetProductVersion(), Param.GetBooleanParametre(ParamName.IsInstallTSE));
-                            Param.SetParametre(ParamName.LastVerifMaj, thisWeek);
 
                             if (newVersion != null)
                             {
@@ -131,6 +130,7 @@ namespace BrideVio
                                     return;
                                 }
                             }
+                            Param.SetParametre(ParamName.LastVerifMaj, thisWeek);
                         }
                     }
                 }

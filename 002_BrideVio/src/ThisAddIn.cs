@@ -561,10 +561,20 @@ namespace BrideVio
             Droits = ParamDllGlobal.GetParametre(ZALLELOR.MOFDll.ParamName.Droits);
             InitialiseParametres();
             ActiveMenu();
+            // La fenêtre de version annonce la nouvelle version relevée lors d'un envoi.
+            using (DalleTro.DalleTro dll = new DalleTro.DalleTro()) dll.AffichePopupVersion("Excel");
         }
 
+        /// <summary>
+        /// Fermeture : la mise à jour programmée (bouton "Mise à jour" ou fenêtre de version) se lance.
+        /// </summary>
         private void ThisAddIn_Shutdown(object sender, System.EventArgs e)
         {
+            using (Parametres Versions = new Parametres("Versions"))
+            using (DalleTro.DalleTro dll = new DalleTro.DalleTro())
+            {
+                if (Versions.GetBooleanParametre(ParamName.VersionMajProgrammee)) dll.TelechargeVersion("Excel");
+            }
         }
 
         private void InternalStartup()

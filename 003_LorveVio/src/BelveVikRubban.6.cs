@@ -535,7 +535,6 @@ namespace LorveVio
                         if (param != thisWeek)
                         {
                             ZALLELOR.WebServicesWrapper.ToolsService.Versions newVersion = ZALLELOR.MOFDll.Outils.GetVersionning(Utils.GetProductVersion(), Param.GetBooleanParametre(ParamName.IsInstallTSE));
-                            Param.SetParametre(ParamName.LastVerifMaj, thisWeek);
 
                             if (newVersion != null)
                             {
@@ -556,6 +555,7 @@ namespace LorveVio
                                     return;
                                 }
                             }
+                            Param.SetParametre(ParamName.LastVerifMaj, thisWeek);
                         }
                     }
                 }

@@ -78,6 +78,8 @@ namespace LorveVio
                 Droits = ParamDllGlobal.GetParametre(ParamName.Droits);
                 ActiveMenu(ParametersType.Tous);
                 Globals.Ribbons.BelveVikRubban.ActiveDroits(true);
+                // La fenêtre de version annonce la nouvelle version relevée lors d'un envoi.
+                using (DalleTro.DalleTro dll = new DalleTro.DalleTro()) dll.AffichePopupVersion("Word");
             }
             catch (Exception ex)
             {
@@ -86,8 +88,16 @@ namespace LorveVio
             }
         }
 
+        /// <summary>
+        /// Fermeture : la mise à jour programmée (bouton "Mise à jour" ou fenêtre de version) se lance.
+        /// </summary>
         private void ThisAddIn_Shutdown(object sender, System.EventArgs e)
         {
+            using (Parametres Versions = new Parametres("Versions"))
+            using (DalleTro.DalleTro dll = new DalleTro.DalleTro())
+            {
+                if (Versions.GetBooleanParametre(ParamName.VersionMajProgrammee)) dll.TelechargeVersion("Word");
+            }
         }
 
         /// <summary>

@@ -129,6 +129,34 @@ namespace Tests.BrideVio
         }
 
         [Fact]
+        public void Une_alerte_de_niveau_0_du_service_bloque_l_envoi_meme_apres_un_redemarrage()
+        {
+            const string bloque = "Cette version n'est plus acceptée : mettez à jour Zenrevio Office.";
+            File.WriteAllText(Path.Combine(Directory.CreateDirectory(Path.Combine(Doublures.Service, "versions", "Office")).FullName, "99.0.xml"),
+                "<Versions><Message>" + bloque + "</Message><NiveauAlerte>0</NiveauAlerte><LienTelechargement>http://localhost/maj</LienTelechargement></Versions>");
+            string[] lignes = EnvoiPret();
+            using (var d = new Dialogues())
+            {
+                using (var excel = new Classeur(lignes))
+                {
+                    d.Boite(bloque);
+                    excel.Clic("btnCourrier");
+                    Assert.False(excel.Controle<RibbonButton>("btnCourrier").Enabled);
+                    Assert.False(excel.Controle<RibbonButton>("btnSendDigiposte").Enabled);
+                }
+                // Started again, the add-in shows the version notice, and the send is still blocked.
+                using (var excel = new Classeur(lignes))
+                {
+                    d.Boite(bloque);
+                    excel.Clic("btnCourrier");
+                }
+                Assert.Equal(0, d.Restants);
+                Assert.Equal(new[] { "dlgVersion" }, d.Formulaires);
+                Assert.Empty(Doublures.Envois("EnvoiCourrierSansRetourFichierV3"));
+            }
+        }
+
+        [Fact]
         public void L_apercu_montre_la_lettre_de_la_ligne_choisie_sous_son_adresse()
         {
             using (var excel = new Classeur(EnvoiPret()))
@@ -416,15 +444,16 @@ namespace Tests.BrideVio
         }
 
         [Fact]
-        public void La_mise_a_jour_est_programmee_a_la_fermeture()
+        public void La_mise_a_jour_est_programmee_puis_lancee_a_la_fermeture()
         {
             var versions = new Parametres("Versions", "");
-            versions.SetParametre(ParamName.VersionNew, "http://localhost/ZenrevioOffice-setup.exe");
+            versions.SetParametre(ParamName.VersionNew, Doublures.Installeur(out string marque));
+            versions.SetParametre(ParamName.VersionMessage, "Version 2 disponible");
             versions.SetParametre(ParamName.VersionMajProgrammee, "false");
             versions.SetParametre(ParamName.IsInstallTSE, "false");
-            using (var excel = new Classeur("Nom"))
             using (var d = new Dialogues())
             {
+                var excel = new Classeur("Nom");
                 d.Boite("Rappel : la mise à jour se fera à la fermeture");
                 excel.Clic("btnMaj");
                 Assert.Equal(0, d.Restants);
@@ -432,8 +461,12 @@ namespace Tests.BrideVio
                 Assert.Equal("MAJ programmée à la fermeture de Word et Excel", excel.Controle<RibbonButton>("btnMaj").Label);
                 d.Boite("La mise à jour est déjà programmée");
                 excel.Clic("btnMaj");
+                // Closing Excel asks, then runs the installer.
+                d.Boite("Version 2 disponible", "Yes");
+                excel.Dispose();
                 Assert.Equal(0, d.Restants);
                 Assert.True(d.Inattendus.Count == 0, string.Join("\n", d.Inattendus));
+                Assert.True(File.Exists(marque));
             }
         }
 

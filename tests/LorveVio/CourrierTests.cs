@@ -218,26 +218,31 @@ namespace Tests.LorveVio
         }
 
         [Fact]
-        public void Une_alerte_de_niveau_0_du_service_bloque_l_envoi_et_la_verification_attend_la_semaine_suivante()
+        public void Une_alerte_de_niveau_0_du_service_bloque_chaque_envoi_meme_apres_un_redemarrage()
         {
             using (var t = new CourrierTest("word-version"))
             using (var d = new Dialogues { Formulaire = Confirme })
             {
                 string versions = Directory.CreateDirectory(Path.Combine(Doublures.Service, "versions", "Office")).FullName;
+                const string bloque = "Cette version n'est plus acceptée : mettez à jour Zenrevio Office.";
                 File.WriteAllText(Path.Combine(versions, "99.0.xml"),
-                    "<Versions><Message>Cette version n'est plus acceptée : mettez à jour Zenrevio Office.</Message><NiveauAlerte>0</NiveauAlerte>"
+                    "<Versions><Message>" + bloque + "</Message><NiveauAlerte>0</NiveauAlerte>"
                     + "<LienTelechargement>http://localhost/maj</LienTelechargement></Versions>");
-                t.Demarre(t.Lot("Relance.pdf", Dupont));
+                string lot = t.Lot("Relance.pdf", Dupont);
+                t.Demarre(lot);
 
                 t.Clic("btnCourrier");
-
-                Assert.Equal(new[] { "Cette version n'est plus acceptée : mettez à jour Zenrevio Office." }, d.Messages);
                 Assert.False(t.Controle<RibbonButton>("btnCourrier").Enabled);
-                Assert.Empty(Doublures.Requetes("EnvoiCourrierSansRetourFichierV3"));
-                var stock = new Parametres("Versions");
-                Assert.Equal("http://localhost/maj", stock.GetParametre(ParamName.VersionNew));
-                string semaine = CultureInfo.CurrentUICulture.Calendar.GetWeekOfYear(DateTime.Today, CalendarWeekRule.FirstFourDayWeek, DayOfWeek.Monday).ToString();
-                Assert.Equal(semaine, stock.GetParametre(ParamName.LastVerifMaj));
+                t.Clic("btnSendDigiposte");
+                // Started again, the add-in shows the version notice, and the send is still blocked.
+                t.Dispose();
+                t.Demarre(lot);
+                t.Clic("btnCourrier");
+
+                Assert.Equal(new[] { bloque, bloque, bloque }, d.Messages);
+                Assert.Equal(new[] { "dlgVersion" }, d.Formulaires);
+                Assert.Equal(new[] { "versions" }, Directory.GetDirectories(Doublures.Service).Select(Path.GetFileName));
+                Assert.Equal("http://localhost/maj", new Parametres("Versions").GetParametre(ParamName.VersionNew));
             }
         }
 
@@ -472,13 +477,14 @@ namespace Tests.LorveVio
         }
 
         [Fact]
-        public void La_mise_a_jour_est_programmee_une_fois()
+        public void La_mise_a_jour_est_programmee_une_fois_puis_lancee_a_la_fermeture()
         {
             using (var t = new CourrierTest("word-maj"))
             using (var d = new Dialogues())
             {
                 var stock = new Parametres("Versions");
-                stock.SetParametre(ParamName.VersionNew, "http://localhost/maj");
+                stock.SetParametre(ParamName.VersionNew, Doublures.Installeur(out string marque));
+                stock.SetParametre(ParamName.VersionMessage, "Version 2 disponible");
                 t.Demarre(t.Lot("Relance.pdf", Dupont));
 
                 t.Clic("btnMaj");
@@ -488,6 +494,11 @@ namespace Tests.LorveVio
                 Assert.StartsWith("La mise à jour est déjà programmée", d.Messages[1]);
                 Assert.True(stock.GetBooleanParametre(ParamName.VersionMajProgrammee));
                 Assert.Equal("MAJ programmée à la fermeture de Word et Excel", t.Controle<RibbonButton>("btnMaj").Label);
+
+                // Closing Word asks, then runs the installer.
+                t.Dispose();
+                Assert.StartsWith("Version 2 disponible", d.Messages[2]);
+                Assert.True(File.Exists(marque));
             }
         }
     }

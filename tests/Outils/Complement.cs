@@ -80,6 +80,17 @@ namespace Tests
         public static string[] Requetes(string operation)
             => Envois(operation).Select(d => File.ReadAllText(Path.Combine(d, "request.xml"))).ToArray();
 
+        /// <summary>An installer on this machine, as the service names one: a script that leaves the mark when it runs.</summary>
+        public static string Installeur(out string marque)
+        {
+            string dossier = TestEnv.NewFolder("installeur");
+            marque = Path.Combine(dossier, "installe.txt");
+            string script = Path.Combine(dossier, "setup.sh");
+            File.WriteAllText(script, "#!/bin/sh\necho ok > '" + marque + "'\n");
+            System.Diagnostics.Process.Start("chmod", "+x '" + script + "'").WaitForExit();
+            return script;
+        }
+
         /// <summary>What the browser or viewer stand-in was asked to open (it runs on its own, so it is awaited).</summary>
         public static string[] Ouverts()
         {
