@@ -82,7 +82,7 @@ namespace DalleTro
             this.PdfViewer.LoadDocument(this.PdfPath);
             this.DessineCadre();
             this.PdfViewer.Refresh();
-            PdfViewer.ViewerMode = Telerik.WinControls.UI.FixedDocumentViewerMode.TextSelection;
+            PdfViewer.ViewerMode = Telerik.WinControls.UI.FixedDocumentViewerMode.Continuous;
 
             Application.DoEvents();
             int i = 1;
@@ -228,7 +228,7 @@ namespace DalleTro
                 this.PdfViewer.Invalidate();
             }
             this.pnlSignature.Enabled = true;
-            PdfViewer.ViewerMode = Telerik.WinControls.UI.FixedDocumentViewerMode.TextSelection;
+            PdfViewer.ViewerMode = Telerik.WinControls.UI.FixedDocumentViewerMode.Continuous;
             Cursor.Current = Cursors.Default;
         }
 
@@ -248,8 +248,8 @@ namespace DalleTro
         private void btnTracer_Click(object sender, EventArgs e)
         {
             this.pnlSignature.Enabled = false;
-            // Tracing is done in None viewer mode, and TextSelection mode is restored on mouse up.
-            PdfViewer.ViewerMode = Telerik.WinControls.UI.FixedDocumentViewerMode.None;
+            // Tracing is done in Default viewer mode, and Continuous mode is restored on mouse up.
+            PdfViewer.ViewerMode = Telerik.WinControls.UI.FixedDocumentViewerMode.Default;
             ActiveRecherche = (Button)sender;
 
             switch (ActiveRecherche.Name)

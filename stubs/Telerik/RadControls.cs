@@ -46,7 +46,7 @@ namespace Telerik.WinControls.UI
         void ISupportInitialize.EndInit() { }
     }
 
-    public class RadRibbonForm : Form
+    public class RibbonForm : Form
     {
     }
 

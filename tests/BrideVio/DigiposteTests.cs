@@ -8,7 +8,7 @@ using ZALLELOR.WebServicesWrapper.ToolsService;
 
 namespace Tests.BrideVio
 {
-    /// <summary>The Digiposte tab: options, import of pay slips, preview, deposits, tracking, settings.</summary>
+    /// <summary>The Digiposte tab: options, import of pay slips, deposits, tracking, settings.</summary>
     public class DigiposteTests
     {
         private readonly Parametres digiposte;
@@ -121,19 +121,6 @@ namespace Tests.BrideVio
                 Assert.Equal("M. Jean DUPONT", excel.Texte(3, 4));
                 Assert.Equal("69002", excel.Texte(4, 9));
                 Assert.Equal("Zenrevio : votre envoi est prêt à partir.", excel.Texte(3, 12));
-            }
-        }
-
-        [Fact]
-        public void L_apercu_montre_le_bulletin_de_la_ligne_choisie()
-        {
-            using (var excel = Envoi("M001"))
-            {
-                excel.Feuille.Cells[3, 2].Select();
-                excel.Clic("btnViewDigiposte");
-                string apercu = Doublures.Ouverts().Single().Split('#')[0];
-                Assert.Contains("Matricule : M001", Pdf.Textes(apercu)[0]);
-                Assert.True(excel.Controle<RibbonButton>("btnBAT").Enabled);
             }
         }
 

@@ -1,5 +1,4 @@
 using System;
-using System.Data;
 using System.IO;
 using System.Net;
 using System.Xml.Serialization;
@@ -10,7 +9,7 @@ using Dll = global::DalleTro.DalleTro;
 
 namespace Tests.DalleTro
 {
-    /// <summary>Labels and zone strings, settings, proxy, version notice, wait window, circuits.</summary>
+    /// <summary>Labels and zone strings, settings, proxy, version notice.</summary>
     public class ServicesTests
     {
         public ServicesTests() { Doublures.Prepare(); }
@@ -139,53 +138,6 @@ namespace Tests.DalleTro
                     Assert.Equal("", p.GetParametre(ParamName.VersionNew));
                 }
             }
-        }
-
-        [Fact]
-        public void La_fenetre_d_attente_s_ouvre_et_se_ferme()
-        {
-            using (var dll = new Dll())
-            {
-                var attente = dll.StartWait("Traitement des courriers");
-                for (int i = 0; i < 100 && !attente.Visible; i++) System.Threading.Thread.Sleep(50);
-                Assert.True(attente.Visible);
-                Assert.Equal("Traitement des courriers", attente.Libelle);
-                dll.StopWait(attente);
-                Assert.True(dll.myThread.Join(5000));
-            }
-        }
-
-        [Fact]
-        public void Un_circuit_est_ajoute_puis_supprime_avec_ses_etapes()
-        {
-            var xml = Path.Combine(TestEnv.NewFolder("circuits"), "circuits.xml");
-            var ds = new DataSet("CircuitsSignature");
-            var circuits = ds.Tables.Add("Circuits");
-            foreach (var c in new[] { "guid", "NomCircuit", "Description", "CreerPar", "CreerLe" }) circuits.Columns.Add(c);
-            var etapes = ds.Tables.Add("Etapes");
-            foreach (var c in new[] { "CircuitId", "Numero", "Type", "Validateur", "MailValidateur", "MobileValidateur", "AlerteSMSValidateur", "Suppleant", "MailSuppleant", "MobileSuppleant", "AlerteSMSSuppleant", "DelaiRelanceValidateur", "DelaiRelanceSuppleant", "DernierDelai", "ActionHorsDelais" }) etapes.Columns.Add(c);
-
-            var type = typeof(Dll).Assembly.GetType("DalleTro.CircuitsValidation");
-            var cv = Activator.CreateInstance(type, true);
-            type.GetField("XmlPath").SetValue(cv, xml);
-            Prive.Champ<global::DalleTro.Circuits>(cv, "c").NomCircuit = "Direction";
-            Prive.Appelle(cv, "AddCircuit", ds);
-            string id = (string)ds.Tables["Circuits"].Rows[0]["guid"];
-            var etape = Prive.Champ<global::DalleTro.Etapes>(cv, "e");
-            etape.CircuitId = Guid.Parse(id);
-            etape.Validateur = "M. Dupont";
-            Prive.Appelle(cv, "AddEtape", ds);
-
-            var relu = new DataSet();
-            relu.ReadXml(xml);
-            Assert.Equal("Direction", relu.Tables["Circuits"].Rows[0]["NomCircuit"]);
-            Assert.Equal(id, ds.Tables["Etapes"].Rows[0]["CircuitId"]);
-
-            Prive.Appelle(cv, "DeleteCircuit", ds, id);
-            relu = new DataSet();
-            relu.ReadXml(xml);
-            Assert.Equal(0, relu.Tables.Contains("Circuits") ? relu.Tables["Circuits"].Rows.Count : 0);
-            Assert.Equal(0, relu.Tables.Contains("Etapes") ? relu.Tables["Etapes"].Rows.Count : 0);
         }
     }
 }

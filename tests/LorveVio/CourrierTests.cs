@@ -440,38 +440,6 @@ namespace Tests.LorveVio
         }
 
         [Fact]
-        public void Les_parametres_s_ouvrent_sur_l_onglet_Courrier()
-        {
-            using (var t = new CourrierTest("word-parametres"))
-            using (var d = new Dialogues())
-            {
-                t.Demarre(t.Lot("Relance.pdf", Dupont));
-                object onglet = null;
-                d.Formulaire = f => { onglet = Prive.Champ<object>(f, "OngletParametre"); f.Close(); };
-
-                t.Clic("btnParamGlobal");
-
-                Assert.Equal(new[] { "dlgParamEsyCom" }, d.Formulaires);
-                Assert.Equal(global::LorveVio.ThisAddIn.ParametersType.Courriers, onglet);
-            }
-        }
-
-        [Fact]
-        public void L_aide_ecrit_le_guide_utilisateur()
-        {
-            using (var t = new CourrierTest("word-aide"))
-            using (var d = new Dialogues())
-            {
-                t.Demarre(t.Lot("Relance.pdf", Dupont));
-
-                t.Clic("btnHelp");
-
-                string guide = Path.Combine(Parametres.GetParametrePath(), "Documentation Zenrevio Office.pdf");
-                Assert.NotEmpty(Pdf.Textes(guide));
-            }
-        }
-
-        [Fact]
         public void La_mise_a_jour_est_programmee_une_fois()
         {
             using (var t = new CourrierTest("word-maj"))

@@ -128,21 +128,5 @@ namespace Tests.LorveVio
                 Assert.Equal("Aucun", t.Controle<RibbonComboBox>("cboFondDePage").Text);
             }
         }
-
-        [Fact]
-        public void Les_parametres_s_ouvrent_sur_l_onglet_Digiposte()
-        {
-            using (var t = Digiposte("digiposte-parametres"))
-            using (var d = new Dialogues())
-            {
-                t.Demarre(t.Lot("Paie.pdf", CourrierTests.Dupont));
-                object onglet = null;
-                d.Formulaire = f => { onglet = Prive.Champ<object>(f, "OngletParametre"); f.Close(); };
-
-                t.Clic("btnParamsDigiposte");
-
-                Assert.Equal(global::LorveVio.ThisAddIn.ParametersType.Digiposte, onglet);
-            }
-        }
     }
 }

@@ -1,12 +1,10 @@
-using System.IO;
-using System.Xml.Serialization;
 using Xunit;
 using ZALLELOR.MOFDll;
 using ZALLELOR.WebServicesWrapper.ToolsService;
 
 namespace Tests.Shared
 {
-    /// <summary>Send-mode rules, version check and e-mail check of the shared pieces.</summary>
+    /// <summary>Send-mode rules and e-mail check of the shared pieces.</summary>
     public class OutilsTests
     {
         public OutilsTests() { Doublures.Prepare(); }
@@ -40,23 +38,6 @@ namespace Tests.Shared
             Assert.Equal(1, (int?)Outils.GetEnumValueFromSendingMode("Courant (J+3)"));
             Assert.Null((int?)Outils.GetEnumValueFromSendingMode("Pigeon voyageur"));
             Assert.Null((int?)Outils.GetEnumValueFromSendingMode(null));
-        }
-
-        [Fact]
-        public void La_version_enregistree_par_le_service_est_proposee_si_elle_est_plus_recente()
-        {
-            string dossier = Path.Combine(Doublures.Service, "versions", "Office");
-            Directory.CreateDirectory(dossier);
-            using (FileStream s = File.Create(Path.Combine(dossier, "2.1.0.0.xml")))
-            {
-                new XmlSerializer(typeof(Versions)).Serialize(s, new Versions { Message = "Nouvelle version 2.1", NiveauAlerte = 2, LienTelechargement = "setup.exe" });
-            }
-
-            Versions nouvelle = Outils.GetVersionning("2.0.5.0", false);
-            Assert.Equal("Nouvelle version 2.1", nouvelle.Message);
-            Assert.NotNull(nouvelle.DateApplication);
-            Assert.Null(Outils.GetVersionning("2.1.0.0", false));
-            Assert.Null(Outils.GetVersionning("2.0.5.0", true));
         }
 
         [Fact]

@@ -6,7 +6,7 @@ using Telerik.WinControls.UI;
 using Excel = Microsoft.Office.Interop.Excel;
 
 namespace BrideVio.Ribbon_ReplicateRows {
-    public partial class Ribbon_ReplicateRows : RadRibbonForm {
+    public partial class Ribbon_ReplicateRows : RibbonForm {
         private int numberOfRowsReplicate = 1;
         private Excel.Application xlApp = null;
         private Excel.Workbook xlWorkBook = null;
