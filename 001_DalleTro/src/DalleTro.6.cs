@@ -377,7 +377,7 @@ namespace DalleTro
                             PdfObject pdfOb = font.Get(PdfName.Basefont);
                             string FontPdf = System.Text.Encoding.ASCII.GetString(pdfOb.GetBytes(), 0, pdfOb.Length);
                             font.Remove(PdfName.Basefont);
-                            font.Put(PdfName.Basefont, new PdfString("Arial"));
+                            font.Put(PdfName.Basefont, new PdfName("Arial"));
                             break;
                         }
                     }

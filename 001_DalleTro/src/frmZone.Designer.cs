@@ -513,7 +513,7 @@ namespace DalleTro
             this.lblResultAdresse.Size = new System.Drawing.Size(138, 20);
             this.lblResultAdresse.Text = "Adresse* :";
             this.panel1.Controls.Add(this.lblResultAdresse);
-            this.txtResultAdresse = new System.Windows.Forms.TextBox();
+            this.txtResultAdresse = new Telerik.WinControls.UI.RadTextBox();
             this.txtResultAdresse.Name = "txtResultAdresse";
             this.txtResultAdresse.Location = new System.Drawing.Point(150, 25);
             this.txtResultAdresse.Size = new System.Drawing.Size(275, 22);
@@ -527,7 +527,7 @@ namespace DalleTro
             this.lblResultRegroupement.Size = new System.Drawing.Size(138, 20);
             this.lblResultRegroupement.Text = "Regroupement :";
             this.panel1.Controls.Add(this.lblResultRegroupement);
-            this.txtResultRegroupement = new System.Windows.Forms.TextBox();
+            this.txtResultRegroupement = new Telerik.WinControls.UI.RadTextBox();
             this.txtResultRegroupement.Name = "txtResultRegroupement";
             this.txtResultRegroupement.Location = new System.Drawing.Point(150, 115);
             this.txtResultRegroupement.Size = new System.Drawing.Size(275, 22);
@@ -544,7 +544,7 @@ namespace DalleTro
             this.lblresultReference.Size = new System.Drawing.Size(138, 20);
             this.lblresultReference.Text = "Référence :";
             this.pnlResultReference.Controls.Add(this.lblresultReference);
-            this.txtResultReference = new System.Windows.Forms.TextBox();
+            this.txtResultReference = new Telerik.WinControls.UI.RadTextBox();
             this.txtResultReference.Name = "txtResultReference";
             this.txtResultReference.Location = new System.Drawing.Point(150, 2);
             this.txtResultReference.Size = new System.Drawing.Size(275, 22);
@@ -561,7 +561,7 @@ namespace DalleTro
             this.lblResultEmail.Size = new System.Drawing.Size(138, 20);
             this.lblResultEmail.Text = "E-mail :";
             this.pnlResultEmail.Controls.Add(this.lblResultEmail);
-            this.txtResultEmail = new System.Windows.Forms.TextBox();
+            this.txtResultEmail = new Telerik.WinControls.UI.RadTextBox();
             this.txtResultEmail.Name = "txtResultEmail";
             this.txtResultEmail.Location = new System.Drawing.Point(150, 2);
             this.txtResultEmail.Size = new System.Drawing.Size(275, 22);
@@ -578,7 +578,7 @@ namespace DalleTro
             this.lblResultPortable.Size = new System.Drawing.Size(138, 20);
             this.lblResultPortable.Text = "Mobile :";
             this.pnlResultPortable.Controls.Add(this.lblResultPortable);
-            this.txtResultPortable = new System.Windows.Forms.TextBox();
+            this.txtResultPortable = new Telerik.WinControls.UI.RadTextBox();
             this.txtResultPortable.Name = "txtResultPortable";
             this.txtResultPortable.Location = new System.Drawing.Point(150, 2);
             this.txtResultPortable.Size = new System.Drawing.Size(275, 22);

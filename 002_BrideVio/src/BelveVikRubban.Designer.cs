@@ -902,6 +902,7 @@ namespace BrideVio
             this.button8.Label = "Aide à l\'utilisation";
             this.button8.Name = "button8";
             this.button8.ShowImage = true;
+            this.button8.Click += new Microsoft.Office.Tools.Ribbon.RibbonControlEventHandler(this.btnHelp_Click);
             // 
             // dlgSaveFile
             // 

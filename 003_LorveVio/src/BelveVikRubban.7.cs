@@ -361,46 +361,38 @@ namespace LorveVio
                         // of entries.
                         cboTypeEnveloppe.Items.Remove(cboTypeEnveloppe.Items[2]);
                     }
-                    // The removals below rely on the original item order, and tmp counts how many
-                    // entries have already gone, so each index is shifted back to the original
-                    // position it names. For example, if the user lacks both the standard and
-                    // ecopli rights, tmp reaches 2. The recommandé block then removes Items[0]
-                    // twice (original entries 2 and 3), REALESTATE removes Items[0] (original 4),
-                    // and archiving removes Items[1] (original 6, because original 5 now sits at
-                    // index 0). Running this a second time on an already reduced list would remove
-                    // the wrong entries.
-                    int tmp = 0;
+                    // Send modes are removed by their label, whatever their position in the list.
                     if ((!Globals.ThisAddIn.Droits.Contains("PAPER_POSTAGE_CLASS_STANDARD")) && (!Globals.ThisAddIn.Droits.Contains("PAPER_POSTAGE_CLASS_LETTRE_GRAND_COMPTE")))
                     {
-                        cboTypeLettre.Items.Remove(cboTypeLettre.Items[0]);
-                        tmp = 1;
+                        RetireOptions(cboTypeLettre, l => l == "Courant (J+3)");
                     }
                     if (!Globals.ThisAddIn.Droits.Contains("PAPER_POSTAGE_CLASS_ECOPLI_GRAND_COMPTE"))
                     {
-                        cboTypeLettre.Items.Remove(cboTypeLettre.Items[1 - tmp]);
-                        tmp = tmp + 1;
+                        RetireOptions(cboTypeLettre, l => l == "Economique (J+4)");
                     }
                     if (!Globals.ThisAddIn.Droits.Contains("PAPER_POSTAGE_CLASS_RECOMMANDE"))
                     {
-                        cboTypeLettre.Items.Remove(cboTypeLettre.Items[2 - tmp]);
-                        tmp = tmp + 1;
-                        // Two consecutive original entries (2 and 3) belong to the registered
-                        // class, so both go, and tmp advances once for each.
-                        cboTypeLettre.Items.Remove(cboTypeLettre.Items[3 - tmp]);
-                        tmp = tmp + 1;
+                        RetireOptions(cboTypeLettre, Outils.IsOldRecommandee);
                     }
                     if (!Globals.ThisAddIn.Droits.Contains("REALESTATE"))
                     {
-                        cboTypeLettre.Items.Remove(cboTypeLettre.Items[4 - tmp]);
-                        tmp = tmp + 1;
+                        RetireOptions(cboTypeLettre, Outils.IsLRCopro);
                     }
                     if (!Globals.ThisAddIn.Droits.Contains("PAPER_DIGITAL_ARCHIVING"))
                     {
-                        // tmp is not advanced here because no removal follows.
-                        cboTypeLettre.Items.Remove(cboTypeLettre.Items[6 - tmp]);
+                        RetireOptions(cboTypeLettre, Outils.IsZenrevioFacture);
                     }
                 }
             }
+        }
+
+        /// <summary>
+        /// Retire de la liste les choix dont le libellé répond à la règle.
+        /// </summary>
+        private void RetireOptions(RibbonComboBox Liste, Func<string, bool> Regle)
+        {
+            foreach (RibbonDropDownItem Item in Liste.Items.Where(i => Regle(i.Label)).ToList())
+                Liste.Items.Remove(Item);
         }
 
         private RetourEnvoiCourrier LRE_TE(DestinataireCourrier Destinataire, EsycomFile FichierAEnvoyer, string RefInterne)

@@ -5,6 +5,7 @@
 // ListeEnvois lists an account's records; ValideEtapeCircuit records a validator's decision on a
 // launched circuit: etape.txt in the record holds the Ordre of the last step validated (-1: refused).
 // Rights (GetAuthorisation) belong to sign-in and are always refused, like the licence service.
+// ValideAcces refuses a proxy set on the service that accepts no connection.
 using System;
 using System.IO;
 using System.Linq;
@@ -28,13 +29,24 @@ namespace ZALLELOR.WebServicesWrapper.ToolsService
             return new ToolsService();
         }
 
-        /// <summary>Reachability check: "Valider" once the service folder can be used.</summary>
+        /// <summary>
+        /// Reachability check: "Valider" once the service folder can be used and the proxy set on
+        /// the service, if any, accepts a connection. The service has no address of its own here:
+        /// a distant address stands for it, so that the proxy is asked as it would be.
+        /// </summary>
         public RetourEnvoiCourrier ValideAcces()
         {
             RetourEnvoiCourrier Retour = new RetourEnvoiCourrier();
             try
             {
                 Registre.Dossier();
+                Uri Service = new Uri("http://service.example/ToolsService.asmx");
+                Uri Passerelle = Proxy == null || Proxy.IsBypassed(Service) ? null : Proxy.GetProxy(Service);
+                if (Passerelle != null && Passerelle != Service && !Accepte(Passerelle))
+                {
+                    Retour.Message = "Erreur : Le proxy " + Passerelle + " n'accepte pas de connexion";
+                    return Retour;
+                }
                 Retour.Message = "Valider";
             }
             catch (Exception ex)
@@ -42,6 +54,15 @@ namespace ZALLELOR.WebServicesWrapper.ToolsService
                 Retour.Message = "Erreur : Le dossier du service est inaccessible (" + ex.Message + ")";
             }
             return Retour;
+        }
+
+        private static bool Accepte(Uri Passerelle)
+        {
+            using (var Connexion = new System.Net.Sockets.TcpClient())
+            {
+                try { return Connexion.ConnectAsync(Passerelle.Host, Passerelle.Port).Wait(5000); }
+                catch (AggregateException) { return false; }
+            }
         }
 
         /// <summary>Rights of an account: refused, so no right is granted.</summary>

@@ -435,7 +435,8 @@ namespace Tests.BrideVio
             using (var excel = new Classeur("Nom"))
             using (var d = new Dialogues())
             {
-                excel.Clic("btnHelp");
+                // The SMS tab's "Aide à l'utilisation" runs the same handler as the other tabs' help.
+                excel.Clic("button8");
                 Assert.True(d.Inattendus.Count == 0, string.Join("\n", d.Inattendus));
                 string guide = Doublures.Ouverts().Single();
                 Assert.Equal(Path.Combine(global::BrideVio.ThisAddIn._ParamPath, "Documentation Zenrevio Office.pdf"), guide);

@@ -42,6 +42,24 @@ namespace Tests.DalleTro
         }
 
         [Fact]
+        public void frmZone_trace_l_adresse_quand_l_apercu_commence_par_Zone()
+        {
+            using (var frm = new global::DalleTro.frmZone())
+            {
+                frm.PdfPath = Pdf.Ecrit(Path.Combine(TestEnv.NewFolder("frmzone-tracer"), "courrier.pdf"),
+                    Pdf.Lettre(new[] { "Zone Industrielle des Alouettes", "M. Jean DUPONT", "75011 PARIS" }));
+                frm.txtAdresse.Text = "Zone adresse (100:40:50:100)";
+                frm.Show();
+                Application.DoEvents();
+                Assert.StartsWith("Zone Industrielle", frm.Controls.Find("txtResultAdresse", true)[0].Text);
+
+                Prive.Appelle(frm, "btnDefinirAdresse_Click", frm.Controls.Find("btnDefinirAdresse", true)[0], EventArgs.Empty);
+                Assert.Equal("", frm.txtAdresse.Text);
+                frm.Close();
+            }
+        }
+
+        [Fact]
         public void frmZone_la_case_recherche_avancee_choisit_la_methode_avancee()
         {
             using (var frm = new global::DalleTro.frmZone())

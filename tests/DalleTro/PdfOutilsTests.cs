@@ -36,6 +36,22 @@ namespace Tests.DalleTro
         }
 
         [Fact]
+        public void La_migration_remplace_la_police_de_la_premiere_page_par_Arial()
+        {
+            var pdf = Pdf.Ecrit(Path.Combine(TestEnv.NewFolder("migration"), "lettre.pdf"), Pdf.Lettre(Pdf.Dupont));
+            using (var dll = new Dll())
+                dll.MigratePDF(pdf);
+
+            var reader = new PdfReader(pdf);
+            var polices = reader.GetPageN(1).GetAsDict(PdfName.Resources).GetAsDict(PdfName.Font);
+            Assert.NotEmpty(polices.Keys);
+            foreach (PdfName nom in polices.Keys)
+                Assert.Equal(new PdfName("Arial"), polices.GetAsDict(nom).Get(PdfName.Basefont));
+            reader.Close();
+            Assert.Contains("DUPONT", Pdf.Textes(pdf)[0]);
+        }
+
+        [Fact]
         public void Les_pages_demandees_sont_extraites_dans_un_fichier_lisible()
         {
             var dir = TestEnv.NewFolder("extraire");

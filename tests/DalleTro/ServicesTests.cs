@@ -67,20 +67,32 @@ namespace Tests.DalleTro
         }
 
         [Fact]
-        public void Le_proxy_enregistre_est_repris_quand_le_service_repond()
+        public void Le_proxy_enregistre_est_repris_tant_qu_il_accepte_la_connexion()
         {
+            var passerelle = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
+            passerelle.Start();
+            string port = ((IPEndPoint)passerelle.LocalEndpoint).Port.ToString();
             using (var p = new Parametres("Excel"))
             {
-                p.SetParametre(ParamName.AdressProxy, "proxy.local");
-                p.SetParametre(ParamName.PortProxy, "3128");
+                p.SetParametre(ParamName.AdressProxy, "127.0.0.1");
+                p.SetParametre(ParamName.PortProxy, port);
                 p.SetParametre(ParamName.UserProxy, "jean", true);
             }
             using (var dll = new Dll())
             {
                 var proxy = dll.GetProxy("https://recette.service.example/ToolsService.asmx", "RECETTE") as WebProxy;
                 Assert.NotNull(proxy);
-                Assert.Equal(new Uri("http://proxy.local:3128"), proxy.Address);
+                Assert.Equal(new Uri("http://127.0.0.1:" + port), proxy.Address);
                 Assert.Equal("jean", ((NetworkCredential)proxy.Credentials).UserName);
+
+                // Closed, the proxy is refused: the user is asked, with the stored values.
+                passerelle.Stop();
+                string serveur = null;
+                IWebProxy refuse;
+                using (new Dialogues().Fenetre<global::DalleTro.dlgAuthentificationProxy>(f => { serveur = f.txtServeur.Text; f.Close(); }))
+                    refuse = dll.GetProxy("https://recette.service.example/ToolsService.asmx", "RECETTE");
+                Assert.Equal("127.0.0.1", serveur);
+                Assert.NotEqual(new Uri("http://127.0.0.1:" + port), (refuse as WebProxy)?.Address);
 
                 // The system proxy passes the test, so the stored settings are cleared.
                 Assert.NotNull(dll.GetProxyv2_3_2("https://recette.service.example/ToolsService.asmx", "RECETTE"));

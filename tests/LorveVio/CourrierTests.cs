@@ -34,6 +34,8 @@ namespace Tests.LorveVio
                 t.Global.SetParametre(ParamName.Droits, "PAPER_PRINT_DUPLEX;PAPER_USE_FLY_LEAF");
                 t.Demarre(t.Lot("Relance.pdf", Dupont));
                 var enveloppe = t.Controle<RibbonComboBox>("cboTypeEnveloppe");
+                // Sans droit d'affranchissement courant, économique ni recommandé, ces modes quittent la liste.
+                Assert.Equal(new[] { "Lettre suivie (J+3)", "Important (J+2)" }, t.Controle<RibbonComboBox>("cboTypeLettre").Items.Select(i => i.Label));
 
                 t.Saisit("cboTypeLettre", "Courrier electronique recommandé");
 

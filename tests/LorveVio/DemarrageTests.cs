@@ -58,10 +58,9 @@ namespace Tests.LorveVio
                 Assert.True(word.Onglet("tabDigiposte").Visible);
                 Assert.False(word.Onglet("tabContralia").Visible);
 
-                // Les droits : pas de recto verso, et sans archivage numérique la lettre suivie
-                // quitte la liste des modes d'envoi.
+                // Les droits : pas de recto verso ; sans archivage numérique, la lettre suivie reste.
                 Assert.False(word.Controle<RibbonCheckBox>("chkRectoVerso").Enabled);
-                Assert.DoesNotContain("Lettre suivie (J+3)", word.Controle<RibbonComboBox>("cboTypeLettre").Items.Select(i => i.Label));
+                Assert.Contains("Lettre suivie (J+3)", word.Controle<RibbonComboBox>("cboTypeLettre").Items.Select(i => i.Label));
 
                 // Rien au démarrage ne se connecte : seule l'authentification remplit co.
                 Assert.True(string.IsNullOrEmpty(word.Ruban.co.Login));
