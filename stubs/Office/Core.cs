@@ -1,5 +1,6 @@
 // Plain stand-in for Microsoft.Office.Core (stubs/Office, named in the README): the custom
-// document properties of a workbook or document, kept in memory, and the enums the code names.
+// document properties of a workbook or document, kept in memory and saved with its file
+// (Excel.cs, Word.cs), and the enums the code names.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -43,6 +44,16 @@ namespace Microsoft.Office.Core
                 return false;
             (Find(name) ?? Add(name, false, MsoDocProperties.msoPropertyTypeString)).Value = value;
             return true;
+        }
+
+        /// <summary>The names and values, as text, that are saved with the file.</summary>
+        internal Dictionary<string, string> ToText() => properties.ToDictionary(p => p.Name, p => Convert.ToString((object)p.Value));
+
+        /// <summary>Adds the properties read back from the file, as text.</summary>
+        internal void Load(IEnumerable<KeyValuePair<string, string>> saved)
+        {
+            foreach (KeyValuePair<string, string> property in saved)
+                Add(property.Key, false, MsoDocProperties.msoPropertyTypeString, property.Value);
         }
 
         private DocumentProperty Find(string name)

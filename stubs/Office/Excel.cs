@@ -1,7 +1,8 @@
 // Plain stand-in for Excel's object model (Microsoft.Office.Interop.Excel; stubs/Office, named in
 // the README). Cells live in memory; a workbook opens from a CSV file whatever its extension and
-// Save/SaveAs write its active sheet back as CSV (as Excel does for CSV). Only what the add-ins
-// call is here, including what they reach through `dynamic`.
+// Save/SaveAs write its active sheet back as CSV (as Excel does for CSV), its custom document
+// properties to `<file>.properties` (XML) beside it. Only what the add-ins call is here,
+// including what they reach through `dynamic`.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -9,6 +10,7 @@ using System.IO;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Text;
+using System.Xml.Linq;
 using Microsoft.Office.Core;
 using OfficeStandIn;
 
@@ -139,6 +141,11 @@ namespace Microsoft.Office.Interop.Excel
             for (int row = 1; row <= used.R2; row++)
                 text.Append(string.Join(separator.ToString(), Enumerable.Range(1, used.C2).Select(column => Quote(active.Text(row, column))))).Append("\r\n");
             File.WriteAllText(path, text.ToString(), new UTF8Encoding(true));
+            Dictionary<string, string> properties = ((DocumentProperties)CustomDocumentProperties).ToText();
+            if (properties.Count == 0)
+                File.Delete(path + ".properties");
+            else
+                new XElement("properties", properties.Select(p => new XElement("property", new XAttribute("name", p.Key), p.Value))).Save(path + ".properties");
             Saved = true;
         }
 
@@ -201,6 +208,9 @@ namespace Microsoft.Office.Interop.Excel
                 }
                 else if (c != '\r') field.Append(c);
             }
+            if (File.Exists(path + ".properties"))
+                ((DocumentProperties)CustomDocumentProperties).Load(XElement.Load(path + ".properties").Elements()
+                    .Select(p => new KeyValuePair<string, string>((string)p.Attribute("name"), p.Value)));
             Saved = true;
         }
 

@@ -1,7 +1,7 @@
 // Plain stand-in for Word's object model (Microsoft.Office.Interop.Word; stubs/Office, named in
 // the README). A document is stood in by a PDF file: its pages are the PDF's pages, export writes
-// the chosen pages to a new PDF; shapes, document properties and protection live in memory; a
-// PDF has no mail-merge data source.
+// the chosen pages to a new PDF, Save/SaveAs write the custom document properties to the PDF's
+// document information; shapes and protection live in memory; a PDF has no mail-merge data source.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -67,6 +67,7 @@ namespace Microsoft.Office.Interop.Word
             this.owner = owner;
             FullName = path;
             PageSetup = new PageSetup { PageHeight = Pdf.FirstPageHeight(path) };
+            ((DocumentProperties)CustomDocumentProperties).Load(Pdf.Properties(path));
         }
 
         public string FullName { get; private set; }
@@ -78,10 +79,14 @@ namespace Microsoft.Office.Interop.Word
         public PageSetup PageSetup { get; }
         public MailMerge MailMerge { get; } = new MailMerge();
 
-        /// <summary>The content is the PDF itself: nothing to write.</summary>
-        public void Save() => Saved = true;
+        /// <summary>The content is the PDF itself: only the custom properties are written.</summary>
+        public void Save()
+        {
+            Pdf.WriteProperties(FullName, ((DocumentProperties)CustomDocumentProperties).ToText());
+            Saved = true;
+        }
 
-        /// <summary>In PDF format, a copy of the whole document; otherwise the document moves to the new file.</summary>
+        /// <summary>In PDF format, a copy of the whole document as last saved; otherwise the document moves to the new file and is saved.</summary>
         public void SaveAs(object FileName = null, object FileFormat = null, object LockComments = null, object Password = null,
             object AddToRecentFiles = null, object WritePassword = null, object ReadOnlyRecommended = null, object EmbedTrueTypeFonts = null,
             object SaveNativePictureFormat = null, object SaveFormsData = null, object SaveAsAOCELetter = null, object Encoding = null,
@@ -91,7 +96,10 @@ namespace Microsoft.Office.Interop.Word
             if (Path.GetFullPath(target) != Path.GetFullPath(FullName))
                 File.Copy(FullName, target, true);
             if (!(FileFormat is WdSaveFormat format && format == WdSaveFormat.wdFormatPDF))
+            {
                 FullName = target;
+                Save();
+            }
             Saved = true;
         }
 

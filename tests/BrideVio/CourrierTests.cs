@@ -324,17 +324,20 @@ namespace Tests.BrideVio
             using (var d = new Dialogues())
             {
                 excel.Saisit("cboTypeLettre", "Recommandé (J+3)");
+                excel.Clic("chkCouleur");
                 d.Fichier(modele).Boite("a été correctement enregistrer comme modèle");
                 excel.Clic("btnCreerModele");
                 Assert.Equal(0, d.Restants);
-                Assert.True(d.Inattendus.Count == 0, string.Join("\n", d.Inattendus));
                 Assert.Contains("\"SendMode\":\"Recommandé (J+3)\"", File.ReadAllText(modele + ".mof"));
-                Assert.True(File.Exists(modele));
 
-                // The workbook's model wins over the settings when its parameters are read again.
+                // The saved workbook, opened again, takes its model over the settings.
                 courrier.SetParametre(ParamName.TypeCourrier, "Economique (J+4)");
-                excel.AddIn.InitialiseParametres();
+                excel.Host.Shutdown();
+                excel.Ouvre(modele);
+                Assert.True(d.Inattendus.Count == 0, string.Join("\n", d.Inattendus));
                 Assert.Equal("Recommandé (J+3)", excel.Controle<RibbonComboBox>("cboTypeLettre").Text);
+                Assert.Equal("Petit format (DL) - Simple fenêtre", excel.Controle<RibbonComboBox>("cboTypeEnveloppe").Text);
+                Assert.True(excel.Controle<RibbonCheckBox>("chkCouleur").Checked);
             }
         }
 

@@ -24,9 +24,10 @@ namespace Tests.BrideVio
                 excel.Saisit("cboPortableSMS", "B");
                 excel.Clic("btnSaveSMSParametres");
 
-                excel.Saisit("txtTexteSMS", "");
-                excel.Saisit("cboPortableSMS", "");
-                excel.AddIn.InitialiseParametres();
+                string classeur = excel.Host.Excel.ActiveWorkbook.FullName;
+                excel.Host.Excel.ActiveWorkbook.Save();
+                excel.Host.Shutdown();
+                excel.Ouvre(classeur);
                 Assert.Equal("G1", excel.Controle<RibbonEditBox>("txtTexteSMS").Text);
                 Assert.Equal("2", excel.Controle<RibbonEditBox>("txtNumLigneSMS").Text);
                 Assert.Equal("B", excel.Controle<RibbonComboBox>("cboPortableSMS").Text);

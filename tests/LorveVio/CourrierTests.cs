@@ -432,10 +432,12 @@ namespace Tests.LorveVio
                 t.Clic("btnCreerModel");
 
                 Assert.Contains(d.Messages, m => m.Contains("a été correctement enregistrer comme modèle"));
-                Assert.Equal(modele + ".mof", t.Propriete("Courriers"));
                 Assert.Contains("\"SendMode\":\"Courant (J+3)\"", File.ReadAllText(modele + ".mof"));
-                Assert.Equal(modele, t.Host.Word.ActiveDocument.FullName);
-                Assert.True(File.Exists(modele));
+                // Rouvert, le document enregistré reprend son modèle plutôt que les paramètres.
+                t.Host.Shutdown();
+                t.Demarre(modele);
+                Assert.Equal(modele + ".mof", t.Propriete("Courriers"));
+                Assert.Equal("Courant (J+3)", t.Controle<RibbonComboBox>("cboTypeLettre").Text);
             }
         }
 
