@@ -463,11 +463,10 @@ namespace DalleTro
                 }
                 else if (!string.IsNullOrEmpty(debutsep) && string.IsNullOrEmpty(finsep) && nombre > -1)
                 {
-                    if (pFileName.IndexOf(debutsep) != 0)
+                    if (pFileName.IndexOf(debutsep) != -1)
                     {
                         // Takes nombre characters right after the first debutsep, assuming a
-                        // one-character separator. If debutsep is absent, IndexOf is -1 and
-                        // reading starts at position 0.
+                        // one-character separator. If debutsep is absent, no code is read.
                         CodeClient = pFileName.Substring(pFileName.IndexOf(debutsep) + 1, nombre);
                     }
                 }
