@@ -126,10 +126,11 @@ namespace DalleTro
                     sAddressProxy = Proxy.GetProxyForUrlUsingPac(pUrl, pFichierPAC);
 
                     //sometime AdressProxy is : DIRECT;PROXY 172.16.128.10:8080
-                    if (sAddressProxy.Contains(";"))
+                    if (sAddressProxy.Length > 0)
                     {
-                        // Only the first entry of the PAC result is kept.
-                        sAddressProxy = sAddressProxy.Split(';')[0];
+                        // The first entry other than DIRECT is kept, without its keyword.
+                        sAddressProxy = sAddressProxy.Split(';').Select(s => s.Trim()).FirstOrDefault(s => s.Length > 0 && !s.Equals("DIRECT", StringComparison.OrdinalIgnoreCase)) ?? "";
+                        sAddressProxy = sAddressProxy.Substring(sAddressProxy.LastIndexOf(' ') + 1);
                     }
 
                     // The evaluated address is stored here, before any caller has tested it.
@@ -138,7 +139,7 @@ namespace DalleTro
                         oParam.SetParametre(ParamName.AdressProxy, sAddressProxy, false);
                     }
                     oAddressProxy = sAddressProxy;
-                    oProxy = new WebProxy(sAddressProxy);
+                    oProxy = String.IsNullOrEmpty(sAddressProxy) ? new WebProxy() : new WebProxy(sAddressProxy);
                     oProxy.UseDefaultCredentials = true;
                     oProxy.Credentials = CredentialCache.DefaultNetworkCredentials;
                 }
