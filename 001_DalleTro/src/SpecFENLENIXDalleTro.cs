@@ -378,7 +378,7 @@ namespace DalleTro
                 PdfReader pref = new PdfReader(Properties.Resources.BlankPage);
                 PdfCopy pdfCmpFici = new PdfCopy(doc, stream);
 
-                PdfWriter pwtrf = PdfWriter.GetInstance(doc, stream);
+                PdfWriter pwtrf = pdfCmpFici;
 
                 PdfImportedPage pempfBlanche = pwtrf.GetImportedPage(pref, 1);
                 doc.Open();
@@ -471,7 +471,7 @@ namespace DalleTro
                 pdfDoc.Open();
 
                 PdfReader pref = new PdfReader(Properties.Resources.BlankPage);
-                PdfWriter pwtrf = PdfWriter.GetInstance(pdfDoc, stream);
+                PdfWriter pwtrf = pdf;
                 PdfImportedPage pempfBlanche = pwtrf.GetImportedPage(pref, 1);
                 int iCpt = sourceFile.Count();
                 int iCptIter = 0;
@@ -531,7 +531,7 @@ namespace DalleTro
                     var document = new Document(PageSize.A4);
                     PdfImportedPage page;
                     PdfCopy pdfCopyProvider = new PdfCopy(document, fs);
-                    PdfWriter PdfWriter = PdfWriter.GetInstance(document, fs);
+                    PdfWriter PdfWriter = pdfCopyProvider;
                     document.Open();
                     for (var i = startPage; i <= endPage; i++)
                     {
@@ -794,7 +794,7 @@ namespace DalleTro
                 // If the label, once spaces are removed, is directly followed by a line break, the
                 // value is on the next line. The loop then skips the label's line and takes the
                 // following line from its start.
-                if (Texte.Replace(" ", "").Contains(CodeRegroupement.TrimEnd() + "\n"))
+                if (Texte.Replace(" ", "").Contains(CodeRegroupement.Replace(" ", "").TrimEnd() + "\n"))
                     LineFound = true;
 
                 string[] lines = Texte.Split(new char[] { '\r', '\n' });
@@ -1257,7 +1257,7 @@ namespace DalleTro
 
                 PdfReader pref = new PdfReader(Properties.Resources.BlankPage);
                 PdfCopy pdf = new PdfCopy(pdfDoc, stream);
-                PdfWriter pwtrf = PdfWriter.GetInstance(pdfDoc, stream);
+                PdfWriter pwtrf = pdf;
                 PdfImportedPage pempfBlanche = pwtrf.GetImportedPage(pref, 1);
                 pdfDoc.Open();
 
