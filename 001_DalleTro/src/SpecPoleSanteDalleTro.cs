@@ -1400,7 +1400,7 @@ namespace DalleTro
                             // document is read again into the next batch. Example: with a 2-page
                             // header and 5-page documents from page 3, page 32 brings z to 32 with
                             // x1 at 5. Pages 3 to 27 are written (z2 = 27) and x2 becomes 28.
-                            if (z > 30) //si on dépasse, alors il faut cahnger la page finale
+                            if ((z > 30) && (z - x1 > PageStop)) //si on dépasse, alors il faut cahnger la page finale
                             {
                                 NameTemp = Path.GetFileName(LocalOriginePDFPath).Replace(".pdf", "") + "-" + x2 + ".pdf";
                                 FullPathTemp = Path.GetDirectoryName(PathPDFDestination) + "\\" + NameTemp;
@@ -1414,10 +1414,11 @@ namespace DalleTro
                             }
                             else
                             {
-                                // Exact fit: the batch is written up to and including this page.
+                                // Exact fit, or one document alone longer than a batch: the batch is written up
+                                // to and including this page.
                                 // Example: with a 2-page header and 4-page documents from page 3,
                                 // z reaches 30 on page 30, and pages 3 to 30 go out.
-                                if (z == 30)
+                                if (z >= 30)
                                 {
                                     NameTemp = Path.GetFileName(LocalOriginePDFPath).Replace(".pdf", "") + "-" + x2 + ".pdf";
                                     FullPathTemp = Path.GetDirectoryName(PathPDFDestination) + "\\" + NameTemp;
@@ -1473,7 +1474,7 @@ namespace DalleTro
                                 z2 = z;
                                 // In the overshoot case the pages of the unfinished document are
                                 // not in this batch, so they are taken off the count.
-                                if (z > 30)
+                                if ((z > 30) && (z - x1 > PageStop))
                                     z2 = z2 - (int)x1;
 
                                 int IndexRetour = RetourInfoEnvoi.Length;
