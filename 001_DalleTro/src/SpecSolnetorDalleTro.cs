@@ -1658,6 +1658,10 @@ namespace DalleTro
         private String SolnetorDedoubleLigneMatricule(String ligne, String Matricule)
         {
             int posA = ligne.IndexOf(Matricule);
+            if (posA < 0)
+            {
+                return ligne;
+            }
             string Retour = ligne.Substring(posA + Matricule.Length - 1);
             if (Retour.IndexOf(Matricule) > 0)
             {
