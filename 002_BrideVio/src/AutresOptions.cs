@@ -247,6 +247,7 @@ namespace BrideVio
             {
                 MessageBox.Show("Le format de l'adresse mail saisie n'est pas correct.", "Zenrevio Office", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 txtNotificationMail.Focus();
+                e.Cancel = true;
             }
         }
 
