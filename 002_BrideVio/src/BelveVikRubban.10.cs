@@ -28,7 +28,8 @@ namespace BrideVio
             // Records row 2 as the title row. It must stay equal to the row index written in every
             // Cells[2, i] below.
             _ParamDllActif.SetParametre(ParamName.ZenrevioLigneTitre, "2", false);
-            Excel_Interop.Range range = Globals.ThisAddIn.Application.ActiveSheet.Range["A2", "M3"];
+            bool colonneSupp = Outils.IsZenrevioFacture(_RibbonParameters.SendMode) || (ActiveTab == ThisAddIn.ParametersType.Digiposte && _RibbonParameters.DigipostePayList && Globals.ThisAddIn.MultiSIRET);
+            Excel_Interop.Range range = Globals.ThisAddIn.Application.ActiveSheet.Range["A2", colonneSupp ? "O3" : "N3"];
 
             range.VerticalAlignment = Excel.XlVAlign.xlVAlignTop;
 
