@@ -388,8 +388,12 @@ namespace BrideVio
                 {
                     // The text is split on '\r' and '\n' one at a time, so each CRLF break leaves
                     // an empty item. The value is read two items after the label line. If the
-                    // label is one of the last two items, this index is out of range.
+                    // label is one of the last two items, no number is read and "" is returned.
+                    if (i + 2 >= Items.Length)
+                        break;
                     string[] DecoupageCode = Items[i + 2].Trim().Split(' ');
+                    if (DecoupageCode.Length < 3)
+                        break;
                     // The value line needs at least three space-separated tokens. The first is
                     // dropped and the next two are joined with '|'. For example, "X 123 456" gives
                     // "123|456". Only the first matching label is used, and with no match the
