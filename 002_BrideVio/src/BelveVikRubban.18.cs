@@ -145,6 +145,7 @@ namespace BrideVio
 
                             }
                         }
+                        break;
                     }
                 }
                 xlApp.Close();
