@@ -66,6 +66,7 @@ namespace BrideVio
                 _RibbonParameters.RegroupementCodeWidth = (_RibbonParameters.RegroupementCodeWidth == "" ? "15" : _RibbonParameters.RegroupementCodeWidth);
                 CodeRegWidthCourant = int.Parse(Globals.Ribbons.BelveVikRubban._RibbonParameters.RegroupementCodeWidth);
                 CodeRegCourant = Globals.Ribbons.BelveVikRubban._RibbonParameters.RegroupementCode;
+                CodeRegCourant = (CodeRegCourant == "" ? "Aucun" : CodeRegCourant);
 
                 string cleInterneCourante = Globals.Ribbons.BelveVikRubban._RibbonParameters.InternalReference;
                 // int.TryParse sets 0 when parsing fails, so the initial 10 does not survive an
@@ -267,12 +268,13 @@ namespace BrideVio
                                     }
                                     catch (Exception ex)
                                     {
-                                        // A failure in a later round stops the whole import, and
-                                        // no rows are written for the items collected so far.
+                                        // A failure in a later round skips this file, and the
+                                        // items collected so far are kept.
                                         Globals.ThisAddIn.StopWait(dlgWaitGlobal);
                                         System.Windows.Forms.Application.DoEvents();
                                         System.Windows.Forms.MessageBox.Show(Utils.IsNull("Erreur : Une erreur est survenue lors du traitement de l'import ! Veuillez contacter votre administrateur système (" + ex.Message + ")", "Erreur inconnue ! Veuillez contacter le Service Client Zenrevio au 0800 00 00 00 (service gratuit + prix d’appel)."), "Zenrevio Office", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                                        return;
+                                        dlgWaitGlobal = Globals.ThisAddIn.StartWait("Ajout des fichiers en cours. Veuillez patientez...");
+                                        continue;
                                     }
                                 }
                                 Globals.ThisAddIn.StopWait(dlgWaitGlobal);
