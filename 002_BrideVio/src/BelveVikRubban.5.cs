@@ -89,6 +89,8 @@ namespace BrideVio
             // The button stays disabled while the rows are being processed and is enabled again at
             // the end.
             btnLancer.Enabled = false;
+            try
+            {
 
             // Si pas de message -> on controle le parametrage
             if (lcResult == "")
@@ -224,10 +226,10 @@ namespace BrideVio
                                             catch (Exception err)
                                             {
                                                 bErreur = true;
-                                                // The exception text is written as the result. The
-                                                // row is offered for resend only if that text
-                                                // contains "Erreur".
-                                                rrow.Range[Resultat + "1"].Value = err.Message;
+                                                // The exception text is written as the result,
+                                                // prefixed with "Erreur" so a later run offers the
+                                                // row for resend.
+                                                rrow.Range[Resultat + "1"].Value = "Erreur : " + err.Message;
                                             }
                                         }
                                         // Each processed row is selected, so the selection moves
@@ -265,7 +267,11 @@ namespace BrideVio
             {
                 System.Windows.Forms.MessageBox.Show(lcResult, "Envoi SMS", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
             }
-            btnLancer.Enabled = true;
+            }
+            finally
+            {
+                btnLancer.Enabled = true;
+            }
         }
 
         
