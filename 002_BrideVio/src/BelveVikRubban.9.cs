@@ -49,7 +49,8 @@ namespace BrideVio
             // address in 5 to 12, the result in 13 and the link in 15.
             if (ZALLELOR.MOFDll.Outils.IsZenrevioFacture(_RibbonParameters.SendMode))
             {
-                Globals.ThisAddIn.Application.ActiveSheet.Cells[NumLine, Col] = Courrier.Destinataire.DestEmail;
+                if (Courrier.Destinataire != null)
+                    Globals.ThisAddIn.Application.ActiveSheet.Cells[NumLine, Col] = Courrier.Destinataire.DestEmail;
                 Col = Col + 1;
             }
             else if(ActiveTab == ThisAddIn.ParametersType.Digiposte) // Digiposte
