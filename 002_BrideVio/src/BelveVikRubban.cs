@@ -387,6 +387,7 @@ Environment.NewLine + @"Pour valider votre envoi, veuillez renseigner l'adresse 
                                                 // message is set and nothing is sent.
                                                 if (EsycomReturn.Length == 0 && Globals.ThisAddIn.GlobalFiles.Length == 0)
                                                 {
+                                                    RetourEnvoi = new ToolsService.RetourEnvoiCourrier();
                                                     RetourEnvoi.Message = @"Erreur : Fichier introuvable ! Il a peut-être été supprimé lors d'un précédent import.";
                                                 }
                                                 else

@@ -105,7 +105,9 @@ namespace Tests.BrideVio
         [Fact]
         public void L_envoi_part_par_le_service_et_ecrit_le_resultat_sur_chaque_ligne()
         {
-            using (var excel = new Classeur(EnvoiPret()))
+            // The second row's letter is missing: its row must not take the first row's result.
+            var lignes = EnvoiPret().Concat(new[] { "O;1;R002;" + Martin[0] + ";" + Martin[1] + ";;;;69002;LYON;;;;" + Classeur.AEnvoyer + "\\lettre-2.pdf" }).ToArray();
+            using (var excel = new Classeur(lignes))
             using (var d = new Dialogues())
             {
                 d.Fenetre<LanceEnvoi>(f => Dialogues.Clique(f, "btnEnvoyer")).Boite("Traitement d'envoi Zenrevio terminé");
@@ -125,6 +127,8 @@ namespace Tests.BrideVio
                 Assert.Contains("<Login>client1</Login>", requete);
                 Assert.True(File.Exists(Path.Combine(Classeur.Envoyes, "lettre-1.pdf")));
                 Assert.False(File.Exists(Path.Combine(Classeur.AEnvoyer, "lettre-1.pdf")));
+                Assert.StartsWith("Erreur : Fichier introuvable", excel.Texte(4, 12));
+                Assert.Equal("R002", excel.Texte(4, 3));
             }
         }
 
