@@ -261,7 +261,7 @@ namespace BrideVio
                                         Globals.ThisAddIn.StopWait(dlgWaitGlobal);
                                         Application.DoEvents();
                                         MessageBox.Show(Utils.IsNull("Erreur : Une erreur est survenue lors du traitement de l'import ! Veuillez contacter votre administrateur système (" + EXT.Message + ")", "Erreur inconnue ! Veuillez contacter le Service Client Zenrevio au 0800 00 00 00 (service gratuit + prix d’appel)."), "Zenrevio Office", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                                        return;
+                                        dlgWaitGlobal = Globals.ThisAddIn.StartWait("Ajout des fichiers en cours. Veuillez patientez...");
                                     }
                                 }
                                 Globals.ThisAddIn.StopWait(dlgWaitGlobal);
