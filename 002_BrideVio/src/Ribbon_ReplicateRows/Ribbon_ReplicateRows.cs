@@ -28,8 +28,12 @@ namespace BrideVio.Ribbon_ReplicateRows {
                 ExcelWorkSheet = xlWorkBook.ActiveSheet;
                 if (ExcelWorkSheet != null) {
                     int va = ExcelWorkSheet.UsedRange.Rows.Count;
-                    // Non-numeric text makes this throw a FormatException.
-                    int con = Convert.ToInt32(ntxtReplicate.Text);
+                    // Empty or non-numeric text leaves the sheet untouched.
+                    int con;
+                    if (!int.TryParse(ntxtReplicate.Text, out con)) {
+                        xlApp = null;
+                        return;
+                    }
                     // The copy count is forced odd, so 4 becomes 3 and 5 stays 5.
                     if(con % 2 == 0) {
                         numberOfRowsReplicate = con - 1;
@@ -42,21 +46,21 @@ namespace BrideVio.Ribbon_ReplicateRows {
                         int kj = numberOfRowsReplicate;
                         foreach (Excel.Range range in ExcelWorkSheet.Cells.Rows[i]) {
                             range.Copy();
-                            if(ExcelWorkSheet.Cells[i, 1].Value == "Totale Pages")
+                            if((ExcelWorkSheet.Cells[i, 1].Value as string) == "Totale Pages")
                                 numberOfRowsReplicate = numberOfRowsReplicate - 1;
                             
                             for (int j = i + 1; j <= i + numberOfRowsReplicate; j++) {
                                 // Existing label rows are skipped so copied values never overwrite
                                 // them.
-                                if (ExcelWorkSheet.Cells[j, 1].Value == "Reference Interne" || ExcelWorkSheet.Cells[j, 1].Value == "Totale Pages")
+                                if ((ExcelWorkSheet.Cells[j, 1].Value as string) == "Reference Interne" || (ExcelWorkSheet.Cells[j, 1].Value as string) == "Totale Pages")
                                     continue;
                                 else {
                                     ExcelWorkSheet.Cells[j, range.Column] = ExcelWorkSheet.Cells[i, range.Column].Value;
                                 }
                             }
                         }
-                        // cona is used as an absolute end row in the sums. For example, 3 copies
-                        // with no decrement give cona 6 and a next count of 8.
+                        // cona is the end row of the sums counted from the row above the source
+                        // row. For example, 3 copies with no decrement give cona 6 and a skip count of 8.
                         int cona = numberOfRowsReplicate + 2;
                         if((numberOfRowsReplicate - kj) == 0){
                             cona = cona + 1;
@@ -65,13 +69,14 @@ namespace BrideVio.Ribbon_ReplicateRows {
                         // These labels overwrite the first two rows below the source row.
                         ExcelWorkSheet.Cells[i + 1, 1] = "Reference Interne";
                         ExcelWorkSheet.Cells[i + 2, 1] = "Totale Pages";
-                        ExcelWorkSheet.Cells[i + 2, 2] = "=SUM(B" + (i + 3) + ":B" + cona + ")";
-                        ExcelWorkSheet.Cells[i + 2, 3] = "=SUM(C" + (i + 3) + ":C" + cona + ")";
-                        ExcelWorkSheet.Cells[i + 2, 4] = "=SUM(D" + (i + 3) + ":D" + cona + ")";
-                        ExcelWorkSheet.Cells[i + 2, 5] = "=SUM(E" + (i + 3) + ":E" + cona + ")";
+                        ExcelWorkSheet.Cells[i + 2, 2] = "=SUM(B" + (i + 3) + ":B" + (i - 1 + cona) + ")";
+                        ExcelWorkSheet.Cells[i + 2, 3] = "=SUM(C" + (i + 3) + ":C" + (i - 1 + cona) + ")";
+                        ExcelWorkSheet.Cells[i + 2, 4] = "=SUM(D" + (i + 3) + ":D" + (i - 1 + cona) + ")";
+                        ExcelWorkSheet.Cells[i + 2, 5] = "=SUM(E" + (i + 3) + ":E" + (i - 1 + cona) + ")";
                         // This skips past the copies and both label rows, and the for loop then
                         // adds one more.
                         i = i + numberOfRowsReplicate + 2;
+                        numberOfRowsReplicate = kj;
 
                         // Writes can grow the used range, so the bound is re-read on each pass.
                         va = ExcelWorkSheet.UsedRange.Rows.Count;
