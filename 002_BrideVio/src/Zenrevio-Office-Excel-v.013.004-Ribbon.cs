@@ -206,10 +206,9 @@ namespace BrideVio
                 }
 
 
-                // Falls back to merging the global files only when no file column produced a copy,
-                // and only when no Bat.pdf is left in the folder. Windows paths ignore case, so
-                // bat.pdf and Bat.pdf are the same file. If the file already exists, sFilePdf
-                // stays empty and the row-selection message at the end is shown.
+                // Falls back to merging the global files only when no file column produced a copy.
+                // Windows paths ignore case, so bat.pdf and Bat.pdf are the same file. A Bat.pdf
+                // left in the folder is deleted before the merge.
                 if (String.IsNullOrEmpty(sFilePdf))
                 {
                     if (Globals.ThisAddIn.GlobalFiles.Count() > 0)
@@ -220,11 +219,12 @@ namespace BrideVio
                             Directory.CreateDirectory(Path.GetDirectoryName(sBatPdf)).Attributes = FileAttributes.Hidden;
                         }
 
-                        if (!File.Exists(sBatPdf))
+                        if (File.Exists(sBatPdf))
                         {
-                            dll.CreateMergedPDF(sBatPdf, Globals.ThisAddIn.GlobalFiles, "Bat.pdf");
-                            sFilePdf = "Bat.pdf";
+                            File.Delete(sBatPdf);
                         }
+                        dll.CreateMergedPDF(sBatPdf, Globals.ThisAddIn.GlobalFiles, "Bat.pdf");
+                        sFilePdf = "Bat.pdf";
                     }
                 }
 
