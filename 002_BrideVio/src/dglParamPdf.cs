@@ -305,7 +305,8 @@ namespace BrideVio
                     return;
                 }
                 // SIRET is required only for pay slips when MultiSIRET is set. The check uses the
-                // SIRETCode field, which only frmZone or Load fills, not the text box.
+                // SIRETCode field, taken here from the text box that shows the SIRET term.
+                SIRETCode = txtRechercheComplementaire.Text;
                 if (Utils.IsNull(SIRETCode, "Aucun") == "Aucun" && Globals.Ribbons.BelveVikRubban._RibbonParameters.DigipostePayList && Globals.ThisAddIn.MultiSIRET)
                 {
                     MessageBox.Show("Vous devez obligatoirement indiquer un terme pour le SIRET !", "Zenrevio Office", MessageBoxButtons.OK, MessageBoxIcon.Hand);
@@ -358,7 +359,8 @@ namespace BrideVio
             Globals.Ribbons.BelveVikRubban._RibbonParameters.DeleteFile = chkSuppressionFichier.Checked;
             Globals.Ribbons.BelveVikRubban._RibbonParameters.NewDocumentCode = this.txtCodeNewDocument.Text;
             Globals.Ribbons.BelveVikRubban._RibbonParameters.NewDocumentCodeWidth = this.txtLngNewDocument.Text;
-            // These fields are edited only through frmZone and keep their loaded values otherwise.
+            // These fields are edited only through frmZone (SIRETCode also through the text box in
+            // Digiposte mode) and keep their loaded values otherwise.
             // SIRETCode and SIRETWidth are loaded only in Digiposte mode; in other modes they keep
             // their defaults or whatever frmZone returned.
             Globals.Ribbons.BelveVikRubban._RibbonParameters.MobileWitdh = LngMobile;
