@@ -297,6 +297,7 @@ namespace LorveVio
                 {
                     MessageBox.Show("Le format de l'adresse mail saisie n'est pas correct.", "Zenrevio Office", MessageBoxButtons.OK, MessageBoxIcon.Stop);
                     txtNotificationMail.Focus();
+                    e.Cancel = true;
                 }
             }
         }
