@@ -340,6 +340,7 @@ namespace LorveVio
                                     }
                                     Erreur = 1;
                                     AjoutLigneExcel(info, m, "", "", 0, "");
+                                    continue;
                                 }
                                 DlgTmp = null;
                             }

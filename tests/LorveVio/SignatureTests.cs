@@ -219,6 +219,22 @@ namespace Tests.LorveVio
         }
 
         [Fact]
+        public void Une_lettre_dont_les_coordonnees_restent_incompletes_ne_part_pas()
+        {
+            using (var word = Contrat.Demarre("signature-incomplete", null, new[] { "20;45;Email : marc.petit@exemple.fr", "20;120;Monsieur," }))
+            {
+                // La seconde lettre n'a pas de nom : la saisie manuelle est acceptée, puis fermée vide.
+                using (var f = new Dialogues { Formulaire = d => { if (d is dlgSaisieMailetMobile) d.Close(); else Repond(d); } })
+                {
+                    word.Clic("btnBeginTransaction");
+                    Assert.StartsWith("Les informations du destinataire sont incomplète!", f.Messages[0]);
+                }
+                string envoi = Assert.Single(Doublures.Envois("LanceScenarioV2"));
+                Assert.Contains("anne.martin@exemple.fr", File.ReadAllText(Path.Combine(envoi, "request.xml")));
+            }
+        }
+
+        [Fact]
         public void Le_face_a_face_ouvre_la_page_de_signature_de_ce_poste()
         {
             using (var word = Contrat.Demarre("signature-face", (g, s) =>
