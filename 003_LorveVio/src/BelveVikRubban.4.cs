@@ -166,9 +166,10 @@ namespace LorveVio
             // This records row 2 as the title row, matching the row written below.
             _ParamDllActif.SetParametre(ZALLELOR.MOFDll.ParamName.ZenrevioLigneTitre, "2", false);
 
-            // The table spans A2:M3, which is 13 columns with row 2 as the header. With the Email
-            // or SIRET column, Fichier lands in M. Without it, Fichier lands in L.
-            Microsoft.Office.Interop.Excel.Range objRng = Feuille.get_Range("A2", "M3");
+            // The table spans A2:N3, 14 columns with row 2 as the header. With the Email or SIRET
+            // column it spans A2:O3 and Fichier lands in O. Without it, Fichier lands in N.
+            bool avecColonneSup = ZALLELOR.MOFDll.Outils.IsZenrevioFacture(_RibbonParameters.SendMode) || (ActiveTab == ThisAddIn.ParametersType.Digiposte && _RibbonParameters.DigipostePayList && Globals.ThisAddIn.MultiSIRET == true);
+            Microsoft.Office.Interop.Excel.Range objRng = Feuille.get_Range("A2", avecColonneSup ? "O3" : "N3");
 
             objRng.VerticalAlignment = Microsoft.Office.Interop.Excel.XlVAlign.xlVAlignTop;
             Microsoft.Office.Interop.Excel.ListObject list = Feuille.ListObjects.AddEx(Microsoft.Office.Interop.Excel.XlListObjectSourceType.xlSrcRange, objRng, Type.Missing, Microsoft.Office.Interop.Excel.XlYesNoGuess.xlGuess, Type.Missing, Type.Missing);
