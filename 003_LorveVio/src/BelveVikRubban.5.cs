@@ -333,6 +333,7 @@ namespace LorveVio
                     _RibbonParameters.RegroupementCode = AreaUI.txtRegroupement.Text;
                     _RibbonParameters.NomDestinataire = AreaUI.txtAdresse.Text;
                     _RibbonParameters.EmailCode = AreaUI.txtEmail.Text;
+                    _RibbonParameters.InternalReference = AreaUI.txtRefInterne.Text;
                     _RibbonParameters.Mobile = AreaUI.txtMobileSIRET.Text;
                     _RibbonParameters.MobileWitdh = AreaUI.txtLngMobileSIRET.Text;
                     _RibbonParameters.RegroupementCodeWidth = AreaUI.txtLngRefGroupe.Text;
