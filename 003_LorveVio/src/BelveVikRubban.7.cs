@@ -501,9 +501,9 @@ namespace LorveVio
                 FichierLre.FileName = FichierAEnvoyer.FileName;
                 FichierLre.FileData = FichierAEnvoyer.FileData;
                 ZALLELOR.WebServicesWrapper.LreService.LREService aLreWs = new ZALLELOR.WebServicesWrapper.LreService.LREService();
-                // Only the first 32 characters of the file name are passed, so the name must be at
-                // least 32 characters long or Substring throws.
-                ZALLELOR.WebServicesWrapper.LreService.RetourEnvoiCourrier aRetour = aLreWs.EnvoiLRTE(MonCompteAuth, aDestinataire, MonDestinataireLrTe, FichierLre.FileData, FichierLre.FileName.Substring(0, 32), true);
+                // Only the first 32 characters of the file name are passed; shorter names are
+                // passed whole.
+                ZALLELOR.WebServicesWrapper.LreService.RetourEnvoiCourrier aRetour = aLreWs.EnvoiLRTE(MonCompteAuth, aDestinataire, MonDestinataireLrTe, FichierLre.FileData, FichierLre.FileName.Substring(0, Math.Min(32, FichierLre.FileName.Length)), true);
 
                 aRetourEnvoiCourrier.MediaId = aRetour.MediaId;
                 aRetourEnvoiCourrier.Message = aRetour.Message;
@@ -529,7 +529,7 @@ namespace LorveVio
                 // Replace removes every occurrence of the extension text, so "fond.pdf" compares
                 // as "fond". The comparison is case-sensitive, and the first match in GetFiles
                 // order wins.
-                if (fondPage == file.Name.Replace(file.Extension, ""))
+                if (fondPage == (file.Extension == "" ? file.Name : file.Name.Replace(file.Extension, "")))
                 {
                     fondPageRetour = _ParamDllActif.GetParametre(ParamName.DossierFondDePage, "", false) + @"\" + file.Name;
                     break;
