@@ -337,7 +337,7 @@ namespace LorveVio
                 DataTable DtCircuits = Globals.ThisAddIn.xmlData.Tables["Circuits"];
                 DataTable DtEtapes = Globals.ThisAddIn.xmlData.Tables["Etapes"];
                 var Circuits = DtCircuits.AsEnumerable().Where(e => e.Field<string>("NomCircuit") == cboCircuits.Text).FirstOrDefault();
-                string CircuitId = Circuits.Field<string>("guid");
+                string CircuitId = Circuits == null ? null : Circuits.Field<string>("guid");
                 if (string.IsNullOrEmpty(CircuitId) == false)
                 {
                     string NomPreExp = Globals.ThisAddIn.ParamDllGlobal.GetParametre(ZALLELOR.MOFDll.ParamName.ExpPrenom, "", false) + " " + Globals.ThisAddIn.ParamDllGlobal.GetParametre(ZALLELOR.MOFDll.ParamName.ExpNom, "", false);
