@@ -41,7 +41,7 @@ namespace LorveVio
             }
             double sum = 0;
             {
-                while (endDate.Year >= startDate.Year && endDate.Month >= startDate.Month && endDate.Day > startDate.Day)
+                while (endDate.Date > startDate.Date)
                 {
                     if (endDate.DayOfWeek == DayOfWeek.Sunday)
                         sum += 0;
