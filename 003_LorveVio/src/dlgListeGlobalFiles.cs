@@ -73,6 +73,10 @@ namespace LorveVio
         /// </summary>
         private void btnDelete_Click(object sender, EventArgs e)
         {
+            if (this.LstGlobalFile.SelectedIndex < 0)
+            {
+                return;
+            }
             var globalFiles = new EsycomFile[Globals.ThisAddIn.GlobalFiles.Length - 1];
             var index = 0;
             foreach (EsycomFile file in Globals.ThisAddIn.GlobalFiles)
@@ -256,7 +260,7 @@ namespace LorveVio
 
         private void LstGlobalFile_SelectedIndexChanged(object sender, PositionChangedEventArgs e)
         {
-            this.btnDescend.Enabled = this.LstGlobalFile.SelectedIndex < (this.LstGlobalFile.Items.Count - 1);
+            this.btnDescend.Enabled = this.LstGlobalFile.SelectedIndex >= 0 && this.LstGlobalFile.SelectedIndex < (this.LstGlobalFile.Items.Count - 1);
             this.btnMonte.Enabled = this.LstGlobalFile.SelectedIndex > 0;
             // Delete is enabled on any selection change.
             this.btnDelete.Enabled = true;
