@@ -599,6 +599,7 @@ namespace LorveVio
                 frm.tbNbPages.Text = NbPages;
                 frm.tbValeurChercheeChgmtValeur.Text = ValeurCherchee;
                 frm.tbZoneTerme.Text = ZoneTerme;
+                frm.txtCritereRupture.Text = CritereRupture;
                 frm.ShowDialog();
                 // Everything after ShowDialog copies the zone dialog's values back into this form.
                 // Those values take effect only when Enregistre runs.
@@ -710,6 +711,10 @@ namespace LorveVio
             {
                 this.ChangeEnvironnement(this.chkChangeEnvironnement.Checked);
                 this.chkChangeEnvironnement.Text = this.chkChangeEnvironnement.Checked ? "Décocher pour revenir à l'environnement de production" : "Cocher pour passer en envionnement de recette";
+            }
+            else
+            {
+                this.chkChangeEnvironnement.Checked = false;
             }
 
         }
@@ -972,14 +977,19 @@ namespace LorveVio
 
                     // Démarre l'attente si le traitement prend trop de temps
                     frm = Globals.ThisAddIn.StartWait("Vérification de vos droits...");
-                    // Rights are fetched with the typed login. A change from the stored rights is
-                    // only announced as taking effect after Word restarts, but the new value is
-                    // stored at once.
-                    Globals.ThisAddIn.Droits =
-                        Outils.GetAuthorisation(this.txtIdentifiant.Text, this.txtMotDePasse.Text);
-
-                    // Stoppe l'attente
-                    Globals.ThisAddIn.StopWait(frm);
+                    try
+                    {
+                        // Rights are fetched with the typed login. A change from the stored rights is
+                        // only announced as taking effect after Word restarts, but the new value is
+                        // stored at once.
+                        Globals.ThisAddIn.Droits =
+                            Outils.GetAuthorisation(this.txtIdentifiant.Text, this.txtMotDePasse.Text);
+                    }
+                    finally
+                    {
+                        // Stoppe l'attente
+                        Globals.ThisAddIn.StopWait(frm);
+                    }
                     if (Globals.ThisAddIn.Droits != Globals.ThisAddIn.ParamDllGlobal.GetParametre(ParamName.Droits))
                     {
                         MessageBox.Show("Attention! La modification de vos droits d'accès ne prendra effet qu'après le redémarrage de Word.",
@@ -1162,7 +1172,11 @@ namespace LorveVio
             }
             else
             {
-                Authentification();
+                string Resultat = Authentification();
+                if (Resultat != "")
+                {
+                    MessageBox.Show(Resultat, "Authentification Zenrevio", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                }
             }
         }
 
@@ -1787,7 +1801,7 @@ namespace LorveVio
             frm.OldName = lstUtilisateurs.CurrentRow.Cells["txtNom"].Value.ToString();
             frm.OldZenrevioUser = lstUtilisateurs.CurrentRow.Cells["txtUserZenrevio"].Value.ToString();
             frm.OldZenrevioPwd = lstUtilisateurs.CurrentRow.Cells["txtPwdZenrevio"].Value.ToString();
-            frm.txtMailAdmin.Text = Utils.IsNull(lstUtilisateurs.CurrentRow.Cells["txtMail"].Value.ToString(), "");
+            frm.txtMailAdmin.Text = Utils.IsNull(Convert.ToString(lstUtilisateurs.CurrentRow.Cells["txtMail"].Value), "");
             frm.chkIsAdmin.Checked = (bool)lstUtilisateurs.CurrentRow.Cells["ChkIsAdmin"].Value;
             _log.Debug("Modification de " + frm.OldName);
             frm.ShowDialog();
@@ -1981,7 +1995,13 @@ namespace LorveVio
         private void btnActualiseOption_Click(object sender, EventArgs e)
         {
             // This runs the sign-in again to refresh the options and rights from the service.
-            this.Authentification();
+            string Resultat = this.Authentification();
+            if (Resultat != "")
+            {
+                MessageBox.Show(Resultat, "Authentification Zenrevio", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                this.Affiche();
+                this.ActiveParam();
+            }
         }
 
         private void txtSociete_TextChanged(object sender, EventArgs e)

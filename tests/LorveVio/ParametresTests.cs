@@ -102,14 +102,21 @@ namespace Tests.LorveVio
                 using (var f = new Dialogues())
                 {
                     Prive.Appelle(case_, "OnClick", EventArgs.Empty);
-                    Assert.StartsWith("ATTENTION ! Souhaitez-vous réellement passer en environnement de RECETTE", Assert.Single(f.Messages));
+                    Assert.Equal(2, f.Messages.Count);
+                    Assert.StartsWith("ATTENTION ! Souhaitez-vous réellement passer en environnement de RECETTE", f.Messages[0]);
+                    // Le service de licence refuse la reconnexion, et l'utilisateur en est averti.
+                    Assert.StartsWith("Erreur d'authentification", f.Messages[1]);
                 }
                 Assert.Equal(EnvironmentWs.RECETTE, EnvironmentHelper.Current);
                 Assert.Equal("Courrier Zenrevio (RECETTE)", groupe.Label);
                 Assert.Equal("Zenrevio-test", Global.GetParametre(ParamName.User));
                 Assert.Equal("jdupont", Global.GetParametre(ParamName.PreviousUser));
 
-                Prive.Appelle(case_, "OnClick", EventArgs.Empty);
+                using (var f = new Dialogues())
+                {
+                    Prive.Appelle(case_, "OnClick", EventArgs.Empty);
+                    Assert.StartsWith("Erreur d'authentification", Assert.Single(f.Messages));
+                }
                 Assert.Equal(EnvironmentWs.PRODUCTION, EnvironmentHelper.Current);
                 Assert.Equal("Courrier Zenrevio", groupe.Label);
                 Assert.Equal("jdupont", Global.GetParametre(ParamName.User));
