@@ -437,7 +437,7 @@ namespace DalleTro
                 // One blank page is imported from the embedded BlankPage resource and reused for
                 // every padding.
                 PdfReader readerBlankPage = new PdfReader(Properties.Resources.BlankPage);
-                PdfWriter writerBlankPage = PdfWriter.GetInstance(document, stream);
+                PdfWriter writerBlankPage = pdf;
                 PdfImportedPage pageBlankPage = writerBlankPage.GetImportedPage(readerBlankPage, 1);
 
                 int IWert = sourceFile.Count();
@@ -493,7 +493,7 @@ namespace DalleTro
                 {
                     Document document = new Document(PageSize.A4);
                     PdfCopy pdfCopyProvider = new PdfCopy(document, stream);
-                    PdfWriter writer = PdfWriter.GetInstance(document, stream);
+                    PdfWriter writer = pdfCopyProvider;
                     document.Open();
 
                     for (int i = startPage; i <= endPage; i++)
@@ -892,7 +892,7 @@ namespace DalleTro
                 Document document = new Document(PageSize.A4);
                 PdfReader readerBlankPage = new PdfReader(Properties.Resources.BlankPage);
                 PdfCopy writer = new PdfCopy(document, stream);
-                PdfWriter writerBlankPage = PdfWriter.GetInstance(document, stream);
+                PdfWriter writerBlankPage = writer;
                 PdfImportedPage pageBlankPage = writerBlankPage.GetImportedPage(readerBlankPage, 1);
                 document.Open();
 
@@ -936,7 +936,7 @@ namespace DalleTro
                 Document document = new Document(PageSize.A4);
                 PdfReader readerBlankPage = new PdfReader(Properties.Resources.BlankPage);
                 PdfCopy writer = new PdfCopy(document, stream);
-                PdfWriter writerBlankPage = PdfWriter.GetInstance(document, stream);
+                PdfWriter writerBlankPage = writer;
                 PdfImportedPage pageBlankPage = writerBlankPage.GetImportedPage(readerBlankPage, 1);
                 document.Open();
 

@@ -940,7 +940,7 @@ namespace DalleTro
                 pdfDoc.Open();
 
                 PdfReader readerPageBlanche = new PdfReader(Properties.Resources.BlankPage);
-                PdfWriter writer = PdfWriter.GetInstance(pdfDoc, stream);
+                PdfWriter writer = pdf;
                 PdfImportedPage PageBlanche = writer.GetImportedPage(readerPageBlanche, 1);
 
                 int NbFichier = sourceFile.Count();
@@ -995,7 +995,7 @@ namespace DalleTro
                     Document document = new Document(PageSize.A4);
                     PdfImportedPage page;
                     PdfCopy copy = new PdfCopy(document, fs);
-                    PdfWriter writer = PdfWriter.GetInstance(document, fs);
+                    PdfWriter writer = copy;
                     document.Open();
                     for (int i = startPage; i <= endPage; i++)
                     {
@@ -1420,7 +1420,7 @@ namespace DalleTro
                 Document documentPdf = new Document(PageSize.A4);
                 PdfReader readerPageBlanche = new PdfReader(Properties.Resources.BlankPage);
                 PdfCopy pdf = new PdfCopy(documentPdf, stream);
-                PdfWriter writer = PdfWriter.GetInstance(documentPdf, stream);
+                PdfWriter writer = pdf;
 
                 PdfImportedPage PageBlanche = writer.GetImportedPage(readerPageBlanche, 1);
 
@@ -1489,7 +1489,7 @@ namespace DalleTro
                 Document documentPdf = new Document(PageSize.A4);
                 PdfReader readerPageBlanche = new PdfReader(Properties.Resources.BlankPage);
                 PdfCopy pdfSortie = new PdfCopy(documentPdf, stream);
-                PdfWriter writer = PdfWriter.GetInstance(documentPdf, stream);
+                PdfWriter writer = pdfSortie;
 
                 PdfImportedPage PageBlanche = writer.GetImportedPage(readerPageBlanche, 1);
 
