@@ -709,7 +709,7 @@ namespace DalleTro
                         string Pdf = DecoupePdfReader(ref doc, 0, 0, 210, 297, PageNumber, Methode, "CODE");
                         bool ChercheCodeBlock = false;
                         bool trouve = false;
-                        if (Pdf.Replace(" ", "").Contains(CodeRegroupement.TrimEnd() + "\n") || LngRef == -2)
+                        if (Pdf.Replace(" ", "").Contains(CodeRegroupement.Replace(" ", "").TrimEnd() + "\n") || LngRef == -2)
                         {
                             ChercheCodeBlock = true;
                         }
@@ -805,7 +805,7 @@ namespace DalleTro
                         string Pdf = DecoupePdfReader(ref doc, 0, 0, 210, 297, PageNumber, Methode, "CODE");
                         bool ChercheCodeBlock = false;
                         bool trouve = false;
-                        if (Pdf.Replace(" ", "").Contains(CodeRegroupement.TrimEnd() + "\n") || LngRef == -2)
+                        if (Pdf.Replace(" ", "").Contains(CodeRegroupement.Replace(" ", "").TrimEnd() + "\n") || LngRef == -2)
                         {
                             ChercheCodeBlock = true;
                         }

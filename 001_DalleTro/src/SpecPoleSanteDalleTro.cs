@@ -660,7 +660,7 @@ namespace DalleTro
                 // If the label, with spaces removed from the page, is directly followed by a line
                 // break, the value sits on the next line. The label line then only sets
                 // AutreRetourLigne, and the following line is read from its start.
-                if (TextControl.Replace(" ", "").Contains(CodeRegroupement.TrimEnd() + "\n"))
+                if (TextControl.Replace(" ", "").Contains(CodeRegroupement.Replace(" ", "").TrimEnd() + "\n"))
                 {
                     Trouve = true;
                 }

@@ -1164,7 +1164,7 @@ namespace DalleTro
                 bool IsOnOtherLine = false;
                 // Spaces are removed first. If the code is then directly followed by a line break,
                 // the value sits on the next line rather than after the code.
-                if (Texte.Replace(" ", "").Contains(CodeRegroupement.TrimEnd() + "\n"))
+                if (Texte.Replace(" ", "").Contains(CodeRegroupement.Replace(" ", "").TrimEnd() + "\n"))
                 {
                     IsVertical = true;
                 }

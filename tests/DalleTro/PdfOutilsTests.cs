@@ -98,6 +98,7 @@ namespace Tests.DalleTro
                 Assert.Equal("AB-12 XY", dll.ChercheCodeRegroupementDansPdf(ref reader, "Dossier :", -1, 1, "Simple"));
                 Assert.Equal("AB-1", dll.ChercheCodeRegroupementDansPdf(ref reader, "Dossier :", 4, 1, "Simple"));
                 Assert.Equal("N789", dll.ChercheCodeRegroupementDansPdf(ref reader, "Numéro :", -2, 1, "Simple"));
+                Assert.Equal("N789", dll.ChercheCodeRegroupementDansPdf(ref reader, "Numéro :", 0, 1, "Simple"));
                 Assert.Equal("", dll.ChercheCodeRegroupementDansPdf(ref reader, "Aucun", 0, 1, "Simple"));
                 Assert.Equal("C001", dll.ChercheCodeRegroupementDansPdf("Client :", 0, 1, "Simple", src));
             }
