@@ -80,7 +80,7 @@ namespace BrideVio
             {
                 // The file name is compared without its extension. The first match in GetFiles
                 // order wins, and an empty string is returned when nothing matches.
-                if (fondPage == f.Name.Replace(f.Extension, ""))
+                if (fondPage == (f.Extension == "" ? f.Name : f.Name.Replace(f.Extension, "")))
                 {
                     path = f.FullName;
                     break;

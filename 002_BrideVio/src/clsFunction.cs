@@ -218,7 +218,7 @@ namespace BrideVio
                     DirectoryInfo dirInfo = new DirectoryInfo(Path);
                     foreach (FileInfo fileInfo in dirInfo.GetFiles())
                     {
-                        string nomFichier = fileInfo.Name.Replace(fileInfo.Extension, "");
+                        string nomFichier = fileInfo.Extension == "" ? fileInfo.Name : fileInfo.Name.Replace(fileInfo.Extension, "");
                         combo.Items.Add(nomFichier);
                     }
                 }

@@ -475,7 +475,7 @@ namespace LorveVio
                     DirectoryInfo dirInfo = new DirectoryInfo(Path);
                     foreach (FileInfo fileInfo in dirInfo.GetFiles())
                     {
-                        string nomFichier = fileInfo.Name.Replace(fileInfo.Extension, "");
+                        string nomFichier = fileInfo.Extension == "" ? fileInfo.Name : fileInfo.Name.Replace(fileInfo.Extension, "");
                         combo.Items.Add(nomFichier);
                     }
                 }
@@ -505,7 +505,7 @@ namespace LorveVio
                     foreach (FileInfo fileInfo in dirInfo.GetFiles())
                     {
                         item = Globals.Factory.GetRibbonFactory().CreateRibbonDropDownItem();
-                        item.Label = fileInfo.Name.Replace(fileInfo.Extension, "");
+                        item.Label = fileInfo.Extension == "" ? fileInfo.Name : fileInfo.Name.Replace(fileInfo.Extension, "");
                         combo.Items.Add(item);
                     }
                 }
