@@ -84,7 +84,7 @@ namespace LorveVio
         {
             // The table header sits on row 2, so recipient rows start at row 3, the value of
             // xlLigne.
-            var cellRange = Feuille.Range["A2", "M3"];
+            var cellRange = Feuille.Range["A2", "P3"];
             var ListObject = Feuille.ListObjects.AddEx(XlListObjectSourceType.xlSrcRange, cellRange, System.Type.Missing, XlYesNoGuess.xlGuess, System.Type.Missing, System.Type.Missing);
             ListObject.TableStyle = "TableStyleMedium2";
 
