@@ -129,10 +129,9 @@ namespace DalleTro
                 if (!string.IsNullOrEmpty(AdressPac))
                 {
                     // A proxy list such as "a:8080;b:8080" keeps only its first entry, "a:8080".
-                    if (AdressPac.Contains(";"))
-                    {
-                        AdressPac = AdressPac.Split(new char[] { ';' })[0];
-                    }
+                    // The first entry other than DIRECT is kept, without its keyword.
+                    AdressPac = AdressPac.Split(';').Select(s => s.Trim()).FirstOrDefault(s => s.Length > 0 && !s.Equals("DIRECT", StringComparison.OrdinalIgnoreCase)) ?? "";
+                    AdressPac = AdressPac.Substring(AdressPac.LastIndexOf(' ') + 1);
 
                     // The address found from Internet Explorer is stored before it is tested. The
                     // next call's first stage will therefore use it even if the test below fails.
@@ -141,7 +140,7 @@ namespace DalleTro
                         MonParametre.SetParametre(ParamName.AdressProxy, AdressPac);
                     }
 
-                    var WebProxy = new WebProxy(AdressPac)
+                    var WebProxy = new WebProxy(String.IsNullOrEmpty(AdressPac) ? null : AdressPac)
                     {
                         UseDefaultCredentials = true,
                         Credentials = CredentialCache.DefaultNetworkCredentials
