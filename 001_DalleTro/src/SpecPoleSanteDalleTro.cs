@@ -437,7 +437,7 @@ namespace DalleTro
                 // One blank page is imported from the embedded BlankPage resource and reused for
                 // every padding.
                 PdfReader readerBlankPage = new PdfReader(Properties.Resources.BlankPage);
-                PdfWriter writerBlankPage = PdfWriter.GetInstance(document, stream);
+                PdfWriter writerBlankPage = pdf;
                 PdfImportedPage pageBlankPage = writerBlankPage.GetImportedPage(readerBlankPage, 1);
 
                 int IWert = sourceFile.Count();
@@ -493,7 +493,7 @@ namespace DalleTro
                 {
                     Document document = new Document(PageSize.A4);
                     PdfCopy pdfCopyProvider = new PdfCopy(document, stream);
-                    PdfWriter writer = PdfWriter.GetInstance(document, stream);
+                    PdfWriter writer = pdfCopyProvider;
                     document.Open();
 
                     for (int i = startPage; i <= endPage; i++)
@@ -660,7 +660,7 @@ namespace DalleTro
                 // If the label, with spaces removed from the page, is directly followed by a line
                 // break, the value sits on the next line. The label line then only sets
                 // AutreRetourLigne, and the following line is read from its start.
-                if (TextControl.Replace(" ", "").Contains(CodeRegroupement.TrimEnd() + "\n"))
+                if (TextControl.Replace(" ", "").Contains(CodeRegroupement.Replace(" ", "").TrimEnd() + "\n"))
                 {
                     Trouve = true;
                 }
@@ -892,7 +892,7 @@ namespace DalleTro
                 Document document = new Document(PageSize.A4);
                 PdfReader readerBlankPage = new PdfReader(Properties.Resources.BlankPage);
                 PdfCopy writer = new PdfCopy(document, stream);
-                PdfWriter writerBlankPage = PdfWriter.GetInstance(document, stream);
+                PdfWriter writerBlankPage = writer;
                 PdfImportedPage pageBlankPage = writerBlankPage.GetImportedPage(readerBlankPage, 1);
                 document.Open();
 
@@ -936,7 +936,7 @@ namespace DalleTro
                 Document document = new Document(PageSize.A4);
                 PdfReader readerBlankPage = new PdfReader(Properties.Resources.BlankPage);
                 PdfCopy writer = new PdfCopy(document, stream);
-                PdfWriter writerBlankPage = PdfWriter.GetInstance(document, stream);
+                PdfWriter writerBlankPage = writer;
                 PdfImportedPage pageBlankPage = writerBlankPage.GetImportedPage(readerBlankPage, 1);
                 document.Open();
 
@@ -1400,7 +1400,7 @@ namespace DalleTro
                             // document is read again into the next batch. Example: with a 2-page
                             // header and 5-page documents from page 3, page 32 brings z to 32 with
                             // x1 at 5. Pages 3 to 27 are written (z2 = 27) and x2 becomes 28.
-                            if (z > 30) //si on dépasse, alors il faut cahnger la page finale
+                            if ((z > 30) && (z - x1 > PageStop)) //si on dépasse, alors il faut cahnger la page finale
                             {
                                 NameTemp = Path.GetFileName(LocalOriginePDFPath).Replace(".pdf", "") + "-" + x2 + ".pdf";
                                 FullPathTemp = Path.GetDirectoryName(PathPDFDestination) + "\\" + NameTemp;
@@ -1414,10 +1414,11 @@ namespace DalleTro
                             }
                             else
                             {
-                                // Exact fit: the batch is written up to and including this page.
+                                // Exact fit, or one document alone longer than a batch: the batch is written up
+                                // to and including this page.
                                 // Example: with a 2-page header and 4-page documents from page 3,
                                 // z reaches 30 on page 30, and pages 3 to 30 go out.
-                                if (z == 30)
+                                if (z >= 30)
                                 {
                                     NameTemp = Path.GetFileName(LocalOriginePDFPath).Replace(".pdf", "") + "-" + x2 + ".pdf";
                                     FullPathTemp = Path.GetDirectoryName(PathPDFDestination) + "\\" + NameTemp;
@@ -1473,7 +1474,7 @@ namespace DalleTro
                                 z2 = z;
                                 // In the overshoot case the pages of the unfinished document are
                                 // not in this batch, so they are taken off the count.
-                                if (z > 30)
+                                if ((z > 30) && (z - x1 > PageStop))
                                     z2 = z2 - (int)x1;
 
                                 int IndexRetour = RetourInfoEnvoi.Length;
