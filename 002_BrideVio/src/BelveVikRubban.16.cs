@@ -232,7 +232,6 @@ namespace BrideVio
             ZALLELOR.WebServicesWrapper.ToolsService.ScenarioContralia[] objReturn = new ZALLELOR.WebServicesWrapper.ToolsService.ScenarioContralia[1]; ;
             ZALLELOR.WebServicesWrapper.ToolsService.ScenarioContralia obj;
 
-            //2022-02-08 issue #8
             string SenderName = "";
             // The display name is the company when ExpSociete is set. Otherwise it is "Nom
             // Prenom", for example "Martin Paul".
@@ -310,7 +309,6 @@ namespace BrideVio
                 ZALLELOR.WebServicesWrapper.ToolsService.DestinataireCourrier Dest = new ZALLELOR.WebServicesWrapper.ToolsService.DestinataireCourrier();
                 dll.LocalOriginePDFPath = PathPDFOrigine;
 
-                // Issue #010
                 dll.ChercheAdresseDansPdf(ref doc, 105F, distanceInCmFromBottom, 105F, 55F, i,
                                           ref Dest, "", "", _ParamDllActif.GetParametre(ParamName.Methode, "", false), "", null);
 
