@@ -111,7 +111,7 @@ namespace BrideVio
         {
             // The array index follows Ordre. The sender signs first (Ordre 1) and the recipient
             // signs second (Ordre 2).
-            ZALLELOR.WebServicesWrapper.ToolsService.ScenarioContralia[] objReturn = new ZALLELOR.WebServicesWrapper.ToolsService.ScenarioContralia[2]; ;
+            ZALLELOR.WebServicesWrapper.ToolsService.ScenarioContralia[] objReturn = new ZALLELOR.WebServicesWrapper.ToolsService.ScenarioContralia[2];
             ZALLELOR.WebServicesWrapper.ToolsService.ScenarioContralia obj;
             obj = new ZALLELOR.WebServicesWrapper.ToolsService.ScenarioContralia();
             obj.Designation = DesignationSignatureDestinataire;
@@ -170,7 +170,7 @@ namespace BrideVio
         {
             // The order is the reverse of SelectionneSignerEtEnvoyerPourSignature. The recipient
             // is index 0 with Ordre 1, and the sender is index 1 with Ordre 2.
-            ZALLELOR.WebServicesWrapper.ToolsService.ScenarioContralia[] objReturn = new ZALLELOR.WebServicesWrapper.ToolsService.ScenarioContralia[2]; ;
+            ZALLELOR.WebServicesWrapper.ToolsService.ScenarioContralia[] objReturn = new ZALLELOR.WebServicesWrapper.ToolsService.ScenarioContralia[2];
             ZALLELOR.WebServicesWrapper.ToolsService.ScenarioContralia obj;
 
             obj = new ZALLELOR.WebServicesWrapper.ToolsService.ScenarioContralia();
@@ -229,7 +229,7 @@ namespace BrideVio
         {
 
 
-            ZALLELOR.WebServicesWrapper.ToolsService.ScenarioContralia[] objReturn = new ZALLELOR.WebServicesWrapper.ToolsService.ScenarioContralia[1]; ;
+            ZALLELOR.WebServicesWrapper.ToolsService.ScenarioContralia[] objReturn = new ZALLELOR.WebServicesWrapper.ToolsService.ScenarioContralia[1];
             ZALLELOR.WebServicesWrapper.ToolsService.ScenarioContralia obj;
 
             string SenderName = "";

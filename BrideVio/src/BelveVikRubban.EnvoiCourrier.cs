@@ -255,7 +255,7 @@ namespace BrideVio
                 Params.GestionPND = _RibbonParameters.GestionPND;
                 // Example: a 40-character reference is sent as its first 32 characters. The note
                 // added further down tells the user about the cut.
-                Params.RefInterne = RefInterne.Length > 32 ? RefInterne.Substring(0, 32) : RefInterne; ;
+                Params.RefInterne = RefInterne.Length > 32 ? RefInterne.Substring(0, 32) : RefInterne;
                 Params.ModeEnvoi = (int?)Outils.GetEnumValueFromSendingMode(_RibbonParameters.SendMode);
                 Params.GestionARElectronique = _RibbonParameters.ElectronicAR;
                 // Tracked modes and Digiposte take the notification address from the parameter

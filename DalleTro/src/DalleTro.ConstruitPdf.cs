@@ -663,7 +663,7 @@ namespace DalleTro
                     _ReturnValue = true;
                 }
             }
-            return _ReturnValue; ;
+            return _ReturnValue;
         }
 
         /// <summary>

@@ -459,7 +459,7 @@ namespace LorveVio
             tLigne.Resultat = Resultat;
             tLigne.Commentaire = Commentaire;
             tLigne.RefInterne = RefInterne;
-            tLigne.Affranchissement = dll.TraduireAffranchissement(Affranchissement); ;
+            tLigne.Affranchissement = dll.TraduireAffranchissement(Affranchissement);
             tLigne.NbPage = NbPage;
             LstLigneSuivi[i - 1] = tLigne;
         }

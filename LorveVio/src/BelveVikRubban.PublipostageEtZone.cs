@@ -21,7 +21,7 @@ namespace LorveVio
         /// </summary>
         public void CreerLigneExcel(Excel.Worksheet Feuille, LigneSuivi dest, int NumLine, bool EnvoiOk, bool GrosEnvoi)
         {
-            int NumCol = 2; ;
+            int NumCol = 2;
             Feuille.Cells[NumLine, NumCol].Select();
             if (EnvoiOk) { Feuille.Cells[NumLine, 1] = "O"; }
             else { Feuille.Cells[NumLine, 1] = "N"; }

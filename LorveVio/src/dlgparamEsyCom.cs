@@ -1228,7 +1228,7 @@ namespace LorveVio
                 txtIdentifiant.Visible = false;
                 txtMotDePasse.Visible = false;
                 lblPassword.Visible = false;
-                lblCodeExterne.Visible = false; ;
+                lblCodeExterne.Visible = false;
                 txtCodeExterne.Visible = false;
                 cboUtilisateur.Visible = true;
             }
@@ -1248,7 +1248,7 @@ namespace LorveVio
             // Saving is possible only while connected.
             btnSaveAndClose.Enabled = Globals.ThisAddIn.ParamDllGlobal.GetBooleanParametre(ParamName.IsConnected);
             btnAuthentification.Text = Globals.ThisAddIn.ParamDllGlobal.GetBooleanParametre(ParamName.IsConnected) ? "Changer d'utilisateur" : "S'authentifier";
-            btnFindParametre.Visible = Globals.ThisAddIn.ParamDllGlobal.GetBooleanParametre(ParamName.IsConnected); ;
+            btnFindParametre.Visible = Globals.ThisAddIn.ParamDllGlobal.GetBooleanParametre(ParamName.IsConnected);
             txtIdentifiant.Text = Globals.ThisAddIn.ParamDllGlobal.GetParametre(ParamName.User);
             txtMotDePasse.Text = Globals.ThisAddIn.ParamDllGlobal.GetParametre(ParamName.Pwd, "", true);
             cboUtilisateur.Text = Globals.ThisAddIn.ParamDllGlobal.GetParametre(ParamName.UserName);
