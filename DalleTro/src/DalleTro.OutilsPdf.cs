@@ -151,8 +151,8 @@ namespace DalleTro
                 pdf.Close();
                 stream.Close();
                 stream.Dispose();
-                byte[] Toto = FileToByteArray(targetPDF);
-                LePdfCree.FileData = Toto;
+                byte[] DonneesPdf = FileToByteArray(targetPDF);
+                LePdfCree.FileData = DonneesPdf;
                 LePdfCree.FileName = RetourFileName;
 
             }
@@ -216,8 +216,8 @@ namespace DalleTro
                 pdf.Close();
                 stream.Close();
                 stream.Dispose();
-                byte[] Toto = FileToByteArray(targetPDF);
-                LePdfCree.FileData = Toto;
+                byte[] DonneesPdf = FileToByteArray(targetPDF);
+                LePdfCree.FileData = DonneesPdf;
                 LePdfCree.FileName = RetourFileName;
 
             }
@@ -302,9 +302,9 @@ namespace DalleTro
                 document.Close();
             System.IO.File.WriteAllBytes(targetPDF, stream.GetBuffer());
             stream.Close();
-            byte[] Toto = FileToByteArray(targetPDF);
+            byte[] DonneesPdf = FileToByteArray(targetPDF);
 
-            return Toto;
+            return DonneesPdf;
 
         }
 

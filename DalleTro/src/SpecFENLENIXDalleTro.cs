@@ -375,38 +375,38 @@ namespace DalleTro
             using (FileStream stream = new FileStream(targetPDF, FileMode.Create))
             {
                 Document doc = new Document(PageSize.A4);
-                PdfReader pref = new PdfReader(Properties.Resources.BlankPage);
-                PdfCopy pdfCmpFici = new PdfCopy(doc, stream);
+                PdfReader readerPageBlanche = new PdfReader(Properties.Resources.BlankPage);
+                PdfCopy pdfCopie = new PdfCopy(doc, stream);
 
-                PdfWriter pwtrf = pdfCmpFici;
+                PdfWriter writer = pdfCopie;
 
-                PdfImportedPage pempfBlanche = pwtrf.GetImportedPage(pref, 1);
+                PdfImportedPage pageBlanche = writer.GetImportedPage(readerPageBlanche, 1);
                 doc.Open();
 
                 PdfReader reader = new PdfReader(bytes);
                 // With before set to true, a blank page is always put first, whatever the page
                 // count.
-                if (before == true) pdfCmpFici.AddPage(pempfBlanche);
+                if (before == true) pdfCopie.AddPage(pageBlanche);
                 for (int k = 1; k <= reader.NumberOfPages; k++)
                 {
-                    PdfImportedPage page = pwtrf.GetImportedPage(reader, k);
-                    pdfCmpFici.AddPage(page);
+                    PdfImportedPage page = writer.GetImportedPage(reader, k);
+                    pdfCopie.AddPage(page);
                 }
                 if (before == false)
                 {
                     // With before set to false, a blank page is appended only for an odd count.
                     // Example: 3 pages become 4, and 4 pages stay 4.
-                    if ((reader.NumberOfPages & 1) == 1) pdfCmpFici.AddPage(pempfBlanche);
+                    if ((reader.NumberOfPages & 1) == 1) pdfCopie.AddPage(pageBlanche);
                 }
                 reader.Close();
                 reader = null;
-                pref.Close();
-                pref = null;
+                readerPageBlanche.Close();
+                readerPageBlanche = null;
                 if (doc != null)
                 {
                     if (doc.PageNumber > 0) doc.Close();
                 }
-                pdfCmpFici.Close();
+                pdfCopie.Close();
                 stream.Close();
                 stream.Dispose();
 
@@ -470,9 +470,9 @@ namespace DalleTro
                 PdfCopy pdf = new PdfCopy(pdfDoc, stream);
                 pdfDoc.Open();
 
-                PdfReader pref = new PdfReader(Properties.Resources.BlankPage);
-                PdfWriter pwtrf = pdf;
-                PdfImportedPage pempfBlanche = pwtrf.GetImportedPage(pref, 1);
+                PdfReader readerPageBlanche = new PdfReader(Properties.Resources.BlankPage);
+                PdfWriter writer = pdf;
+                PdfImportedPage pageBlanche = writer.GetImportedPage(readerPageBlanche, 1);
                 int iCpt = sourceFile.Count();
                 int iCptIter = 0;
 
@@ -486,7 +486,7 @@ namespace DalleTro
                     // Every source with an odd page count except the last is followed by a blank
                     // page, so the next document starts on a front side. Example: 3, 2 and 5 pages
                     // give 3 + 1 + 2 + 5 = 11.
-                    if (((reader.NumberOfPages & 1) == 1) && iCptIter < iCpt) pdf.AddPage(pempfBlanche);
+                    if (((reader.NumberOfPages & 1) == 1) && iCptIter < iCpt) pdf.AddPage(pageBlanche);
                     reader.Close();
                     reader = null;
                 }
@@ -1255,10 +1255,10 @@ namespace DalleTro
                 Document pdfDoc = new Document(PageSize.A4);
                 PdfImportedPage beforePag;
 
-                PdfReader pref = new PdfReader(Properties.Resources.BlankPage);
+                PdfReader readerPageBlanche = new PdfReader(Properties.Resources.BlankPage);
                 PdfCopy pdf = new PdfCopy(pdfDoc, stream);
-                PdfWriter pwtrf = pdf;
-                PdfImportedPage pempfBlanche = pwtrf.GetImportedPage(pref, 1);
+                PdfWriter writer = pdf;
+                PdfImportedPage pageBlanche = writer.GetImportedPage(readerPageBlanche, 1);
                 pdfDoc.Open();
 
                 PdfReader reader = new PdfReader(SourceData);
@@ -1266,21 +1266,21 @@ namespace DalleTro
                 {
                     // Each call opens a new reader on the blank page resource, so this rotation
                     // does not carry over to later calls.
-                    PdfDictionary page = pref.GetPageN(1);
+                    PdfDictionary page = readerPageBlanche.GetPageN(1);
 
                     // Rotate the current page
                     page.Put(PdfName.Rotate, new PdfNumber(90));
                 }
-                pdf.AddPage(pempfBlanche);
+                pdf.AddPage(pageBlanche);
                 for (int p = 1; p <= reader.NumberOfPages; p++)
                 {
-                    beforePag = pwtrf.GetImportedPage(reader, p);
+                    beforePag = writer.GetImportedPage(reader, p);
                     pdf.AddPage(beforePag);
                 }
                 reader.Close();
                 reader = null;
-                pref.Close();
-                pref = null;
+                readerPageBlanche.Close();
+                readerPageBlanche = null;
                 if (pdfDoc != null)
                 {
                     if (pdfDoc.PageNumber > 0) pdfDoc.Close();
