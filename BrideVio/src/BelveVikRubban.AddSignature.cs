@@ -1,7 +1,7 @@
 using System;
 using System.Linq;
 using Microsoft.Office.Tools.Ribbon;
-using Exceller = Microsoft.Office.Interop.Excel;
+using Excel = Microsoft.Office.Interop.Excel;
 using System.Windows.Forms;
 using System.IO;
 using Office = Microsoft.Office.Core;
@@ -23,7 +23,7 @@ namespace BrideVio
 
         private void AddSignature(string TypeSignature)
         {
-            Exceller._Worksheet ActiveSheet = Globals.ThisAddIn.Application.ActiveSheet;
+            Excel._Worksheet ActiveSheet = Globals.ThisAddIn.Application.ActiveSheet;
             int NumLigTitre = int.Parse(_ParamDllActif.GetParametre(ParamName.ZenrevioLigneTitre));
             bool FirstColFileWasFound = false;
             string FullPathBat = "";
@@ -43,18 +43,18 @@ namespace BrideVio
                 // title are skipped, and the first empty title after it stops the scan, so a
                 // "Fichier" column beyond a gap is never seen. When several titles contain
                 // "Fichier", the last one scanned decides the result.
-                foreach (Exceller.Range myRows in ActiveSheet.Columns)
+                foreach (Excel.Range myRows in ActiveSheet.Columns)
                 {
-                    if ((myRows.Rows[NumLigTitre] as Exceller.Range).Text != "")
+                    if ((myRows.Rows[NumLigTitre] as Excel.Range).Text != "")
                     {
                         FirstColFileWasFound = true;
-                        if (((myRows.Rows[NumLigTitre] as Exceller.Range).Text as string).Contains("Fichier"))
+                        if (((myRows.Rows[NumLigTitre] as Excel.Range).Text as string).Contains("Fichier"))
                         {
                             string firstFilePath = "";
                             string FirstFileName = "";
 
 
-                            firstFilePath = ((myRows.Rows[NumLigneEnCours] as Exceller.Range).Text as string);
+                            firstFilePath = ((myRows.Rows[NumLigneEnCours] as Excel.Range).Text as string);
 
                             // A value containing a backslash is taken as a full path. A bare name
                             // is looked up in the DossierAEnvoyer folder, so "lettre.pdf" becomes
@@ -165,7 +165,7 @@ namespace BrideVio
 
                 try
                 {
-                    Exceller.Shape[] shapesToDelete = { };
+                    Excel.Shape[] shapesToDelete = { };
 
 
                     dlgNumPage frm = new dlgNumPage();
@@ -180,13 +180,13 @@ namespace BrideVio
                     frm.Dispose();
 
                     // The sheet is created hidden on first use and only holds the zone rectangles.
-                    Exceller.Worksheet wsSignatures = Utils.ChercheOnglet(@"Signatures Visuelles");
+                    Excel.Worksheet wsSignatures = Utils.ChercheOnglet(@"Signatures Visuelles");
 
                     if (wsSignatures == null)
                     {
-                        wsSignatures = (Exceller.Worksheet)Globals.ThisAddIn.Application.Worksheets.Add();
+                        wsSignatures = (Excel.Worksheet)Globals.ThisAddIn.Application.Worksheets.Add();
                         wsSignatures.Name = @"Signatures Visuelles";
-                        wsSignatures.Visible = Exceller.XlSheetVisibility.xlSheetHidden;
+                        wsSignatures.Visible = Excel.XlSheetVisibility.xlSheetHidden;
                     }
 
                     DalleTro.frmZoneSignature frmSignature = new DalleTro.frmZoneSignature();
@@ -197,7 +197,7 @@ namespace BrideVio
                     float ptHeight;
                     float ptWidth;
 
-                    Exceller.Shapes exShapes = wsSignatures.Shapes;
+                    Excel.Shapes exShapes = wsSignatures.Shapes;
 
                     // This counts existing "Sign" shapes. The count feeds both the suffix of new
                     // shape names and the index into Signatures.
@@ -206,7 +206,7 @@ namespace BrideVio
                     //traitement des signatures existantes
                     try
                     {
-                        foreach (Exceller.Shape exShape in exShapes)
+                        foreach (Excel.Shape exShape in exShapes)
                         {
                             if (exShape.Name.Contains("Sign"))
                             {
@@ -284,7 +284,7 @@ namespace BrideVio
 
                         // Deletion waits until the enumeration of the Shapes collection is
                         // finished, so the collection is not changed while it is walked.
-                        foreach (Exceller.Shape exShape in shapesToDelete)
+                        foreach (Excel.Shape exShape in shapesToDelete)
                         {
                             exShape.Delete();
                         }
@@ -310,7 +310,7 @@ namespace BrideVio
 
                         // AddShape takes width before height, the reverse of the order in the
                         // text.
-                        Exceller.Shape myShape = wsSignatures.Shapes.AddShape(Office.MsoAutoShapeType.msoShapeRectangle, ptLeft, ptTop, ptWidth, ptHeight);
+                        Excel.Shape myShape = wsSignatures.Shapes.AddShape(Office.MsoAutoShapeType.msoShapeRectangle, ptLeft, ptTop, ptWidth, ptHeight);
                         // The counter is raised before naming, so with two zones kept on other
                         // pages the new sender shape is "SignF03". Index 0 of Signatures is never
                         // filled.
@@ -340,7 +340,7 @@ namespace BrideVio
                         ptHeight = iTextSharp.text.Utilities.MillimetersToPoints(float.Parse(txtA.Split(':')[2]));
                         ptWidth = iTextSharp.text.Utilities.MillimetersToPoints(float.Parse(txtA.Split(':')[3]));
 
-                        Exceller.Shape myShape = wsSignatures.Shapes.AddShape(Office.MsoAutoShapeType.msoShapeRectangle, ptLeft, ptTop, ptWidth, ptHeight);
+                        Excel.Shape myShape = wsSignatures.Shapes.AddShape(Office.MsoAutoShapeType.msoShapeRectangle, ptLeft, ptTop, ptWidth, ptHeight);
                         MyShapesSignature++;
                         myShape.Name = "SignD1" + MyShapesSignature.ToString();
                         myShape.Fill.Visible = Office.MsoTriState.msoFalse;
@@ -363,7 +363,7 @@ namespace BrideVio
                         ptHeight = iTextSharp.text.Utilities.MillimetersToPoints(float.Parse(txtA.Split(':')[2]));
                         ptWidth = iTextSharp.text.Utilities.MillimetersToPoints(float.Parse(txtA.Split(':')[3]));
 
-                        Exceller.Shape myShape = wsSignatures.Shapes.AddShape(Office.MsoAutoShapeType.msoShapeRectangle, ptLeft, ptTop, ptWidth, ptHeight);
+                        Excel.Shape myShape = wsSignatures.Shapes.AddShape(Office.MsoAutoShapeType.msoShapeRectangle, ptLeft, ptTop, ptWidth, ptHeight);
                         MyShapesSignature++;
                         myShape.Name = "SignD2" + MyShapesSignature.ToString();
                         myShape.Fill.Visible = Office.MsoTriState.msoFalse;
@@ -386,7 +386,7 @@ namespace BrideVio
                         ptHeight = iTextSharp.text.Utilities.MillimetersToPoints(float.Parse(txtA.Split(':')[2]));
                         ptWidth = iTextSharp.text.Utilities.MillimetersToPoints(float.Parse(txtA.Split(':')[3]));
 
-                        Exceller.Shape myShape = wsSignatures.Shapes.AddShape(Office.MsoAutoShapeType.msoShapeRectangle, ptLeft, ptTop, ptWidth, ptHeight);
+                        Excel.Shape myShape = wsSignatures.Shapes.AddShape(Office.MsoAutoShapeType.msoShapeRectangle, ptLeft, ptTop, ptWidth, ptHeight);
                         MyShapesSignature++;
                         myShape.Name = "SignD3" + MyShapesSignature.ToString();
                         myShape.Fill.Visible = Office.MsoTriState.msoFalse;

@@ -3,13 +3,13 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using TWUI = Telerik.WinControls.UI;
-using Kernel = Microsoft.Office.Core;
+using Office = Microsoft.Office.Core;
 
 namespace BrideVio
 {
     public class dlgDeleteSignature : Form
     {
-        private Kernel.DocumentProperties EsyComProperties;
+        private Office.DocumentProperties EsyComProperties;
         private IContainer components;
         private ComboBox cboSignature;
         private Button btnDelete;
@@ -51,9 +51,9 @@ namespace BrideVio
         {
             // The properties are re-read from the active workbook on every refresh, so a deleted
             // one drops out of the list.
-            EsyComProperties = (Kernel.DocumentProperties)Globals.ThisAddIn.Application.ActiveWorkbook.CustomDocumentProperties;
+            EsyComProperties = (Office.DocumentProperties)Globals.ThisAddIn.Application.ActiveWorkbook.CustomDocumentProperties;
             cboSignature.Items.Clear();
-            foreach (Kernel.DocumentProperty p in EsyComProperties)
+            foreach (Office.DocumentProperty p in EsyComProperties)
             {
                 if (p.Name.StartsWith("Sign"))
                 {
