@@ -129,9 +129,8 @@ namespace DalleTro
                 if (!string.IsNullOrEmpty(AdressPac))
                 {
                     // A proxy list such as "a:8080;b:8080" keeps only its first entry, "a:8080".
-                    // The first entry other than DIRECT is kept, without its keyword.
-                    AdressPac = AdressPac.Split(';').Select(s => s.Trim()).FirstOrDefault(s => s.Length > 0 && !s.Equals("DIRECT", StringComparison.OrdinalIgnoreCase)) ?? "";
-                    AdressPac = AdressPac.Substring(AdressPac.LastIndexOf(' ') + 1);
+                    // DIRECT entries and the PROXY keyword are skipped.
+                    AdressPac = PremierProxyPac(AdressPac);
 
                     // The address found from Internet Explorer is stored before it is tested. The
                     // next call's first stage will therefore use it even if the test below fails.

@@ -126,12 +126,7 @@ namespace DalleTro
                     sAddressProxy = Proxy.GetProxyForUrlUsingPac(pUrl, pFichierPAC);
 
                     //sometime AdressProxy is : DIRECT;PROXY 172.16.128.10:8080
-                    if (sAddressProxy.Length > 0)
-                    {
-                        // The first entry other than DIRECT is kept, without its keyword.
-                        sAddressProxy = sAddressProxy.Split(';').Select(s => s.Trim()).FirstOrDefault(s => s.Length > 0 && !s.Equals("DIRECT", StringComparison.OrdinalIgnoreCase)) ?? "";
-                        sAddressProxy = sAddressProxy.Substring(sAddressProxy.LastIndexOf(' ') + 1);
-                    }
+                    sAddressProxy = PremierProxyPac(sAddressProxy);
 
                     // The evaluated address is stored here, before any caller has tested it.
                     using (Parametres oParam = new Parametres("Excel"))
@@ -149,6 +144,16 @@ namespace DalleTro
             }
 
             return oProxy;
+        }
+
+        /// <summary>
+        /// The first entry of a PAC answer other than DIRECT, without its keyword: "DIRECT;PROXY
+        /// 10.0.0.1:8080" gives "10.0.0.1:8080", and an answer naming no proxy gives "".
+        /// </summary>
+        private static string PremierProxyPac(string reponsePac)
+        {
+            string proxy = reponsePac.Split(';').Select(s => s.Trim()).FirstOrDefault(s => s.Length > 0 && !s.Equals("DIRECT", StringComparison.OrdinalIgnoreCase)) ?? "";
+            return proxy.Substring(proxy.LastIndexOf(' ') + 1);
         }
         
         /// <summary>
