@@ -244,12 +244,13 @@ namespace DalleTro
         {
             bool add = true;
             // The source is buffered before the FileMode.Create stream below truncates the same
-            // path; the PdfReader must read this copy and not the file.
+            // path; the PdfReader must read this copy and not the file. The logo is loaded
+            // first, so a missing logo leaves the file untouched.
             byte[] TargetFile = FileToByteArray(targetPDF);
+            Image image = Image.GetInstance(Logo);
             using (FileStream stream = new FileStream(targetPDF, FileMode.Create))
             {
                 PdfReader reader = new PdfReader(TargetFile);
-                Image image = Image.GetInstance(Logo);
                 // The logo position is computed once from page 1 and reused on every page. Pages
                 // with a different height still get the logo at page 1's offset. Example: on A4
                 // with height 842 and a logo 100 high, it is placed at y = 742, flush with the
@@ -357,9 +358,8 @@ namespace DalleTro
             // dictionaries keep their fonts.
             if (pageDict == null) return;
 
-            // This dereference assumes page 1 has a resources dictionary. GetAsDict returns null
-            // when there is none, and the chained call then throws.
-            PdfDictionary fonts = pageDict.GetAsDict(PdfName.Resources).GetAsDict(PdfName.Font);
+            // A page 1 without a resources dictionary has no fonts to rewrite.
+            PdfDictionary fonts = pageDict.GetAsDict(PdfName.Resources)?.GetAsDict(PdfName.Font);
             if (fonts != null)
             {
                 foreach (KeyValuePair<PdfName, PdfObject> entry in fonts)
@@ -372,9 +372,10 @@ namespace DalleTro
                         // unchanged.
                         foreach (KeyValuePair<PdfName, PdfObject> entry2 in font)
                         {
-                            // Get returns null when a font has no BaseFont entry, and the next
-                            // line would then throw.
+                            // A font without a BaseFont entry, such as a Type3 font, is left
+                            // as it is.
                             PdfObject pdfOb = font.Get(PdfName.Basefont);
+                            if (pdfOb == null) break;
                             string FontPdf = System.Text.Encoding.ASCII.GetString(pdfOb.GetBytes(), 0, pdfOb.Length);
                             font.Remove(PdfName.Basefont);
                             font.Put(PdfName.Basefont, new PdfName("Arial"));

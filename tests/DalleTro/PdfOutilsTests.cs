@@ -49,6 +49,37 @@ namespace Tests.DalleTro
                 Assert.Equal(new PdfName("Arial"), polices.GetAsDict(nom).Get(PdfName.Basefont));
             reader.Close();
             Assert.Contains("DUPONT", Pdf.Textes(pdf)[0]);
+
+            // A Type3 font has no BaseFont: it is left as it is and the document is kept.
+            var type3 = Path.Combine(TestEnv.NewFolder("migration-type3"), "lettre.pdf");
+            using (var fs = new FileStream(type3, FileMode.Create))
+            {
+                var doc = new Document(PageSize.A4);
+                var writer = PdfWriter.GetInstance(doc, fs);
+                doc.Open();
+                var police = new Type3Font(writer, new[] { 'x' }, false);
+                police.DefineGlyph('x', 500, 0, 0, 500, 500).Rectangle(0, 0, 500, 500);
+                var cb = writer.DirectContent;
+                cb.BeginText();
+                cb.SetFontAndSize(police, 12);
+                cb.ShowText("x");
+                cb.EndText();
+                doc.Close();
+            }
+            using (var dll = new Dll())
+                dll.MigratePDF(type3);
+            Assert.Equal(1, Pdf.Pages(type3));
+        }
+
+        [Fact]
+        public void Un_logo_introuvable_laisse_le_pdf_intact()
+        {
+            var dir = TestEnv.NewFolder("logo");
+            var pdf = Pdf.Ecrit(Path.Combine(dir, "lettre.pdf"), Pdf.Lettre(Pdf.Dupont));
+            var avant = File.ReadAllBytes(pdf);
+            using (var dll = new Dll())
+                Assert.ThrowsAny<System.Exception>(() => dll.AddLogoToPDF(pdf, Path.Combine(dir, "absent.png"), false));
+            Assert.Equal(avant, File.ReadAllBytes(pdf));
         }
 
         [Fact]
