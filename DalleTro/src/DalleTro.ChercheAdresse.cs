@@ -566,6 +566,7 @@ namespace DalleTro
 
                 var tmpfix = items.ToList();
                 int nbrPages = 0;
+                int NbPagesDocument = 0;
                 foreach (var iItem in tmpfix)
                 {
 
@@ -609,15 +610,17 @@ namespace DalleTro
 
                     // In duplex with recto start, a document with an odd page count gets a blank
                     // page at its end, so the next document starts on a front side. For example, 3
-                    // pages become 4. This is checked only when CodeNewDocument differs from the
-                    // previous file's value.
-                    if (CodeNewDocument != iItem.CodeNewDocument && CommenceAuRecto == true && iItem.NbPages % 2 == 1 && ListeOrigine.RectoVerso == true)
+                    // pages become 4. A document runs over the consecutive files that share its
+                    // CodeNewDocument, and the blank page goes at the end of its last file.
+                    NbPagesDocument = (CodeNewDocument != iItem.CodeNewDocument ? 0 : NbPagesDocument) + iItem.NbPages;
+                    InfoEnvoi Suivant = tmpfix.SkipWhile(i => i != iItem).ElementAtOrDefault(1);
+                    if ((Suivant == null || Suivant.CodeNewDocument != iItem.CodeNewDocument) && CommenceAuRecto == true && NbPagesDocument % 2 == 1 && ListeOrigine.RectoVerso == true)
                     {
-                        InsertBlankPageToPDF(iItem.FullPathPdf, false);
+                        InsertPageToPDF(iItem.FullPathPdf, new EsycomFile { FileData = Properties.Resources.BlankPage }, InsertPageOptions.DernierePage, ListeOrigine.RectoVerso);
                         iItem.NbPages += 1;
                     }
-                    // This must be set after the blank-page test, which compares against the
-                    // previous file's document code.
+                    // This must be set after the document's page count, which compares against
+                    // the previous file's document code.
                     CodeNewDocument = iItem.CodeNewDocument;
 
                     byte[] FileData = FileToByteArray(iItem.FullPathPdf);

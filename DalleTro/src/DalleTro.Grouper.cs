@@ -45,6 +45,7 @@ namespace DalleTro
                 string RefInterne = ItemToTreat.First().RefInterne;
                 string ExpediteurPrec = "Vide";
                 int NbPageTotale = 0;
+                int NbPagesDocument = 0;
                 DestinatairePreCourrier = ItemToTreat.First().Destinataire;
                 Boolean AvecSautDePage = ItemToTreat.First().AvecSautDePage;
                 Array.Resize(ref toolsObleroFileArray, 0);
@@ -85,15 +86,18 @@ namespace DalleTro
                             op = InsertFondPageOptions.ToutesPages;
                         AddFondDePageToPDF(item.FullPathPdf, item.FondDePage, ListeOrigine.RectoVerso, op);
                     }
-                    // Only the first item of each new document is padded to even length, so in
-                    // duplex printing the next document starts on a front side.
-                    if (ExpediteurPrec != item.CodeNewDocument && CommenceAuRecto == true)
+                    // A document runs over the consecutive items that share its CodeNewDocument.
+                    // Its last item is padded when the document's page count is odd, so in duplex
+                    // printing the next document starts on a front side.
+                    NbPagesDocument = (ExpediteurPrec != item.CodeNewDocument ? 0 : NbPagesDocument) + item.NbPages;
+                    InfoEnvoi Suivant = ItemToTreat.SkipWhile(i => i != item).ElementAtOrDefault(1);
+                    if ((Suivant == null || Suivant.CodeNewDocument != item.CodeNewDocument) && CommenceAuRecto == true)
                     {
                         // The single & evaluates both sides, but with bool operands the result is
                         // the same as &&.
-                        if ((item.NbPages & 1) == 1 & ListeOrigine.RectoVerso == true)
+                        if ((NbPagesDocument & 1) == 1 & ListeOrigine.RectoVerso == true)
                             {
-                            InsertBlankPageToPDF(item.FullPathPdf);
+                            InsertPageToPDF(item.FullPathPdf, new ToolsServices.EsycomFile { FileData = Properties.Resources.BlankPage }, InsertPageOptions.DernierePage, ListeOrigine.RectoVerso);
                             item.NbPages = item.NbPages + 1;
                         }
                     }

@@ -102,6 +102,36 @@ namespace Tests.DalleTro
         }
 
         [Fact]
+        public void Un_document_en_plusieurs_fichiers_recoit_sa_page_blanche_a_sa_fin()
+        {
+            // Document a: 1 page; document b: 1 page then 2 pages, 3 in all. In duplex each ends on a
+            // blank back page, the one of b after B3, not inside b.
+            foreach (bool v2 in new[] { false, true })
+            {
+                var dir = TestEnv.NewFolder(v2 ? "document-v2" : "document");
+                var p = new ParametresPdfAEnvoyer
+                {
+                    RectoVerso = true,
+                    InfoPdfs = new[]
+                    {
+                        new InfoEnvoi { FullPathPdf = Pdf.Ecrit(Path.Combine(dir, "a.pdf"), new[] { "20;20;A1" }), CodeRegroupement = "C1", CodeNewDocument = "a", NbPages = 1, NumPage = 1 },
+                        new InfoEnvoi { FullPathPdf = Pdf.Ecrit(Path.Combine(dir, "b1.pdf"), new[] { "20;20;B1" }), CodeRegroupement = "C1", CodeNewDocument = "b", NbPages = 1, NumPage = 2 },
+                        new InfoEnvoi { FullPathPdf = Pdf.Ecrit(Path.Combine(dir, "b2.pdf"), new[] { "20;20;B2" }, new[] { "20;20;B3" }), CodeRegroupement = "C1", CodeNewDocument = "b", NbPages = 2, NumPage = 3 }
+                    }
+                };
+                var sortie = TestEnv.NewFolder("plis") + Path.DirectorySeparatorChar;
+                using (var dll = new Dll())
+                {
+                    var pli = (v2 ? dll.GrouperPdfV2(p, dir, sortie, true) : dll.GrouperPdf(p, dir, sortie, true)).Single();
+                    Assert.Equal(6, pli.NbPages);
+                    var textes = Pdf.Textes(pli.FullPathPdf).Select(t => t.Trim()).ToArray();
+                    Assert.Equal(new[] { "A1", "B1", "B2", "B3" }, new[] { textes[0], textes[2], textes[3], textes[4] });
+                    Assert.Contains("IsMailevaOfficeBlankPage", textes[5]);
+                }
+            }
+        }
+
+        [Fact]
         public void Le_pli_recoit_la_page_inseree_le_fond_et_ses_pieces_jointes_sans_page_blanche_finale()
         {
             var dir = TestEnv.NewFolder("pli");
