@@ -877,8 +877,8 @@ namespace DalleTro
         private void DessineCadre()
         {
             // Frames are rebuilt from scratch from every plain TextBox whose text starts with
-            // "zone". The exact type test leaves out derived boxes. rectangles and Typerectangles
-            // stay index-aligned, which PdfViewer_Paint relies on.
+            // "zone" and holds a '('. The exact type test leaves out derived boxes. rectangles and
+            // Typerectangles stay index-aligned, which PdfViewer_Paint relies on.
             rectangles.Clear();
             Typerectangles.Clear();
             Pen Laligne;
@@ -887,7 +887,7 @@ namespace DalleTro
             {
                 if (x.GetType() == typeof(TextBox))
                 {
-                    if (x.Text.ToLower().StartsWith("zone"))
+                    if (x.Text.ToLower().StartsWith("zone") && x.Text.Contains("("))
                     {
                         // This flag is reset for each box, because the default branches turn it
                         // off for the previous one.
@@ -896,9 +896,8 @@ namespace DalleTro
                         // Parts are read in the stored order: left, top, height, width. A part
                         // that isn't a number becomes 0. Rounding to whole millimetres and then
                         // truncating to int can shift a redrawn frame by a few points: 100 pt is
-                        // saved as 35 mm, which comes back as 99.2 pt and is drawn at 99. Any text
-                        // starting with "zone" is expected to hold four ':'-separated parts after
-                        // a '('.
+                        // saved as 35 mm, which comes back as 99.2 pt and is drawn at 99. A zone
+                        // is expected to hold four ':'-separated parts after its '('.
                         int X = (int)Utilities.MillimetersToPoints(float.Parse(FormatNumber(Temp.Split(':')[0], "0")));
                         int Y = (int)Utilities.MillimetersToPoints(float.Parse(FormatNumber(Temp.Split(':')[1], "0")));
                         int height = (int)Utilities.MillimetersToPoints(float.Parse(FormatNumber(Temp.Split(':')[2], "0")));
@@ -1152,21 +1151,22 @@ namespace DalleTro
             // Only a zone containing a decimal separator is rewritten. Each part is multiplied by
             // 10 and rounded, so a part read as 10.5 becomes 105. The rewritten text has no '.' or
             // ',', so the TextChanged it raises skips this branch. RempliCadre("adresse")
-            // therefore runs once in that nested call and once below. Parts are parsed with the
-            // current culture after ',' becomes '.', and a part that fails becomes 0.
+            // therefore runs once in that nested call and once below. Parts are parsed after
+            // FormatNumber turns '.' and ',' into the culture's separator, and a part that fails
+            // becomes 0. Text starting with "zone" without a '(' is not a zone and stays as it is.
             if (txtAdresse.Text.Contains(".") || txtAdresse.Text.Contains(","))
             {
-                if (txtAdresse.Text.ToLower().StartsWith("zone"))
+                if (txtAdresse.Text.ToLower().StartsWith("zone") && txtAdresse.Text.Contains("("))
                 {
                     var Temp = txtAdresse.Text.Split('(')[1].Replace(")", "");
                     float x = 0;
-                    float.TryParse(Temp.Split(':')[0].Replace(",", "."), out x);
+                    float.TryParse(FormatNumber(Temp.Split(':')[0], "0"), out x);
                     float y = 0;
-                    float.TryParse(Temp.Split(':')[1].Replace(",", "."), out y);
+                    float.TryParse(FormatNumber(Temp.Split(':')[1], "0"), out y);
                     float width = 0;
-                    float.TryParse(Temp.Split(':')[2].Replace(",", "."), out width);
+                    float.TryParse(FormatNumber(Temp.Split(':')[2], "0"), out width);
                     float height = 0;
-                    float.TryParse(Temp.Split(':')[3].Replace(",", "."), out height);
+                    float.TryParse(FormatNumber(Temp.Split(':')[3], "0"), out height);
 
                     if (IsSignature)
                     {

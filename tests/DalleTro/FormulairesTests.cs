@@ -60,6 +60,33 @@ namespace Tests.DalleTro
         }
 
         [Fact]
+        public void frmZone_un_texte_Zone_sans_parenthese_reste_tel_quel_et_une_zone_decimale_suit_la_culture()
+        {
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("fr-FR");
+            try
+            {
+                // The grouping preview reports that "Zone client" is not a zone in a message box.
+                using (new Dialogues())
+                using (var frm = new global::DalleTro.frmZone())
+                {
+                    frm.PdfPath = Courrier("frmzone-texte");
+                    frm.txtRegroupement.Text = "Zone client";
+                    frm.Show();
+                    Application.DoEvents();
+                    Assert.Empty(frm.rectangles);
+
+                    frm.txtAdresse.Text = "Zone industrielle, rue des Lilas";
+                    Assert.Equal("Zone industrielle, rue des Lilas", frm.txtAdresse.Text);
+                    frm.txtAdresse.Text = "Zone adresse (10,5:4.0:5:10)";
+                    Assert.Equal("Zone adresse (105:40:50:100)", frm.txtAdresse.Text);
+                    frm.Close();
+                }
+            }
+            finally { System.Threading.Thread.CurrentThread.CurrentCulture = culture; }
+        }
+
+        [Fact]
         public void frmZone_la_case_recherche_avancee_choisit_la_methode_avancee()
         {
             using (var frm = new global::DalleTro.frmZone())
