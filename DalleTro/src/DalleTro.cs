@@ -128,11 +128,8 @@ namespace DalleTro
                     //sometime AdressProxy is : DIRECT;PROXY 172.16.128.10:8080
                     sAddressProxy = PremierProxyPac(sAddressProxy);
 
-                    // The evaluated address is stored here, before any caller has tested it.
-                    using (Parametres oParam = new Parametres("Excel"))
-                    {
-                        oParam.SetParametre(ParamName.AdressProxy, sAddressProxy, false);
-                    }
+                    // The evaluated address is only handed back: the callers store what passes
+                    // their test.
                     oAddressProxy = sAddressProxy;
                     oProxy = String.IsNullOrEmpty(sAddressProxy) ? new WebProxy() : new WebProxy(sAddressProxy);
                     oProxy.UseDefaultCredentials = true;
@@ -232,8 +229,8 @@ namespace DalleTro
                 }
 
                 // When the browser offered nothing, AdressProxy may still hold the address from
-                // the saved-PAC step, and that value is written again. The write happens before
-                // the second test.
+                // the saved-PAC step, and that value is written. The write happens before the
+                // second test.
                 if (!String.IsNullOrEmpty(AdressProxy))
                 {
                     using (Parametres oParam = new Parametres("Excel"))
@@ -616,8 +613,6 @@ namespace DalleTro
 
                     //Recup valeur users
                     string sUserProxy = oParam.GetParametre(ParamName.UserProxy, "", false);
-                    // The PAC evaluation above stores its result in AdressProxy. sAdressProxy may
-                    // therefore hold that evaluated address rather than one the user entered.
                     string sPwdProxy = oParam.GetParametre(ParamName.PwdProxy, "", true);
                     string sDomainProxy = oParam.GetParametre(ParamName.DomainProxy, "", false);
                     string sAdressProxy = oParam.GetParametre(ParamName.AdressProxy, "", false);
