@@ -92,7 +92,6 @@ namespace LorveVio
                         if (Utils.ReadDocumentProperty(marChamp.Name) != null && Utils.ReadDocumentProperty(marChamp.Name).Contains(";"))
                         {
                             int noTraitIndex = LstOutil.Count();
-                            Array.Resize(ref LstOutil, noTraitIndex + 1);
                             ZALLELOR.WebServicesWrapper.ToolsService.Signature courtrait = new ZALLELOR.WebServicesWrapper.ToolsService.Signature();
                             string[] lectureZone = Utils.ReadDocumentProperty(marChamp.Name).Split(';');
                             switch (lectureZone[0])
@@ -107,7 +106,8 @@ namespace LorveVio
                                 case "signatorySignature":
                                     // Position is the sixth character of the shape name; a shape
                                     // named Sign_2 gives "2". A name shorter than six characters
-                                    // throws here, and the catch below reports it.
+                                    // throws here, and the catch below reports it and skips the
+                                    // zone.
                                     courtrait.Position = marChamp.Name.Substring(5, 1);
                                     courtrait.TypeSignature = ZALLELOR.WebServicesWrapper.ToolsService.TypesSignature.ContractantFacultatif;
                                     indiceSignatory++;
@@ -155,7 +155,9 @@ namespace LorveVio
                             // coordinates.
                             courtrait.urx = ((int)marChamp.Width).ToString();
                             courtrait.ury = ((int)ht).ToString();
-                            // noTraitIndex is the slot just added by Array.Resize above.
+                            // The list grows only once the zone is complete, so a zone that
+                            // throws leaves no empty slot.
+                            Array.Resize(ref LstOutil, noTraitIndex + 1);
                             LstOutil.SetValue(courtrait, noTraitIndex);
                         }
                     }

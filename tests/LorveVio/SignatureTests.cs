@@ -219,6 +219,25 @@ namespace Tests.LorveVio
         }
 
         [Fact]
+        public void Une_zone_de_signataire_mal_nommee_est_signalee_et_le_circuit_part_sans_elle()
+        {
+            using (var word = Contrat.Demarre("signature-zone-nom"))
+            {
+                // "Sign1" is too short to carry the signatory's rank in its sixth character.
+                word.Host.Word.ActiveDocument.Shapes.AddShape(1, 245, 600, 150, 75).Name = "Sign1";
+                ((Microsoft.Office.Core.DocumentProperties)word.Host.Word.ActiveDocument.CustomDocumentProperties)
+                    .Add("Sign1", false, Microsoft.Office.Core.MsoDocProperties.msoPropertyTypeString, "signatorySignature;1");
+                using (var f = new Dialogues { Formulaire = d => Repond(d) })
+                {
+                    word.Clic("btnBeginTransaction");
+                    Assert.Equal(2, f.Messages.Count);
+                    Assert.StartsWith("Les envois ont été pris en compte avec succès", f.Messages[1]);
+                }
+                Assert.Single(Doublures.Envois("LanceScenarioV2"));
+            }
+        }
+
+        [Fact]
         public void Une_lettre_dont_les_coordonnees_restent_incompletes_ne_part_pas()
         {
             using (var word = Contrat.Demarre("signature-incomplete", null, new[] { "20;45;Email : marc.petit@exemple.fr", "20;120;Monsieur," }))
