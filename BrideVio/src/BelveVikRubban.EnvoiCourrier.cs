@@ -374,7 +374,7 @@ namespace BrideVio
                         // Imported files are cleared only after a successful send.
                         Globals.ThisAddIn.ImportedFiles.Clear();
                         // The sent PDF is kept only when saving is enabled or a circuit is chosen.
-                        // A failed move is ignored, and the file is then deleted below.
+                        // A file that cannot be moved stays where it is and the result says so.
                         if (_ParamDllActif.GetBooleanParametre(ParamName.EnregistrerFichierEnvoyer, false) || Utils.IsNull(cboCircuits.Text, "Aucun") != "Aucun")
                         {
                             try
@@ -383,7 +383,10 @@ namespace BrideVio
                                     System.IO.File.Move(NomDossierFichierAEnvoyer, NomEnvoi + "\\" + Files[0].FileName);
                             }
                             catch (Exception e)
-                            { }
+                            {
+                                Retour.InformationComplementaire += Environment.NewLine + "Le fichier n'a pas pu être déplacé dans le dossier des envois : " + e.Message;
+                                return Retour;
+                            }
                         }
                     }
                     //On supprime le fichier PDF

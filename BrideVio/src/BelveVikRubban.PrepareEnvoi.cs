@@ -14,8 +14,9 @@ namespace BrideVio
     {
         /// <summary>
         /// Fills LettreARCtrl and fsList from row LigneEnCours, using the headers in row
-        /// LigneTitre. Any exception ends the scan silently and keeps whatever was filled up to
-        /// that point.
+        /// LigneTitre. A file that cannot be copied or read empties fsList, so the row is
+        /// reported like a row without its file. Any other exception ends the scan silently and
+        /// keeps whatever was filled up to that point.
         /// </summary>
         private void PrepareEnvoi(int LigneEnCours, int LigneTitre, _Worksheet workSheet, ref EsycomFile[] fsList, ref DestinataireCourrier LettreARCtrl, bool IsSignature)
         {
@@ -129,6 +130,8 @@ namespace BrideVio
                                 }
                                 catch (Exception)
                                 {
+                                    Array.Resize<EsycomFile>(ref fsList, 0);
+                                    return;
                                 }
                             }
                         }

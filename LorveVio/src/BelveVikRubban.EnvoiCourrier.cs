@@ -263,9 +263,9 @@ namespace LorveVio
                             }
                             else
                             {
-                                // The move must come before the delete below. When the file is
-                                // kept, it leaves DossierAEnvoyer first, so the delete finds
-                                // nothing. When it is not kept, the delete removes the only copy.
+                                // A kept file is moved to DossierEnvoyer; one that cannot be
+                                // moved stays in DossierAEnvoyer and the result says so. Only a
+                                // file that is not kept is deleted.
                                 if (EnregistreFichier || Utils.IsNull(cboCircuits.Text, "Aucun") != "Aucun")
                                 {
                                     try
@@ -277,10 +277,10 @@ namespace LorveVio
                                     }
                                     catch (Exception ex)
                                     {
-
+                                        Retour_Transaction.InformationComplementaire = Retour_Transaction.InformationComplementaire + Environment.NewLine + "Le fichier n'a pas pu être déplacé dans le dossier des envois : " + ex.Message;
                                     }
                                 }
-                                if (File.Exists(DossierAEnvoyer + "\\" + FileToSend[0].FileName))
+                                else if (File.Exists(DossierAEnvoyer + "\\" + FileToSend[0].FileName))
                                     File.Delete(DossierAEnvoyer + "\\" + FileToSend[0].FileName);
                             }
                         }

@@ -106,7 +106,11 @@ namespace Tests.BrideVio
         public void L_envoi_part_par_le_service_et_ecrit_le_resultat_sur_chaque_ligne()
         {
             // The second row's letter is missing: its row must not take the first row's result.
-            var lignes = EnvoiPret().Concat(new[] { "O;1;R002;" + Martin[0] + ";" + Martin[1] + ";;;;69002;LYON;;;;" + Classeur.AEnvoyer + "\\lettre-2.pdf" }).ToArray();
+            // The third row's attachment is missing: its letter must not go without it.
+            Pdf.Ecrit(Path.Combine(Classeur.AEnvoyer, "lettre-3.pdf"), Pdf.Lettre(Martin));
+            var lignes = EnvoiPret().Concat(new[] { "O;1;R002;" + Martin[0] + ";" + Martin[1] + ";;;;69002;LYON;;;;" + Classeur.AEnvoyer + "\\lettre-2.pdf",
+                "O;1;R003;" + Martin[0] + ";" + Martin[1] + ";;;;69002;LYON;;;;" + Classeur.AEnvoyer + "\\lettre-3.pdf;" + Classeur.AEnvoyer + "\\annexe.pdf" }).ToArray();
+            lignes[1] += ";Fichier joint";
             using (var excel = new Classeur(lignes))
             using (var d = new Dialogues())
             {
@@ -129,6 +133,21 @@ namespace Tests.BrideVio
                 Assert.False(File.Exists(Path.Combine(Classeur.AEnvoyer, "lettre-1.pdf")));
                 Assert.StartsWith("Erreur : Fichier introuvable", excel.Texte(4, 12));
                 Assert.Equal("R002", excel.Texte(4, 3));
+                Assert.StartsWith("Erreur : Fichier introuvable", excel.Texte(5, 12));
+            }
+        }
+
+        [Fact]
+        public void Une_lettre_envoyee_qui_ne_peut_etre_rangee_reste_a_envoyer()
+        {
+            courrier.SetParametre(ParamName.DossierEnvoyer, Path.Combine(Classeur.Envoyes, "absent"));
+            using (var excel = new Classeur(EnvoiPret()))
+            using (var d = new Dialogues())
+            {
+                d.Fenetre<LanceEnvoi>(f => Dialogues.Clique(f, "btnEnvoyer")).Boite("Traitement d'envoi Zenrevio terminé");
+                excel.Clic("btnCourrier");
+                Assert.Single(Doublures.Envois("EnvoiCourrierSansRetourFichierV3"));
+                Assert.True(File.Exists(Path.Combine(Classeur.AEnvoyer, "lettre-1.pdf")));
             }
         }
 

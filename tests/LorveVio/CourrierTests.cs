@@ -220,6 +220,23 @@ namespace Tests.LorveVio
         }
 
         [Fact]
+        public void Une_lettre_envoyee_qui_ne_peut_etre_rangee_reste_a_envoyer()
+        {
+            using (var t = new CourrierTest("word-rangement"))
+            using (var d = new Dialogues { Formulaire = Confirme })
+            {
+                t.Courrier.SetParametre(ParamName.EnregistrerFichierEnvoyer, "true");
+                t.Courrier.SetParametre(ParamName.DossierEnvoyer, Path.Combine(t.Dossier, "Absent"));
+                t.Demarre(t.Lot("Relance.pdf", Dupont));
+
+                t.Clic("btnCourrier");
+
+                Assert.Single(Doublures.Requetes("EnvoiCourrierSansRetourFichierV3"));
+                Assert.Single(Directory.GetFiles(t.AEnvoyer, "*.pdf"));
+            }
+        }
+
+        [Fact]
         public void Une_alerte_de_niveau_0_du_service_bloque_chaque_envoi_meme_apres_un_redemarrage()
         {
             using (var t = new CourrierTest("word-version"))
