@@ -154,14 +154,15 @@ namespace BrideVio
             }
             catch (Exception)
             {
-                // Any failure is swallowed after the wait dialog is closed. Rejections made before
-                // the failure remain in ListeInfo.
+                // The wait dialog is closed and the failure passed on to the caller. Rejections
+                // made before the failure remain in ListeInfo.
                 if (dlgWaitGlobal != null)
                 {
                     Globals.ThisAddIn.StopWait(dlgWaitGlobal);
                     // Lets the closed wait dialog be processed before control returns.
                     System.Windows.Forms.Application.DoEvents();
                 }
+                throw;
             }
         }
 
