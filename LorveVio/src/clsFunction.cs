@@ -204,7 +204,7 @@ namespace LorveVio
                     return false;
                 foreach (X509ChainStatus status in chain.ChainStatus)
                 {
-                    if (status.Status != X509ChainStatusFlags.UntrustedRoot && status.Status != X509ChainStatusFlags.NoError)
+                    if (status.Status != X509ChainStatusFlags.NoError)
                         return false;
                 }
                 return true;
