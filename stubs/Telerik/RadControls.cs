@@ -12,6 +12,8 @@ namespace Telerik.WinControls
 
     public class TextChangingEventArgs : CancelEventArgs
     {
+        /// <summary>The text the box is about to take.</summary>
+        public string NewValue { get; set; }
     }
 
     /// <summary>Declared as a form field only; nothing reads it.</summary>
@@ -63,7 +65,7 @@ namespace Telerik.WinControls.UI
         protected override void OnTextChanged(EventArgs e)
         {
             if (_restoring) return;
-            var args = new TextChangingEventArgs();
+            var args = new TextChangingEventArgs { NewValue = Text };
             TextChanging?.Invoke(this, args);
             if (args.Cancel)
             {

@@ -1,5 +1,4 @@
 using System;
-using System.ComponentModel;
 using System.Windows.Forms;
 using ZALLELOR.MOFDll;
 using Telerik.WinControls.UI;
@@ -86,8 +85,10 @@ namespace BrideVio.Ribbon_ReplicateRows {
             xlApp = null;
         }
 
-        private void ntxtReplicate_TextChanging(object sender, CancelEventArgs e) {
-            if (ntxtReplicate.Text.Length >= 1) {
+        private void ntxtReplicate_TextChanging(object sender, Telerik.WinControls.TextChangingEventArgs e) {
+            // TextChanging is raised before the box takes the new text, so the new text is read
+            // from the event.
+            if (e.NewValue.Length >= 1) {
                 btnOk.Enabled = true;
             }
             else {
